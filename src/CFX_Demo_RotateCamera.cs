@@ -1,0 +1,18 @@
+/*
+ * Orbits around rotationCenter's vertical axis at speed degrees per second. The static flag pauses
+ * all instances.
+ */
+using UnityEngine;
+
+public class CFX_Demo_RotateCamera : MonoBehaviour
+{
+	public static bool rotating = true;
+	public Transform rotationCenter;
+	public float speed = 30;
+	
+	void Update()
+	{
+		if (rotating)
+			transform.RotateAround(rotationCenter.position, Vector3.up, speed * Time.deltaTime);
+	}
+}

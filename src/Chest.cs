@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Chest : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,115 @@
+using UnityEngine;
+
+
+
+public class GunBuyStoreTutorial : MonoBehaviour {
+
+	public Transform Welcome;
+	public Transform SelectGun;
+	public Transform ClickBuy;
+	public Transform ConfirmBuy;
+	public Transform EquipGun;
+	public Transform Back;
+	public Transform PlayPanel;
+
+	public GameObject gunButton;
+	public GameObject BuyButton;
+	public GameObject HandAnimation;
+
+	public GameObject ShopButtonEp1;
+	public GameObject ShopButtonEp2;
+
+	public GameObject StartButtonEp1;
+	public GameObject StartButtonEp2;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void enforceWelcomeDialogue ()
+	{
+		DisableAll();
+		Welcome.gameObject.SetActive(true);
+		BuyButton.transform.parent.gameObject.SetActive(false) ;
+	}
+
+	public void EnforceGunSelection()
+	{
+		if(!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
+		{
+			DisableAll();
+			BuyButton.transform.parent.gameObject.SetActive(false);
+			SelectGun.gameObject.SetActive(true);
+			HandAnimation.SetActive(true);
+		}
+	}
+
+	public void EnforceGunBuy()
+	{
+		if(!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
+		{
+			DisableAll();
+			BuyButton.transform.parent.gameObject.SetActive(true);
+			ClickBuy.gameObject.SetActive(true);
+			HandAnimation.SetActive(true);
+			LeanTween.moveLocal(HandAnimation,new Vector3(-64.5f,136.4f,-18f),1);
+		}
+	}
+	
+	public void EnforceGunEquip()
+	{
+		if(!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
+		{
+			DisableAll();
+			HandAnimation.SetActive(true);
+			EquipGun.gameObject.SetActive(true);
+		}
+	}
+
+	public void EnforceGunBuyConfirmation()
+	{
+		if(!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
+		{
+			DisableAll();
+			HandAnimation.SetActive(true);
+			ConfirmBuy.gameObject.SetActive(true);
+			LeanTween.moveLocal(HandAnimation,new Vector3(31.7f,201.3f,-18f),1);
+		}
+	}
+	
+	public void enforcePlay()
+	{
+		if(!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
+		{
+			DisableAll();
+			ShopButtonEp1.SetActive(false);
+			ShopButtonEp2.SetActive(false);
+
+			ShopButtonEp1.transform.position = new Vector3(ShopButtonEp1.transform.position.x,ShopButtonEp1.transform.position.y,-200);
+			ShopButtonEp2.transform.position = new Vector3(ShopButtonEp2.transform.position.x,ShopButtonEp2.transform.position.y,-200);
+
+			LeanTween.scale ( StartButtonEp1, Vector2.one * 1.1f, 0.5f ) . setLoopPingPong ( );
+			LeanTween.scale ( StartButtonEp2, Vector2.one * 1.1f, 0.5f ) . setLoopPingPong ( );
+
+			PlayPanel.gameObject.SetActive(true);
+		}
+	}
+
+
+	
+	public void DisableAll ()
+		{
+			SelectGun.gameObject.SetActive(false);
+			ClickBuy.gameObject.SetActive(false);
+			ConfirmBuy.gameObject.SetActive(false);
+			EquipGun.gameObject.SetActive(false);
+			Welcome.gameObject.SetActive(false);
+			HandAnimation.SetActive(false);
+			PlayPanel.gameObject.SetActive(false);
+		}
+}

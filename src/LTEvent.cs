@@ -1,0 +1,11 @@
+/// <summary>
+/// Pairs an integer event id with an arbitrary, untyped data payload.
+/// </summary>
+public class LTEvent{
+	public int id;
+	public object data;
+	public LTEvent( int id, object data ) {
+		this.id = id;
+		this.data = data;
+	}
+}

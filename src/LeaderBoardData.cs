@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LeaderBoardData : MonoBehaviour
+{
+
+
+    public RankData[] dataRows;
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+using System.Collections;
+
+public class PrincipleBasketOnHead : MonoBehaviour {
+	public Animator anim;
+	public GameObject parent;
+	
+	public AudioSource helpSFX;
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+
+	public IEnumerator PlayHelpWithDelay()
+       {
+           yield return new WaitForSeconds(1f);
+           while(true)
+           {
+               helpSFX.Play();
+               float TimeDel=Random.Range(0.9f, 1.9f);
+               yield return new WaitForSeconds(helpSFX.clip.length+TimeDel);
+
+           }
+
+
+     }
+}

@@ -1,0 +1,43 @@
+/*
+ * Makes the object grow and shrink its x and y scale between 1-limit and 1+limit, at intensity
+ * units per second. Disabling the object resets the scale to 1.
+ */
+using UnityEngine;
+
+public class ScaleAnimation : MonoBehaviour 
+{
+	private float sc;
+	private float offset = -1;
+	public float intensity = 1;
+	public float limit = 1;
+	
+	void Start () 
+	{
+		sc = transform.localScale.x;
+	}
+	
+	void Update () 
+	{
+		sc = sc + offset * intensity * Time.deltaTime;
+		
+		// Clamps the scale and reverses direction at each bound. For example, limit 0.2 keeps the
+		// scale within 0.8 to 1.2.
+		if(sc > 1+limit)
+		{
+			sc = 1+limit;
+			offset = -1;
+		} 
+		else if(sc < 1-limit)
+		{
+			sc = 1-limit;
+			offset = 1;
+		}
+		
+		transform.localScale = new Vector3(sc, sc, 1);
+	}
+	
+	void OnDisable()
+	{
+		transform.localScale = new Vector3(1,1,1);
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class TestScript : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UIRotate : MonoBehaviour {
+
+	public float speed = 10;
+
+	void Update () 
+	{
+		transform.Rotate (0, 0, speed * Time.deltaTime);
+	}
+}

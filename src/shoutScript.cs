@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class shoutScript : MonoBehaviour
+{
+
+    public Transform Position;
+    public GameObject BribedSoldier;
+    public int BribeMoney = 50;
+    public GameObject ShoutSprite,BribeText;
+    // Use this for initialization
+    void Start()
+    {
+        iTween.ScaleTo(ShoutSprite, iTween.Hash("scale", new Vector3(1.1f, 1.1f, 1.1f), "time", 0.5f, "islocal", true, "isloop", true, "looptype", iTween.LoopType.pingPong));
+       
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void OnShoutPressed()
+    {
+
+        if (PreferenceManager.getPlayerCash() >= BribeMoney)
+        {
+            gameObject.SetActive(false);
+
+            BribedSoldier = GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_ENEMY);
+            if (BribedSoldier != null)
+            {
+				BribedSoldier.GetComponent<EnemyPetrol>().enabled = false;
+				BribedSoldier.GetComponent<MoveToIdlePosition>().enabled = true;
+                BribedSoldier.GetComponent<NavMeshAgent>().destination = Position.position;
+                BribedSoldier.GetComponent<AIController>().enabled = false;
+				BribedSoldier.GetComponent<Animator>().SetFloat ("Translate", 0.01f);
+
+
+            }
+
+
+            PreferenceManager.setPlayerCash(PreferenceManager.getPlayerCash() - BribeMoney);
+        }
+        else
+        {
+            BribeText.SetActive(true);
+            Invoke("DisableText", 2f);
+        }
+    }
+
+
+    public void DisableText()
+    {
+        BribeText.SetActive(false);
+    }
+}
