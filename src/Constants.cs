@@ -630,10 +630,7 @@ public class Constants
 	
 	public static void setPlayerCash(int pCash)
 	{
-		if(CachedServerData_GangBO==null)
-			return;
-		
-		CachedServerData_GangBO.CashInHand=pCash;
+		ServerPreference.SetCash(pCash);
 	}	
 	public static int getPlayerXp()
 	{
@@ -708,7 +705,7 @@ public class Constants
 			return true;
 		
 		if(CachedServerData_Weapons==null)
-			return false;
+			return ServerPreference.GetIsWeaponPurchased(gunId+1);
 		
 		for(int a=0;a<CachedServerData_Weapons.Count;a++)
 		{

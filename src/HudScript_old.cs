@@ -391,7 +391,7 @@ public class HudScript_old : MonoBehaviour
 
     private void UpdateCash()
     {
-        Methods_old.UpdateText(txtCash, collectedCash.ToString());
+        Methods.UpdateText(txtCash, collectedCash.ToString());
     }
 
     public void updateHealthBar(float hp)
@@ -497,8 +497,8 @@ public class HudScript_old : MonoBehaviour
 
     public void setMissionDetailText(string txt)
     {
-        Methods_old.UpdateText(missionDetail, txt);
-        Methods_old.UpdateText(missionDetail1, "Night  "+ Constants.Selected_Level);
+        Methods.UpdateText(missionDetail, txt);
+        Methods.UpdateText(missionDetail1, "Night  "+ Constants.Selected_Level);
     }
 
     public void onMissionContinuePressed()

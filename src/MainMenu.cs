@@ -353,7 +353,7 @@ public class MainMenu : MonoBehaviour
         EnergyManager.UseEnergy();
         mEnergyBar.updateBar(EnergyManager.EnergyValue);
 
-        if (Constants.SelectedGameMode == Constants.GAME_MODE.NORMAL)
+        if (Constants.SelectedGameMode == Constants.GAME_MODE.ESCAPE)
         {
             LevelScreen.MoveToPostion(1, false, 0f, delegate
             {

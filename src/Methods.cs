@@ -148,6 +148,10 @@ public class Methods {
 	public static void UpdateText(Text txt, string txtStr){
 		txt.text = txtStr;
 	}
+
+	public static void UpdateText(TextMesh txt, string txtStr){
+		txt.text = txtStr;
+	}
 	
 	public static void playSound (AudioSource sound) {
 		if (PreferenceManager.getSoundStatus() == false) {

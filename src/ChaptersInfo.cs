@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ChaptersInfo : MonoBehaviour {
+
+	public int levelsToUnlock;
+}

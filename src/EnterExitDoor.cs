@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnterExitDoor : MonoBehaviour {
+
+	public bool overrideMovement;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ExitBehavior : MonoBehaviour {
+
+	public static event System.Action OnGameOver;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FiringRangeDummy : MonoBehaviour {
+
+	public static System.Action OnDummyHit;
+}

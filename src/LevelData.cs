@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LevelData : ScriptableObject
+{
+	public enum MissionType
+	{
+		StandAndDeliver,
+		PointAtoB
+	}
+
+	public MissionType missionType;
+	public int SADLevelPosition;
+	public int PABLevelPosition;
+}

@@ -1,0 +1,8 @@
+public class ServerConstants
+{
+	public enum ResponceStatusCodes
+	{
+		Success,
+		Failed
+	}
+}
