@@ -1,4 +1,4 @@
-// Stand-in for the engine's UI (UnityEngine.UI): texts, images, buttons and effects as plain holders (nothing is drawn)
+// Stand-in for the engine (UnityEngine.UI): texts, images, buttons and effects as plain holders (nothing is drawn)
 using System;
 using UnityEngine.Events;
 
