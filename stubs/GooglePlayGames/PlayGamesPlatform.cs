@@ -39,16 +39,11 @@ namespace GooglePlayGames
 
 		public ILocalUser localUser { get { return player; } }
 
-		public void Authenticate(ILocalUser user, Action<bool> callback)
+		internal void SignIn(Action<bool> callback)
 		{
 			player.authenticated = true;
 			Log("Authenticate: signed in as " + player.userName + " (" + player.id + ")");
 			if (callback != null) callback(true);
-		}
-
-		public void Authenticate(ILocalUser user, Action<bool, string> callback)
-		{
-			Authenticate(user, success => { if (callback != null) callback(success, null); });
 		}
 
 		public void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback)
@@ -78,27 +73,16 @@ namespace GooglePlayGames
 			LeaderboardScoreData data = new LeaderboardScoreData();
 			data.Valid = true;
 			data.Scores = ranked.Take(rowCount).ToArray();
-			data.PlayerScore = ranked.FirstOrDefault(s => s.userID == LocalPlayerId) ?? new LeaderboardScore(leaderboardId, LocalPlayerId, 0, 0);
+			data.PlayerScore = ranked.FirstOrDefault(s => s.userID == LocalPlayerId) ?? new LeaderboardScore(LocalPlayerId, 0, 0);
 			Log("LoadScores " + leaderboardId + " " + start + " " + collection + " " + timeSpan + ": " + data.Scores.Length + " of " + ranked.Length);
 			callback(data);
-		}
-
-		public void LoadScores(string leaderboardID, Action<IScore[]> callback)
-		{
-			Log("LoadScores " + leaderboardID);
-			callback(Ranked(leaderboardID));
 		}
 
 		IScore[] Ranked(string board)
 		{
 			Dictionary<string, long> scores;
 			if (!boards.TryGetValue(board, out scores)) return new IScore[0];
-			return scores.OrderByDescending(s => s.Value).Select((s, i) => (IScore)new LeaderboardScore(board, s.Key, s.Value, i + 1)).ToArray();
-		}
-
-		public void ShowLeaderboardUI()
-		{
-			Log("ShowLeaderboardUI");
+			return scores.OrderByDescending(s => s.Value).Select((s, i) => (IScore)new LeaderboardScore(s.Key, s.Value, i + 1)).ToArray();
 		}
 
 		public void ShowLeaderboardUI(string leaderboardId)

@@ -20,23 +20,21 @@ namespace GooglePlayGames
 
 		public void Authenticate(Action<bool> callback)
 		{
-			PlayGamesPlatform.Instance.Authenticate(this, callback);
+			PlayGamesPlatform.Instance.SignIn(callback);
 		}
 	}
 
 	internal class LeaderboardScore : IScore
 	{
-		public LeaderboardScore(string leaderboardID, string userID, long value, int rank)
+		public LeaderboardScore(string userID, long value, int rank)
 		{
-			this.leaderboardID = leaderboardID;
 			this.userID = userID;
 			this.value = value;
 			this.rank = rank;
 		}
 
-		public string leaderboardID { get; set; }
 		public string userID { get; private set; }
-		public long value { get; set; }
+		public long value { get; private set; }
 		public int rank { get; private set; }
 	}
 
@@ -48,9 +46,8 @@ namespace GooglePlayGames
 			this.percentCompleted = percentCompleted;
 		}
 
-		public string id { get; set; }
-		public double percentCompleted { get; set; }
-		public bool completed { get { return percentCompleted >= 100; } }
+		public string id { get; private set; }
+		public double percentCompleted { get; private set; }
 	}
 }
 
