@@ -65,7 +65,7 @@ public class DoorUnlocking : MonoBehaviour
 
             Constants.DoorOpened = true; // flag for after door opening
             PlayerPartner.GetComponent<NavMeshAgent>().enabled = true; // agent search path to reach destination
-            PlayerPartner.GetComponent<Civilian>().ismovingPartnerLevel = true; // flags for helper moving towards the gate or door
+            PlayerPartner.GetComponent<civillanCinematics>().ismovingPartnerLevel = true; // flags for helper moving towards the gate or door
 
             if (Constants.SelectedGameMode == Constants.GAME_MODE.RIOT && Constants.Selected_Level == 7)
             {

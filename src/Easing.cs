@@ -7,6 +7,13 @@ public enum EaseType
 	EaseOutQuad
 }
 
+public enum TweenType
+{
+	Once,
+	Loop,
+	PingPong
+}
+
 public static class Easing
 {
 	public static float changeValue( float from, float to, float t, float d, EaseType type )

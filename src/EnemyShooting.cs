@@ -72,7 +72,7 @@ public class EnemyShooting : MonoBehaviour {
         if (Physics.Raycast(GunPos.transform.position, GunPos.transform.forward, out hit, 60)) {
             // Damage the player if it was hit.
             if (hit.collider.gameObject.CompareTag(Constants.TANK3D_TAG_PLAYER)) {
-                hit.collider.gameObject.GetComponent<HealthController>().getHitWithDamage(damage);
+                hit.collider.gameObject.GetComponent<HealthController>().getHitWithDamage(damage, 1, true);
             }
         }
 

@@ -270,7 +270,7 @@ public class EnemySpawnManager : MonoBehaviour
         {
             wife.transform.position = def.wifePosition.position;
             wife.transform.rotation = def.wifePosition.rotation;
-            wife.GetComponent<Civilian>().ismovingPartnerLevel = def.MovingPartnerLevel;
+            wife.GetComponent<civillanCinematics>().ismovingPartnerLevel = def.MovingPartnerLevel;
         }
         else
         {
@@ -281,7 +281,7 @@ public class EnemySpawnManager : MonoBehaviour
         {
             GirlFriend.transform.position = def.GirlFriendPosition.position;
             GirlFriend.transform.rotation = def.GirlFriendPosition.rotation;
-            GirlFriend.GetComponent<Civilian>().ismovingPartnerLevel = def.MovingPartnerLevel;
+            GirlFriend.GetComponent<civillanCinematics>().ismovingPartnerLevel = def.MovingPartnerLevel;
         }
         else if (GirlFriend != null)
         {
@@ -365,7 +365,7 @@ public class EnemySpawnManager : MonoBehaviour
                     }
                 }
 
-                wife.GetComponent<Civilian>().isKeyLevel = def.initaL_check_point;
+                wife.GetComponent<civillanCinematics>().isKeyLevel = def.initaL_check_point;
 
             }
             else
@@ -376,12 +376,12 @@ public class EnemySpawnManager : MonoBehaviour
 
             escapeCheckPoint.transform.position = def.EscapeCheckPint.position;
             escapeCheckPoint.transform.rotation = def.EscapeCheckPint.rotation;
-            wife.GetComponent<Civilian>().isEscapeLevel = def.isEscapeLevel;
+            wife.GetComponent<civillanCinematics>().isEscapeLevel = def.isEscapeLevel;
 
             safeArea.transform.position = def.SafeArea.position;
             safeArea.transform.rotation = def.transform.rotation;
 
-            wife.GetComponent<Civilian>().safeArea = safeArea;
+            wife.GetComponent<civillanCinematics>().safeArea = safeArea;
         }
         else
         {

@@ -19,7 +19,7 @@ public class HudScript : MonoBehaviour
 
 	public AnimateTweenUsingPositionArray beginScreen;
     public bool Is_Escapelevel = false;
-	public PlayerScript player;
+	public PlayerScript_old player;
 	public GameObject hoverModeItems;
 	public GameObject ShootModeItems;
 	public GameObject headShot;
@@ -150,9 +150,9 @@ public class HudScript : MonoBehaviour
 
 	private void OnEnable()
 	{
-		PlayerScript.OnGameOver += gameOver;
+		PlayerScript_old.OnGameOver += gameOver;
 		ExitBehavior.OnGameOver += gameOver;
-		EnemyScript.OnEnemyKilled += OnEnemyKilled;
+		EnemyScript_old.OnEnemyKilled += OnEnemyKilled;
 
 		FiringRangeDummy.OnDummyHit += OnDummyHit;
 
@@ -160,9 +160,9 @@ public class HudScript : MonoBehaviour
 
 	private void OnDisable()
 	{
-		PlayerScript.OnGameOver -= gameOver;
+		PlayerScript_old.OnGameOver -= gameOver;
 		ExitBehavior.OnGameOver -= gameOver;
-		EnemyScript.OnEnemyKilled -= OnEnemyKilled;
+		EnemyScript_old.OnEnemyKilled -= OnEnemyKilled;
 
 		FiringRangeDummy.OnDummyHit -= OnDummyHit;
 

@@ -144,7 +144,7 @@ public class HudScript_old : MonoBehaviour
         if (PreferenceManager.getSuperMovetutorial() == 1)
             SuperMove.SetActive(true);
 
-        PlayerScript.OnGameOver += gameOver;
+        PlayerScript_old.OnGameOver += gameOver;
 
         AdManager.LoadMopub();
 
@@ -165,7 +165,7 @@ public class HudScript_old : MonoBehaviour
 
     void OnDisable()
     { 
-        PlayerScript.OnGameOver -= gameOver;
+        PlayerScript_old.OnGameOver -= gameOver;
     }
 
     // Use this for initialization

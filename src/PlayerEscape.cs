@@ -4,7 +4,7 @@ using System.Collections;
 public class PlayerEscape : MonoBehaviour {
 	public GameObject HintIcon;
 	
-	public Civilian wife;
+	public civillanCinematics wife;
 	
 	public GameObject CardIcon;	
 	public GameObject keyicon;

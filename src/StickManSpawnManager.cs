@@ -147,7 +147,7 @@ public class StickManSpawnManager : MonoBehaviour
 			GameObject wife = Instantiate (wifePrefab);
 			wife.transform.position = def.wifePosition.transform.position;
 			wife.transform.rotation = def.wifePosition.transform.rotation;
-			wife.GetComponent<Civilian> ().isEscapeLevel = def.isEscapeLevel;
+			wife.GetComponent<civillanCinematics> ().isEscapeLevel = def.isEscapeLevel;
 			WifeObjects.Add (wife);
 			
 		}
@@ -811,7 +811,7 @@ public class StickManSpawnManager : MonoBehaviour
 			kid.GetComponent<follow_player> ().enabled = true;
 		}
 		foreach (GameObject wife in WifeObjects) {
-			wife.GetComponent<Civilian> ().enabled = true;
+			wife.GetComponent<civillanCinematics> ().enabled = true;
 		}
 
 	}
