@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FireStuff_data : MonoBehaviour
+{
+    public int FireItemNumber;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RemoveSkeletonHead : MonoBehaviour
+{
+    public void RemoveHead()
+    {
+        gameObject.SetActive(false);
+    }
+}

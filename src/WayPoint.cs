@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WayPoint : MonoBehaviour
+{
+    public float waitTime;
+}
