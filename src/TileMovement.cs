@@ -20,7 +20,7 @@ public class TileMovement : MonoBehaviour
         if (is_floating)
         {
             Vector3 axis = Xaxis ? Vector3.right : Vector3.forward;
-            transform.localPosition = startPosition + axis * Mathf.PingPong(Time.time * floating_speed, value);
+            transform.localPosition = startPosition + axis * value * (1f - Mathf.Cos(Time.time * floating_speed)) / 2f;
         }
     }
 }
