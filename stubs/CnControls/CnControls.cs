@@ -54,9 +54,8 @@ namespace CnControls
 
         public virtual void OnDrag(PointerEventData eventData)
         {
-            Vector2 offset = eventData.position - pressPosition;
-            HorizintalAxis.Value = Mathf.Clamp(offset.x / MovementRange, -1f, 1f);
-            VerticalAxis.Value = Mathf.Clamp(offset.y / MovementRange, -1f, 1f);
+            HorizintalAxis.Value = Mathf.Clamp((eventData.position.x - pressPosition.x) / MovementRange, -1f, 1f);
+            VerticalAxis.Value = Mathf.Clamp((eventData.position.y - pressPosition.y) / MovementRange, -1f, 1f);
         }
 
         public void OnPointerUp(PointerEventData eventData)
