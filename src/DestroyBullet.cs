@@ -3,11 +3,12 @@ using UnityEngine;
 public class DestroyBullet : MonoBehaviour
 {
     public Animation anim;
+    public string animName;
     public float recycleTime = 1f;
 
     public void playAnim()
     {
-        anim.Play();
+        anim.Play(animName);
         Invoke("recycleBullet", recycleTime);
     }
 
