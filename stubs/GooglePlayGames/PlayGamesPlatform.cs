@@ -85,6 +85,11 @@ namespace GooglePlayGames
 			return scores.OrderByDescending(s => s.Value).Select((s, i) => (IScore)new LeaderboardScore(s.Key, s.Value, i + 1)).ToArray();
 		}
 
+		public void ShowLeaderboardUI()
+		{
+			foreach (string board in boards.Keys.ToArray()) ShowLeaderboardUI(board);
+		}
+
 		public void ShowLeaderboardUI(string leaderboardId)
 		{
 			Log("ShowLeaderboardUI " + leaderboardId + ": " + string.Join(", ", Ranked(leaderboardId).Select(s => s.rank + ". " + s.userID + " " + s.value)));

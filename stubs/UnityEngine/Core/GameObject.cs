@@ -195,12 +195,5 @@ namespace UnityEngine
         {
             return Engine.SceneObjects().Where(go => go.activeInHierarchy && go.tagName == tag).ToArray();
         }
-
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            return new GameObject(type.ToString());
-        }
     }
-
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 }

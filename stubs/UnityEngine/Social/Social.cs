@@ -31,6 +31,8 @@ namespace UnityEngine.SocialPlatforms
         ILocalUser localUser { get; }
         void ReportScore(long score, string board, Action<bool> callback);
         void LoadAchievements(Action<IAchievement[]> callback);
+        void ReportProgress(string achievementID, double progress, Action<bool> callback);
+        void ShowLeaderboardUI();
     }
 
     public class Local : ISocialPlatform
@@ -61,6 +63,14 @@ namespace UnityEngine.SocialPlatforms
         {
             if (callback != null) callback(new IAchievement[0]);
         }
+
+        public void ReportProgress(string achievementID, double progress, Action<bool> callback)
+        {
+            Debug.Log("[Social] ReportProgress " + achievementID + ": not signed in");
+            if (callback != null) callback(false);
+        }
+
+        public void ShowLeaderboardUI() { Debug.Log("[Social] ShowLeaderboardUI: not signed in"); }
     }
 }
 
@@ -79,5 +89,7 @@ namespace UnityEngine
         public static ILocalUser localUser { get { return Active.localUser; } }
         public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
         public static void LoadAchievements(Action<IAchievement[]> callback) { Active.LoadAchievements(callback); }
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
+        public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
     }
 }

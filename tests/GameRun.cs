@@ -1,0 +1,42 @@
+// Runs the host as a player does: a scene, then commands; each run in its own process with its own save folder.
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace Tests
+{
+    public sealed class GameRun : IDisposable
+    {
+        public readonly string SaveDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+        static string HostDll
+        {
+            get
+            {
+                string dir = AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
+                string config = Path.GetFileName(Path.GetDirectoryName(dir));
+                return Path.GetFullPath(Path.Combine(dir, "..", "..", "..", "..", "host", "bin", config, Path.GetFileName(dir), "Host.dll"));
+            }
+        }
+
+        // The host's output for `host SCENE -c "commands"`, with this run's save folder.
+        public string Play(string scene, string commands)
+        {
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+            start.ArgumentList.Add(HostDll);
+            start.ArgumentList.Add(scene);
+            start.ArgumentList.Add("-c");
+            start.ArgumentList.Add(commands);
+            start.Environment["GAME_SAVE_DIR"] = SaveDir;
+            using (Process p = Process.Start(start))
+            {
+                var error = p.StandardError.ReadToEndAsync();
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output + error.Result;
+            }
+        }
+
+        public void Dispose() { if (Directory.Exists(SaveDir)) Directory.Delete(SaveDir, true); }
+    }
+}
