@@ -29,7 +29,7 @@ namespace Host
                     case "touch": Need(a, 3); Physics.Contact(Find(a[1]), Other(a[2], Find(a[1])), true); break;
                     case "leave": Need(a, 3); Physics.Contact(Find(a[1]), Other(a[2], Find(a[1])), false); break;
                     case "add": Need(a, 2); Add(a[1], a.Skip(2)); break;
-                    case "set": Need(a, 4); Set(a[1], a[2], string.Join(" ", a.Skip(3))); break;
+                    case "set": Need(a, 4); Set(a[1], a[2], a.Skip(3).ToList()); break;
                     case "axis": Need(a, 3); Input.SetAxis(a[1], float.Parse(a[2], CultureInfo.InvariantCulture)); break;
                     case "key": Need(a, 2); Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true)); Engine.Step(); break;
                     case "click": Need(a, 3); Input.Click(float.Parse(a[1], CultureInfo.InvariantCulture), float.Parse(a[2], CultureInfo.InvariantCulture)); Engine.Step(); break;
@@ -135,7 +135,8 @@ namespace Host
             finally { Engine.EndLoad(); }
         }
 
-        static void Set(string path, string member, string text)
+        // A scalar takes the rest of the line; an array takes one item a word ("x,y,z" vectors, quoted paths).
+        static void Set(string path, string member, List<string> words)
         {
             GameObject go = Find(path);
             int dot = member.IndexOf('.');
@@ -146,7 +147,15 @@ namespace Host
             FieldInfo f = target.GetType().GetField(name, Members);
             PropertyInfo p = f == null ? target.GetType().GetProperty(name, Members) : null;
             if (f == null && (p == null || !p.CanWrite)) throw new HostError(typeName + " has no field " + name);
-            object value = Parse(text, f != null ? f.FieldType : p.PropertyType);
+            Type type = f != null ? f.FieldType : p.PropertyType;
+            object value;
+            if (type.IsArray)
+            {
+                Array array = Array.CreateInstance(type.GetElementType(), words.Count);
+                for (int i = 0; i < words.Count; i++) array.SetValue(Parse(words[i], type.GetElementType()), i);
+                value = array;
+            }
+            else value = Parse(string.Join(" ", words), type);
             if (f != null) f.SetValue(target, value); else p.SetValue(target, value);
         }
 
@@ -165,13 +174,6 @@ namespace Host
             if (type == typeof(GameObject)) return Find(text);
             if (typeof(Component).IsAssignableFrom(type))
                 return Find(text).GetComponent(type) ?? throw new HostError(text + " has no " + type.Name);
-            if (type.IsArray)
-            {
-                string[] items = text.Length == 0 ? new string[0] : text.Split(',');
-                Array array = Array.CreateInstance(type.GetElementType(), items.Length);
-                for (int i = 0; i < items.Length; i++) array.SetValue(Parse(items[i].Trim(), type.GetElementType()), i);
-                return array;
-            }
             throw new HostError("can't set a " + type.Name);
         }
 

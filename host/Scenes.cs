@@ -18,7 +18,15 @@ namespace Host
         static readonly Dictionary<string, string[]> table = new Dictionary<string, string[]>
         {
             { "Menu", new[] {
-                "Main Camera#MainCamera: Camera, AudioListener",
+                "Main Camera#MainCamera: Camera, AudioListener, CameraFade",
+                "GameState: GameState",
+                "BackGroundMusic#BackGroundMusic: AudioSource, BgMusic",
+                "MainMenuManager: MainMenuManager",
+                "MainMenu: MainMenu",
+                "TopBar: TopBarScript",
+                "EnergyManager: EnergyManager",
+                "InAppHandler: InAppHandler",
+                "SceneSpawnManager: SceneSpawnManager",
             } },
             { "LoadingScene", new[] {
                 "Main Camera#MainCamera: Camera, AudioListener",
