@@ -66,7 +66,7 @@ namespace Host
         // A name or a path of names as GameObject.Find takes it; an inactive object is found too.
         public static GameObject Find(string path)
         {
-            GameObject go = GameObject.Find(path) ?? FindInactive(path);
+            GameObject go = GameObject.Find(path) ?? FindInactive(path) ?? Scenes.Asset(path);
             if (go == null) throw new HostError("no object " + path);
             return go;
         }
@@ -133,6 +133,12 @@ namespace Host
                 Scenes.FillPlaceholders(go);
             }
             finally { Engine.EndLoad(); }
+        }
+
+        public static void SetLine(string line)
+        {
+            List<string> a = Split(line);
+            Set(a[1], a[2], a.Skip(3).ToList());
         }
 
         // A scalar takes the rest of the line; an array takes one item a word ("x,y,z" vectors, quoted paths).

@@ -14,25 +14,14 @@ namespace Host
 {
     static class Scenes
     {
-        // Each line: "[Parent/]Name[#Tag]: Component, Component".
-        static readonly Dictionary<string, string[]> table = new Dictionary<string, string[]>
-        {
-            { "Menu", new[] {
-                "Main Camera#MainCamera: Camera, AudioListener, CameraFade",
-                "GameState: GameState",
-                "BackGroundMusic#BackGroundMusic: AudioSource, BgMusic",
-                "MainMenuManager: MainMenuManager",
-                "MainMenu: MainMenu",
-                "TopBar: TopBarScript",
-                "EnergyManager: EnergyManager",
-                "InAppHandler: InAppHandler",
-                "SceneSpawnManager: SceneSpawnManager",
-            } },
-            { "LoadingScene", new[] {
-                "Main Camera#MainCamera: Camera, AudioListener",
-                "Loading: SwitchScreenScript, Text",
-            } },
-        };
+        // Each scene is a list of lines, run in order:
+        //   "[Parent/]Name[#Tag]: Component, Component"  an object of the scene;
+        //   "asset Name[#Tag]: Component, Component"      a prefab: outside the scene, found by `set` by its name;
+        //   "set PATH COMPONENT.FIELD VALUE..."           an Inspector value, as the host's `set` command takes it.
+        // Then every reference still unset gets its placeholder.
+        static readonly Dictionary<string, string[]> table = MenuScenes.Table
+            .Concat(GameplayScenes.Table).Concat(ModeScenes.Table).ToDictionary(p => p.Key, p => p.Value);
+        static readonly Dictionary<string, GameObject> assets = new Dictionary<string, GameObject>();
 
         static readonly Assembly game = typeof(GameState).Assembly;
         static readonly Assembly engine = typeof(GameObject).Assembly;
@@ -45,6 +34,8 @@ namespace Host
             Engine.ResourceProvider = Load;
         }
 
+        public static GameObject Asset(string name) { GameObject go; return assets.TryGetValue(name, out go) ? go : null; }
+
         public static Type ComponentType(string name)
         {
             return game.GetTypes().Concat(engine.GetTypes()).FirstOrDefault(t => (t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t));
@@ -55,16 +46,20 @@ namespace Host
             string[] lines;
             if (!table.TryGetValue(scene, out lines)) { Debug.LogError("Scene '" + scene + "' couldn't be loaded: the host has no such scene."); return; }
             var made = new List<GameObject>();
+            assets.Clear();
             foreach (string line in lines)
             {
+                if (line.StartsWith("set ")) { Commands.SetLine(line); continue; }
+                bool asset = line.StartsWith("asset ");
                 int colon = line.IndexOf(':');
-                string spec = (colon < 0 ? line : line.Substring(0, colon)).Trim(), tag = null;
+                string spec = (colon < 0 ? line : line.Substring(0, colon)).Substring(asset ? 6 : 0).Trim(), tag = null;
                 int hash = spec.IndexOf('#');
                 if (hash >= 0) { tag = spec.Substring(hash + 1); spec = spec.Substring(0, hash); }
                 int slash = spec.LastIndexOf('/');
-                var go = new GameObject(spec.Substring(slash + 1));
+                var go = asset ? Engine.CreateAsset(spec) : new GameObject(spec.Substring(slash + 1));
                 if (tag != null) go.tag = tag;
-                if (slash >= 0) go.transform.SetParent(made.Last(m => m.name == spec.Substring(0, slash).Split('/').Last()).transform, false);
+                if (asset) assets[spec] = go;
+                else if (slash >= 0) go.transform.SetParent(made.Last(m => m.name == spec.Substring(0, slash).Split('/').Last()).transform, false);
                 if (colon >= 0)
                     foreach (string c in line.Substring(colon + 1).Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
                         go.AddComponent(ComponentType(c) ?? throw new ArgumentException("no component " + c));
