@@ -150,6 +150,7 @@ namespace Host
             string typeName = member.Substring(0, dot), name = member.Substring(dot + 1);
             object target = typeName == "GameObject" ? (object)go : go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == typeName);
             if (target == null) throw new HostError(path + " has no " + typeName);
+            for (int step; (step = name.IndexOf('.')) >= 0; name = name.Substring(step + 1)) target = Item(target, name.Substring(0, step));
             FieldInfo f = target.GetType().GetField(name, Members);
             PropertyInfo p = f == null ? target.GetType().GetProperty(name, Members) : null;
             if (f == null && (p == null || !p.CanWrite)) throw new HostError(typeName + " has no field " + name);
@@ -163,6 +164,21 @@ namespace Host
             }
             else value = Parse(string.Join(" ", words), type);
             if (f != null) f.SetValue(target, value); else p.SetValue(target, value);
+        }
+
+        // "field" or "array[i]" of a serializable value (FIELD of `set` may be "list[0].field"): made as the Inspector makes it.
+        static object Item(object target, string step)
+        {
+            int bracket = step.IndexOf('[');
+            FieldInfo f = target.GetType().GetField(bracket < 0 ? step : step.Substring(0, bracket), Members) ?? throw new HostError("no field " + step);
+            object value = f.GetValue(target);
+            if (bracket < 0) { if (value == null) f.SetValue(target, value = Activator.CreateInstance(f.FieldType, true)); return value; }
+            int i = int.Parse(step.Substring(bracket + 1).TrimEnd(']'), CultureInfo.InvariantCulture);
+            Array array = (Array)value, grown = Array.CreateInstance(f.FieldType.GetElementType(), Math.Max(i + 1, array == null ? 0 : array.Length));
+            if (array != null) Array.Copy(array, grown, array.Length);
+            if (grown.GetValue(i) == null) grown.SetValue(Activator.CreateInstance(grown.GetType().GetElementType(), true), i);
+            f.SetValue(target, grown);
+            return grown.GetValue(i);
         }
 
         static object Parse(string text, Type type)

@@ -32,11 +32,13 @@ public class DragonsContractController : MonoBehaviour
         {
             int selectedType = Mathf.Clamp(Random.Range(0, types + 1), 0, dragons.Length - 1);
             int amountToSpawn = Random.Range(dragons[selectedType].minSpawn, dragons[selectedType].prefabs.Length);
-            initialAmount += amountToSpawn;
             print("Spawning " + amountToSpawn + " of type " + selectedType);
             for (int i = 0; i < amountToSpawn; i++)
             {
+                if (dragons[selectedType].prefabs[i].activeSelf)
+                    continue;
                 dragons[selectedType].prefabs[i].SetActive(true);
+                initialAmount++;
                 spawnedDragons += (int)dragons[selectedType].value;
             }
         }
