@@ -33,6 +33,7 @@ namespace Host
                     case "axis": Need(a, 3); Input.SetAxis(a[1], float.Parse(a[2], CultureInfo.InvariantCulture)); break;
                     case "key": Need(a, 2); Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true)); Engine.Step(); break;
                     case "click": Need(a, 3); Input.Click(float.Parse(a[1], CultureInfo.InvariantCulture), float.Parse(a[2], CultureInfo.InvariantCulture)); Engine.Step(); break;
+                    case "drag": Need(a, 3); Input.Drag(float.Parse(a[1], CultureInfo.InvariantCulture), float.Parse(a[2], CultureInfo.InvariantCulture)); Engine.Step(); break;
                     case "gui": Need(a, 2); GUI.ClickText(string.Join(" ", a.Skip(1))); Engine.Step(); break;
                     case "show": Need(a, 2); Console.Write(Show(Find(a[1]))); break;
                     case "list": foreach (GameObject root in Engine.RootObjects()) List(root.transform, 0); break;
@@ -211,7 +212,7 @@ namespace Host
         static string Show(GameObject go)
         {
             var sb = new StringBuilder();
-            sb.AppendLine(go.name + " active=" + go.activeInHierarchy + " tag=" + go.tag + " position=" + go.transform.position);
+            sb.AppendLine(go.name + " active=" + go.activeInHierarchy + " tag=" + go.tag + " position=" + go.transform.position + " rotation=" + go.transform.eulerAngles);
             foreach (Component c in go.GetComponents<Component>())
             {
                 if (c is Transform) continue;

@@ -208,14 +208,14 @@ public class ShipController : MonoBehaviour {
 				speedRight /= 2;
 			}
 
-			leftFront.motorTorque = t_speed;
-			leftMiddle.motorTorque = t_speed;
-			leftBack.motorTorque = t_speed;
+			leftFront.motorTorque = t_speed + speedLeft;
+			leftMiddle.motorTorque = t_speed + speedLeft;
+			leftBack.motorTorque = t_speed + speedLeft;
 
 
-			rightFront.motorTorque = t_speed;
-			rightMiddle.motorTorque = t_speed;
-			rightBack.motorTorque = t_speed;
+			rightFront.motorTorque = t_speed + speedRight;
+			rightMiddle.motorTorque = t_speed + speedRight;
+			rightBack.motorTorque = t_speed + speedRight;
 
 			leftFront.brakeTorque = t_brake;
 			leftMiddle.brakeTorque = t_brake;

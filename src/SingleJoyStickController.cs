@@ -64,6 +64,9 @@ public class SingleJoyStickController : MonoBehaviour {
 		{
 			return;
 		}
+		joystick.Moved += OnMove;
+		joystick.FingerTouched += OnFingerTouched;
+		joystick.FingerLifted += OnFingerLifted;
 
 	}
 
@@ -73,6 +76,9 @@ public class SingleJoyStickController : MonoBehaviour {
 		{
 			return;
 		}
+		joystick.Moved -= OnMove;
+		joystick.FingerTouched -= OnFingerTouched;
+		joystick.FingerLifted -= OnFingerLifted;
 
 	}
 

@@ -98,7 +98,7 @@ public class TankUpgradesFillerBar : FillerBar {
 	{
 	
 
-		int selectedTank = PreferenceManager.getSelectedGun();
+		int selectedTank = PreferenceManager.getSelectedGun() - 1;
 		
 		switch (attribute) {
 			

@@ -2,7 +2,7 @@
  * Switches which of four control schemes drives the tank: keyboard, two joysticks, touch or one
  * joystick. Each change first runs disableAll, which turns off all four controller components and
  * hides both joystick UI objects. It then enables only the chosen controller and, for two
- * joysticks, shows that UI. OnClick advances a static index shared by all instances, and
+ * joysticks (or one, on a click), shows that UI. OnClick advances a static index shared by all instances, and
  * setControl(int) lets other code pick a scheme directly.
  */
 using UnityEngine;
@@ -51,7 +51,7 @@ public class TmpJoyControl : MonoBehaviour
             case 3:
                 controlName.text = "Control: 1 Joysticks";
                 tank.GetComponent<SingleJoyStickController>().enabled = true;
-                NGUITools.SetActive(SingleJoystick, false);
+                NGUITools.SetActive(SingleJoystick, true);
                 break;
             default:
                 tank.GetComponent<KeyBoardController>().enabled = true;

@@ -67,6 +67,11 @@ public class tempEvent : MonoBehaviour
 	
 	void Update () 
 	{
+		reloadTime += Time.deltaTime;
+		reloadTimeGuided += Time.deltaTime;
+		reloadBar.fillAmount = Mathf.Clamp01(reloadTime / rateOfFire);
+		canFire = canFire || reloadTime >= rateOfFire;
+		canFireGuided = canFireGuided || reloadTimeGuided >= 10.0f;
 	}
 	
 	public void reset()

@@ -10,7 +10,7 @@ namespace UnityEngine
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
     }
 
-    public enum TouchPhase { Began = 0, Ended = 3 }
+    public enum TouchPhase { Began = 0, Moved = 1, Ended = 3 }
 
     public struct Touch
     {
@@ -23,8 +23,8 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        // a click: pressed for one frame, released the next
-        static bool pressed, released;
+        // a click: pressed for one frame, released the next; a drag moves the pressed finger and holds it a frame more
+        static bool pressed, released, moved;
         static Vector3 pointer;
 
         public static bool multiTouchEnabled { get; set; } = true;
@@ -36,7 +36,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButton(int button) { return button == 0 && pressed; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && pressed; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && pressed && !moved; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && released; }
 
         public static Touch[] touches
@@ -44,7 +44,7 @@ namespace UnityEngine
             get
             {
                 if (!pressed && !released) return new Touch[0];
-                return new[] { new Touch { fingerId = 0, phase = pressed ? TouchPhase.Began : TouchPhase.Ended, position = pointer } };
+                return new[] { new Touch { fingerId = 0, phase = !pressed ? TouchPhase.Ended : moved ? TouchPhase.Moved : TouchPhase.Began, position = pointer } };
             }
         }
         public static int touchCount { get { return touches.Length; } }
@@ -54,6 +54,7 @@ namespace UnityEngine
         public static void SetAxis(string name, float value) { axes[name] = value; }
         public static void PressKey(KeyCode key) { down.Add(key); }
         public static void Click(float x, float y) { pointer = new Vector3(x, y, 0f); pressed = true; released = false; }
+        public static void Drag(float x, float y) { pointer = new Vector3(x, y, 0f); pressed = moved = true; released = false; }
 
         public static void EndFrame()
         {
@@ -61,7 +62,7 @@ namespace UnityEngine
             up.UnionWith(down);
             down.Clear();
             released = pressed;
-            pressed = false;
+            pressed = moved = false;
         }
     }
 }
