@@ -99,7 +99,21 @@ namespace Host
             if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
             if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
             if (bool.TryParse(text, out b)) return b;
-            return text;
+            return text.EndsWith("}") && text.IndexOf('{') > 0 ? Value(text) : text;
+        }
+
+        // TYPE{field=value,...}: a serializable value of the game's, as a script hands it on (an enemy's spawn data).
+        static object Value(string text)
+        {
+            int brace = text.IndexOf('{');
+            Type type = typeof(GameState).Assembly.GetType(text.Substring(0, brace)) ?? throw new HostError("no type " + text.Substring(0, brace));
+            object value = Activator.CreateInstance(type, true);
+            foreach (string[] pair in text.Substring(brace + 1, text.Length - brace - 2).Split(',').Select(p => p.Split('=')).Where(p => p.Length == 2))
+            {
+                FieldInfo f = type.GetField(pair[0].Trim(), Members) ?? throw new HostError(type.Name + " has no field " + pair[0]);
+                f.SetValue(value, Parse(pair[1].Trim(), f.FieldType));
+            }
+            return value;
         }
 
         // `#TAG`: a blank object with that tag and a trigger collider, made at the other's place for the contact.
@@ -149,9 +163,11 @@ namespace Host
             if (dot < 0) throw new HostError("set needs COMPONENT.FIELD");
             string typeName = member.Substring(0, dot), name = member.Substring(dot + 1);
             object target = typeName == "GameObject" ? (object)go : go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == typeName);
-            if (target == null) throw new HostError(path + " has no " + typeName);
-            FieldInfo f = target.GetType().GetField(name, Members);
-            PropertyInfo p = f == null ? target.GetType().GetProperty(name, Members) : null;
+            // else a static value of one of the game's classes, that a level's scripts would have set (PATH: the object that stands for the level)
+            Type owner = target != null ? target.GetType() : typeof(GameState).Assembly.GetType(typeName);
+            if (owner == null) throw new HostError(path + " has no " + typeName);
+            FieldInfo f = owner.GetField(name, Members);
+            PropertyInfo p = f == null ? owner.GetProperty(name, Members) : null;
             if (f == null && (p == null || !p.CanWrite)) throw new HostError(typeName + " has no field " + name);
             Type type = f != null ? f.FieldType : p.PropertyType;
             object value;
@@ -171,10 +187,11 @@ namespace Host
             if (type == typeof(bool)) return bool.Parse(text);
             if (type.IsEnum) return Enum.Parse(type, text, true);
             if (type.IsPrimitive) return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
-            if (type == typeof(Vector3) || type == typeof(Vector2))
+            if (type == typeof(Vector3) || type == typeof(Vector2) || type == typeof(Color))
             {
                 float[] v = text.Trim('(', ')').Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
                 if (type == typeof(Vector2)) return new Vector2(v[0], v[1]);
+                if (type == typeof(Color)) return new Color(v[0], v[1], v[2], v.Length > 3 ? v[3] : 1f);
                 return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0f);
             }
             if (type == typeof(GameObject)) return Find(text);
@@ -195,7 +212,8 @@ namespace Host
         static string Show(GameObject go)
         {
             var sb = new StringBuilder();
-            sb.AppendLine(go.name + " active=" + go.activeInHierarchy + " tag=" + go.tag + " position=" + go.transform.position);
+            sb.AppendLine(go.name + " active=" + go.activeInHierarchy + " tag=" + go.tag + " position=" + go.transform.position
+                + " rotation=" + go.transform.eulerAngles + " scale=" + go.transform.localScale);
             foreach (Component c in go.GetComponents<Component>())
             {
                 if (c is Transform) continue;

@@ -80,8 +80,16 @@ namespace Host
 
         public static void FillPlaceholders(GameObject go)
         {
-            foreach (Component c in go.GetComponents<Component>())
-                if (c.GetType().Assembly == game) Fill(c, c.GetType(), go, 0);
+            foreach (Component c in go.GetComponents<Component>()) Fill(c, go, 0);
+        }
+
+        // A script's references; an engine component's art (an audio source's clip, an image's sprite).
+        static void Fill(Component c, GameObject go, int depth)
+        {
+            if (c.GetType().Assembly == game) { Fill(c, c.GetType(), go, depth); return; }
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+                if (typeof(Object).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(f.FieldType) && !(f.GetValue(c) as Object))
+                    f.SetValue(c, Placeholder(f.FieldType, go.name, go, depth));
         }
 
         static bool Serialized(FieldInfo f)
@@ -120,7 +128,7 @@ namespace Host
                 for (int i = 0; i < list.Count; i++) list[i] = Filled(list[i], e, name + i, owner, depth);
                 return list;
             }
-            if (type.Assembly == game && type.IsClass && !type.IsAbstract && type.IsDefined(typeof(SerializableAttribute), false) && depth < 4)
+            if ((type.Assembly == game || type.Assembly == engine) && type.IsClass && !type.IsAbstract && type.IsDefined(typeof(SerializableAttribute), false) && depth < 4)
             {
                 object obj = value ?? Activator.CreateInstance(type, true);
                 Fill(obj, type, owner, depth + 1);
@@ -149,7 +157,7 @@ namespace Host
             if (asset) go.transform.SetParent(owner.transform, false);
             if (type == typeof(GameObject)) return go;
             Component c = go.AddComponent(type);
-            if (c.GetType().Assembly == game) Fill(c, c.GetType(), go, depth + 1);
+            Fill(c, go, depth + 1);
             return c;
         }
     }

@@ -72,7 +72,7 @@ public class LevelCompleteFailScript : MonoBehaviour {
 	}
 
 	private Constants.Medals calculateMedals(float levelTime){
-		float allotedTimeForLevel = Constants.totalEnemies * Constants.TIME_PER_KILL;
+		float allotedTimeForLevel = Constants.totalSpawn * Constants.TIME_PER_KILL;
 		float goldTime = Mathf.Ceil (allotedTimeForLevel * 0.5f);
 		float silverTime = Mathf.Ceil (allotedTimeForLevel * 0.8f);
 		if (levelTime<= goldTime) {
