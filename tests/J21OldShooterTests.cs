@@ -57,6 +57,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ThePlayersShieldSpinsWhileUp_AndWearsOffAfterItsTime()
+        {
+            using (var run = new GameRun())
+            {
+                string output = run.Play("OldShooter", "send Player enableShield; wait 1; show shield; wait 7.5; show shield");
+                Assert.DoesNotContain("[Exception]", output);
+                Assert.Contains("rotation=(-0.0, 10.0, 0.0) scale=(1.0, 1.0, 1.0)", output);
+                Assert.Contains("scale=(0.0, 0.0, 0.0)", output);
+            }
+        }
+
+        [Fact]
         public void EachEnemyTypeDiesWithItsKillPoints_AndTheCopterCountsOnTheResult()
         {
             using (var run = new GameRun())
