@@ -8,7 +8,10 @@ namespace Host
     {
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
-            // The older shooter (J21): no code loads its scene; its player, HUDs, level switch and result screen.
+            // The older shooter (J21): no code loads its scene; its player, HUDs, level switch and result screen. The HUD's
+            // stickman (whose controls its level end stops) is a prefab, as this mode has none; the spawn managers are held
+            // but off (a run spawns the enemies); the level's data is the level switch's own (test mode), and the level is
+            // not an escape level, so its end turns the camera and shows this mode's result screen.
             { "OldShooter", new[] {
                 "Main Camera#MainCamera: Camera, AudioListener",
                 "Player#Player: PlayerScript_old, Timer, CapsuleCollider",
