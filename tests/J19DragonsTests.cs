@@ -19,12 +19,13 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                string output = run.Play(Scene, "wait 1; show dragonCounts; show Flight; send GroundDragon GotHit; show GroundDragon; "
+                string output = run.Play(Scene, "wait 1; show dragonCounts; show Flight; send GroundDragon GotHit; show GroundDragon; show GameplayBGDragon; "
                     + "send GroundDragon PlayDeathAnim; send FlyingDragon PlayDeathAnim; wait 1; show dragonCounts; show WinTitle; show LoseTitle; prefs");
                 Assert.Contains("Total Spawned 2", output);
                 Assert.Contains("text=\"(0/2)\"", output);
                 Assert.DoesNotContain("Flight active=True tag=Untagged position=(0.0, 0.0, 0.0)", output);
                 Assert.Contains("hasPath=True", output);
+                Assert.Contains(output.Split('\n'), l => l.Contains("clip=GameplayBGDragon") && l.Contains("isPlaying=True"));
                 Assert.Contains("text=\"(2/2)\"", output);
                 Assert.Contains("UnlockAchievement ACHIEVEMENT_ID_SHOT_DOWN_FIRST_DRAGON", output);
                 Assert.Contains("WinTitle active=True", output);

@@ -85,11 +85,14 @@ namespace Tests
             using (var run = new GameRun())
             {
                 string output = run.Play(Scene, "wait 0.5; send HUDCamera fireButton; wait 0.5; send HUDCamera fireButton; show reloadBar; wait 1.1; show reloadBar; "
-                    + "send HUDCamera fireGuidedButton; show reloadBar; wait 2; send HUDCamera fireGuidedButton; show reloadBar");
+                    + "send HUDCamera fireGuidedButton; show reloadBar; show Tank1; wait 2; send HUDCamera fireGuidedButton; show reloadBar; show Tank1");
                 float[] bars = output.Split('\n').Where(l => l.Contains("fillAmount="))
                     .Select(l => float.Parse(l.Substring(l.IndexOf('=') + 1), CultureInfo.InvariantCulture)).ToArray();
                 Assert.True(bars[0] > 0.3f);
                 Assert.Equal(new[] { 1f, 0f, 1f }, bars.Skip(1));
+                string[] launches = output.Split('\n').Where(l => l.Contains("AudioSource: clip=Tank1")).ToArray();
+                Assert.Contains("isPlaying=True", launches[0]);
+                Assert.Contains("isPlaying=False", launches[1]);
             }
         }
 
