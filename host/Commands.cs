@@ -35,7 +35,7 @@ namespace Host
                     case "click": Need(a, 3); Input.Click(float.Parse(a[1], CultureInfo.InvariantCulture), float.Parse(a[2], CultureInfo.InvariantCulture)); Engine.Step(); break;
                     case "gui": Need(a, 2); GUI.ClickText(string.Join(" ", a.Skip(1))); Engine.Step(); break;
                     case "show": Need(a, 2); Console.Write(Show(Find(a[1]))); break;
-                    case "list": foreach (GameObject root in Engine.RootObjects()) List(root.transform, 0); break;
+                    case "list": Console.WriteLine("scene " + Engine.CurrentScene); foreach (GameObject root in Engine.RootObjects()) List(root.transform, 0); break;
                     case "prefs": foreach (var p in PlayerPrefs.All()) Console.WriteLine(p.Key + " = " + Convert.ToString(p.Value, CultureInfo.InvariantCulture)); break;
                     case "quit": Engine.Quit(); break;
                     default: Console.WriteLine("error: unknown command " + a[0]); break;
@@ -149,8 +149,12 @@ namespace Host
             if (dot < 0) throw new HostError("set needs COMPONENT.FIELD");
             string typeName = member.Substring(0, dot), name = member.Substring(dot + 1);
             object target = typeName == "GameObject" ? (object)go : go.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == typeName);
-            if (target == null) throw new HostError(path + " has no " + typeName);
-            FieldInfo f = target.GetType().GetField(name, Members);
+            FieldInfo shared = target == null ? Scenes.ComponentType(typeName)?.GetField(name, Members) : null;
+            if (target == null && (shared == null || !shared.IsStatic)) throw new HostError(path + " has no " + typeName);
+            string[] steps = name.Split('.');
+            for (int i = 0; i < steps.Length - 1; i++) target = Into(target, steps, ref i);
+            name = steps[steps.Length - 1];
+            FieldInfo f = shared ?? target.GetType().GetField(name, Members);
             PropertyInfo p = f == null ? target.GetType().GetProperty(name, Members) : null;
             if (f == null && (p == null || !p.CanWrite)) throw new HostError(typeName + " has no field " + name);
             Type type = f != null ? f.FieldType : p.PropertyType;
@@ -165,6 +169,27 @@ namespace Host
             if (f != null) f.SetValue(target, value); else p.SetValue(target, value);
         }
 
+        // FIELD.FIELD...: a step into a serializable value, made when unset; a number after an array or list field is
+        // its item, the array growing to hold it, as the Inspector sets a nested value.
+        static object Into(object holder, string[] steps, ref int i)
+        {
+            FieldInfo f = holder.GetType().GetField(steps[i], Members) ?? throw new HostError(holder.GetType().Name + " has no field " + steps[i]);
+            object value = f.GetValue(holder);
+            int index;
+            if (i + 2 == steps.Length || !int.TryParse(steps[i + 1], out index))
+            {
+                if (value == null) f.SetValue(holder, value = Activator.CreateInstance(f.FieldType, true));
+                return value;
+            }
+            i++;
+            Type e = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+            IList items = (IList)value ?? (f.FieldType.IsArray ? Array.CreateInstance(e, 0) : (IList)Activator.CreateInstance(f.FieldType));
+            if (items is Array && items.Count <= index) { Array grown = Array.CreateInstance(e, index + 1); ((Array)items).CopyTo(grown, 0); items = grown; }
+            while (items.Count <= index) items.Add(null);
+            f.SetValue(holder, items);
+            return items[index] ?? (items[index] = Activator.CreateInstance(e, true));
+        }
+
         static object Parse(string text, Type type)
         {
             if (type == typeof(string)) return text;
@@ -177,9 +202,15 @@ namespace Host
                 if (type == typeof(Vector2)) return new Vector2(v[0], v[1]);
                 return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0f);
             }
-            if (type == typeof(GameObject)) return Find(text);
+            if (type == typeof(GameObject) || type == typeof(Object)) return Find(text);
             if (typeof(Component).IsAssignableFrom(type))
                 return Find(text).GetComponent(type) ?? throw new HostError(text + " has no " + type.Name);
+            if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract)
+            {
+                Object art = (Object)Activator.CreateInstance(type, true);
+                art.name = text;
+                return art;
+            }
             throw new HostError("can't set a " + type.Name);
         }
 

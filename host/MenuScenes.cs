@@ -1,5 +1,6 @@
 // The host's menu scenes: the objects the menu and loading scripts look up (see Scenes.cs for the line format).
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Host
 {
@@ -11,17 +12,110 @@ namespace Host
                 "Main Camera#MainCamera: Camera, AudioListener, CameraFade",
                 "GameState: GameState",
                 "BackGroundMusic#BackGroundMusic: AudioSource, BgMusic",
-                "MainMenuManager: MainMenuManager",
-                "MainMenu: MainMenu",
-                "TopBar: TopBarScript",
+                "set BackGroundMusic AudioSource.clip MenuMusic", "set BackGroundMusic AudioSource.loop true",
                 "EnergyManager: EnergyManager",
                 "InAppHandler: InAppHandler",
                 "SceneSpawnManager: SceneSpawnManager",
-            } },
+                "LeaderBoardManager: LeaderBoardManager",
+                "NORRELIATapdaqHandler: NORRELIATapdaqHandler",
+                // The menu: kept from scene to scene under MainMenuManager, which testScriptUI wakes.
+                "testScriptUI: testScriptUI",
+                "MainMenuManager: MainMenuManager",
+                "set testScriptUI testScriptUI.MainmenuManager MainMenuManager",
+                "MainMenuManager/Canvas:", "Canvas/MenusLayout:", "MenusLayout/MainMenu:",
+            }.Concat(Panel("MainMenu/TopBar: TopBarScript")).Concat(new[] {
+                "TopBar/TopBarStats:", "TopBarStats/CurrencyLayout:", "CurrencyLayout/Coins: Text", "TopBarStats/Cash: Text",
+                "TopBarStats/XPLevel: Text", "TopBarStats/XPBar: Image", "TopBarStats/EnergyBar: Image",
+                "set TopBar TopBarScript._PlayerCoins Coins", "set TopBar TopBarScript._PlayerCash Cash",
+                "set TopBar TopBarScript._LevelupValue XPLevel", "set TopBar TopBarScript._LevelupBar XPBar",
+                "set TopBar TopBarScript._EnergyBar EnergyBar",
+            }).Concat(Panel("MainMenu/BottomBar: BottomBarScript")).Concat(Panel("MainMenu/BG: MainMenuBG", true))
+              .Concat(Panel("MenusLayout/BackButton: BackButtonScript")).Concat(Panel("MenusLayout/GameModes: GameModes"))
+              .Concat(Panel("MenusLayout/LevelsEpisode: Sniper3DLevelManager, Sniper3dEpisodeInfo"))
+              .Concat(Panel("MenusLayout/LevelScreenBottomBar: LevelScreenBottomBarScript"))
+              .Concat(Panel("MenusLayout/GetMoreEnergy: GetMoreEnergyScript")).Concat(Panel("MenusLayout/LevelUp: LevelUpScript"))
+              .Concat(Panel("MenusLayout/ComingSoon: ComingSoonNewLevels")).Concat(Panel("MenusLayout/RateUs: RateUsScript"))
+              .Concat(Panel("MenusLayout/IAPScreen: IAPScreenManager")).Concat(Panel("IAPScreen/CoinsPanel:"))
+              .Concat(Panel("IAPScreen/CashPanel:")).Concat(Panel("IAPScreen/CoinsButton:", true)).Concat(Panel("IAPScreen/CashButton:", true))
+              .Concat(new[] { "MenusLayout/Store: NewStoreScript, LoadGunData" }).Concat(Panel("Store/MachineBottomBar:"))
+              .Concat(Panel("Store/CategoryScreen:")).Concat(Panel("Store/GunsModel:")).Concat(Panel("Store/ButtonsCategory:")).Concat(new[] {
+                "GetMoreEnergy/Message: Text", "IAPScreen/Back: BoxCollider",
+                "asset EpisodePanel: EpisodePanelData, RectTransform, Button",
+                "GameModes/Content: RectTransform",
+                "set GameModes GameModes.ContentPanel Content", "set GameModes GameModes.EpisodePanelPrefab EpisodePanel",
+                "asset LevelWindow: Sniper3DLevelWindow, Button, Image",
+                "set LevelWindow Sniper3DLevelWindow._LevelButton LevelWindow", "set LevelWindow Sniper3DLevelWindow.Levelbutton LevelWindow",
+                "set LevelWindow Sniper3DLevelWindow.LevelBtnImage LevelWindow",
+                "LevelsEpisode/Windows:", "LevelsEpisode/Positions:",
+                "set LevelsEpisode Sniper3DLevelManager.LevelButtonPrefab LevelWindow",
+                "set LevelsEpisode Sniper3DLevelManager.Content Windows", "set LevelsEpisode Sniper3DLevelManager.LevelButtonContainer Windows",
+                "set LevelsEpisode Sniper3DLevelManager.ContentWindow Windows",
+                "set LevelsEpisode Sniper3dEpisodeInfo._EpisodeData.0.LevelToUnlockEpisode 0",
+            }).Concat(Enumerable.Range(1, 10).SelectMany(n => new[] {
+                "Positions/Position" + n + ":",
+                "set LevelsEpisode Sniper3dEpisodeInfo._EpisodeData.0._LevelData." + (n - 1) + ".LevelNumber " + n,
+            })).Concat(new[] {
+                "set LevelsEpisode Sniper3DLevelManager.levelPositions " + string.Join(" ", Enumerable.Range(1, 10).Select(n => "Position" + n)),
+                "set LevelUp LevelUpScript.ComingSoon ComingSoon", "set RateUs RateUsScript.self RateUs",
+                "set IAPScreen IAPScreenManager.CoinsPanel CoinsPanel", "set IAPScreen IAPScreenManager.CashPanel CashPanel",
+                "set IAPScreen IAPScreenManager.CoinsButton CoinsButton", "set IAPScreen IAPScreenManager.CashButton CashButton",
+                "set IAPScreen IAPScreenManager.IAPScreen IAPScreen", "set IAPScreen IAPScreenManager.backBtn Back",
+                "set LevelsEpisode Sniper3DLevelManager.IAPScreen IAPScreen",
+                "Store/ButtonBuyGun:", "ButtonBuyGun/Gold:", "ButtonBuyGun/Cash:",
+                "set Store NewStoreScript.ButtonBuyGun ButtonBuyGun", "set Store LoadGunData.GunDataList.0.id 1", "set Store LoadGunData.GunDataList.1.id 2",
+                "set Store NewStoreScript.MachineBottomBar MachineBottomBar", "set Store NewStoreScript.CategoryScreenUpgrdaesection CategoryScreen",
+                "set Store NewStoreScript.GunsModel GunsModel", "set Store NewStoreScript.ButtonsCategorySection ButtonsCategory",
+                "set Store NewStoreScript.LevelModes GameModes", "set Store NewStoreScript.LevelScreen LevelsEpisode",
+                "set Store NewStoreScript.IAPScreen IAPScreen",
+                "set MainMenuManager MainMenuManager.TopBar TopBar", "set MainMenuManager MainMenuManager.MainMenuBottomBar BottomBar",
+                "set MainMenuManager MainMenuManager.BG BG", "set MainMenuManager MainMenuManager.BackButton BackButton",
+                "set MainMenuManager MainMenuManager.LevelModes GameModes", "set MainMenuManager MainMenuManager.LevelsEpisode LevelsEpisode",
+                "set MainMenuManager MainMenuManager.LevelScreenBottomBar LevelScreenBottomBar",
+                "set MainMenuManager MainMenuManager.Energy GetMoreEnergy", "set MainMenuManager MainMenuManager.LevelUp LevelUp",
+                "set MainMenuManager MainMenuManager.ComingSoon ComingSoon", "set MainMenuManager MainMenuManager.RateUs RateUs",
+                "set MainMenuManager MainMenuManager.IAPScreen IAPScreen", "set MainMenuManager MainMenuManager.StoreMenu Store",
+                // The 3D menu: level buttons named by their number, ten a chapter.
+                "MainMenu3D: MainMenu",
+                "MainMenu3D/TopBar3D: TopBarManipulator, AnimatedMoveToPosition, MeshRenderer", "MainMenu3D/EnergyBar3D: EnergyBar",
+                "MainMenu3D/EpisodeButton: EpisodeButtonScript, BoxCollider", "MainMenu3D/LevelPlay: LevelPlayScript",
+                "MainMenu3D/LevelUnlock: LevelUnlock",
+            }).Concat(Panel("MainMenu3D/LevelsMain: LevelButtonsInitializer")).Concat(Panel("MainMenu3D/BackButton3D:"))
+              .Concat(Panel("MainMenu3D/Energy3D:")).Concat(Panel("MainMenu3D/LevelScreen:")).Concat(Panel("MainMenu3D/RiotLevelScreen:"))
+              .Concat(Panel("MainMenu3D/RateUs3D:")).Concat(Panel("MainMenu3D/LevelUp3D:")).Concat(new[] {
+                "set MainMenu3D MainMenu.TopBar TopBar3D", "set MainMenu3D MainMenu.fadeOverlay \"Main Camera\"",
+                "set MainMenu3D MainMenu.mEnergyBar EnergyBar3D", "set MainMenu3D MainMenu.levels LevelsMain",
+                "set MainMenu3D MainMenu.BackButton BackButton3D", "set MainMenu3D MainMenu.Energy Energy3D",
+                "set MainMenu3D MainMenu.LevelsMain LevelsMain", "set MainMenu3D MainMenu.LevelScreen LevelScreen",
+                "set MainMenu3D MainMenu.RiotLevelScreen RiotLevelScreen", "set MainMenu3D MainMenu.RateUs RateUs3D",
+                "set MainMenu3D MainMenu.LevelUp LevelUp3D", "set MainMenu3D MainMenu.IAPScreen IAPScreen",
+                "set MainMenu3D MainMenu.StorePrefab Store",
+            }).Concat(Enumerable.Range(1, 30).SelectMany(n => new[] {
+                "LevelsMain/" + n + ": LevelButtonController",
+                n + "/activeState:", n + "/lockedState:", n + "/SelectedState:", n + "/Star1:", n + "/Star2:", n + "/Star3:",
+                "set " + n + " LevelButtonController.level " + n, "set " + n + " LevelButtonController.isEscapeLevel true",
+                "set " + n + " LevelButtonController.activeState " + n + "/activeState",
+                "set " + n + " LevelButtonController.lockedState " + n + "/lockedState",
+                "set " + n + " LevelButtonController.SelectedState " + n + "/SelectedState",
+                "set " + n + " LevelButtonController.Active_Stars " + n + "/Star1 " + n + "/Star2 " + n + "/Star3",
+                "set " + n + "/SelectedState GameObject.active false", "set " + n + "/Star1 GameObject.active false",
+                "set " + n + "/Star2 GameObject.active false", "set " + n + "/Star3 GameObject.active false",
+            })).Concat(new[] {
+                "set LevelsMain LevelButtonsInitializer.levels " + string.Join(" ", Enumerable.Range(1, 30)),
+            }).ToArray() },
             { "LoadingScene", new[] {
                 "Main Camera#MainCamera: Camera, AudioListener",
                 "Loading: SwitchScreenScript, Text",
+                "set Loading SwitchScreenScript.loading Loading",
             } },
         };
+
+        // A panel that slides between two places (AnimateTweenUsingPositionArray: 0 in sight, 1 out), out of sight unless shown.
+        static IEnumerable<string> Panel(string line, bool shown = false)
+        {
+            string path = line.Substring(0, line.IndexOf(':')), name = path.Substring(path.LastIndexOf('/') + 1);
+            yield return line.TrimEnd(':') + (line.EndsWith(":") ? ": " : ", ") + "AnimateTweenUsingPositionArray";
+            yield return "set " + name + " AnimateTweenUsingPositionArray.positionTarget 0,0,0 0,-1000,0";
+            if (!shown) yield return "set " + name + " Transform.localPosition 0,-1000,0";
+        }
     }
 }

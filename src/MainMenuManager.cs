@@ -191,7 +191,7 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
     public void onRateUs()
     {
         Debug.Log("!! onRateUs =====");
-        RateUs.gameObject.SetActive(false);
+        RateUs.InAnimation();
     }
 
     public void OnIAPGetCoins()

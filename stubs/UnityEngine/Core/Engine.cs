@@ -188,6 +188,7 @@ namespace UnityEngine
             }
             catch (Exception e) { Debug.LogException(e); }
             EndLoad();
+            ProcessDestroyQueue(false);
             if (op != null) op.isDone = true;
         }
 

@@ -36,6 +36,8 @@ namespace UnityEngine.UI
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        // a tap (the host's `send PATH OnPointerClick`): an interactable button calls its listeners
+        public virtual void OnPointerClick(EventSystems.PointerEventData eventData) { if (interactable) onClick.Invoke(); }
     }
 
     public class Slider : Selectable { }
