@@ -37,12 +37,22 @@ namespace Host
               .Concat(Panel("MenusLayout/ComingSoon: ComingSoonNewLevels")).Concat(Panel("MenusLayout/RateUs: RateUsScript"))
               .Concat(Panel("MenusLayout/IAPScreen: IAPScreenManager")).Concat(Panel("IAPScreen/CoinsPanel:"))
               .Concat(Panel("IAPScreen/CashPanel:")).Concat(Panel("IAPScreen/CoinsButton:", true)).Concat(Panel("IAPScreen/CashButton:", true))
-              .Concat(new[] { "MenusLayout/Store: NewStoreScript, LoadGunData" }).Concat(Panel("Store/MachineBottomBar:"))
-              .Concat(Panel("Store/CategoryScreen:")).Concat(Panel("Store/GunsModel:")).Concat(Panel("Store/ButtonsCategory:")).Concat(new[] {
+              .Concat(new[] {
+                // The store as the menus open it: two guns, the second shown first while the store tutorial is not done.
+                "MenusLayout/Store: NewStoreScript, LoadGunData", "Store/ButtonBuyGun:", "ButtonBuyGun/Gold:", "ButtonBuyGun/Cash:",
+                "set Store LoadGunData.GunDataList.0.id 1", "set Store LoadGunData.GunDataList.1.id 2",
+                "set Store NewStoreScript.ButtonBuyGun ButtonBuyGun",
+            }).Concat(Panel("Store/MachineBottomBar:")).Concat(Panel("Store/CategoryScreen:")).Concat(Panel("Store/GunsModel:"))
+              .Concat(Panel("Store/ButtonsCategory:")).Concat(new[] {
+                "set Store NewStoreScript.MachineBottomBar MachineBottomBar", "set Store NewStoreScript.CategoryScreenUpgrdaesection CategoryScreen",
+                "set Store NewStoreScript.GunsModel GunsModel", "set Store NewStoreScript.ButtonsCategorySection ButtonsCategory",
+                "set Store NewStoreScript.LevelModes GameModes", "set Store NewStoreScript.LevelScreen LevelsEpisode",
+                "set Store NewStoreScript.IAPScreen IAPScreen",
                 "GetMoreEnergy/Message: Text", "IAPScreen/Back: BoxCollider",
                 "asset EpisodePanel: EpisodePanelData, RectTransform, Button",
                 "GameModes/Content: RectTransform",
                 "set GameModes GameModes.ContentPanel Content", "set GameModes GameModes.EpisodePanelPrefab EpisodePanel",
+                // The level screen: one episode of ten levels, a window each made from the LevelWindow prefab.
                 "asset LevelWindow: Sniper3DLevelWindow, Button, Image",
                 "set LevelWindow Sniper3DLevelWindow._LevelButton LevelWindow", "set LevelWindow Sniper3DLevelWindow.Levelbutton LevelWindow",
                 "set LevelWindow Sniper3DLevelWindow.LevelBtnImage LevelWindow",
@@ -61,12 +71,6 @@ namespace Host
                 "set IAPScreen IAPScreenManager.CoinsButton CoinsButton", "set IAPScreen IAPScreenManager.CashButton CashButton",
                 "set IAPScreen IAPScreenManager.IAPScreen IAPScreen", "set IAPScreen IAPScreenManager.backBtn Back",
                 "set LevelsEpisode Sniper3DLevelManager.IAPScreen IAPScreen",
-                "Store/ButtonBuyGun:", "ButtonBuyGun/Gold:", "ButtonBuyGun/Cash:",
-                "set Store NewStoreScript.ButtonBuyGun ButtonBuyGun", "set Store LoadGunData.GunDataList.0.id 1", "set Store LoadGunData.GunDataList.1.id 2",
-                "set Store NewStoreScript.MachineBottomBar MachineBottomBar", "set Store NewStoreScript.CategoryScreenUpgrdaesection CategoryScreen",
-                "set Store NewStoreScript.GunsModel GunsModel", "set Store NewStoreScript.ButtonsCategorySection ButtonsCategory",
-                "set Store NewStoreScript.LevelModes GameModes", "set Store NewStoreScript.LevelScreen LevelsEpisode",
-                "set Store NewStoreScript.IAPScreen IAPScreen",
                 "set MainMenuManager MainMenuManager.TopBar TopBar", "set MainMenuManager MainMenuManager.MainMenuBottomBar BottomBar",
                 "set MainMenuManager MainMenuManager.BG BG", "set MainMenuManager MainMenuManager.BackButton BackButton",
                 "set MainMenuManager MainMenuManager.LevelModes GameModes", "set MainMenuManager MainMenuManager.LevelsEpisode LevelsEpisode",

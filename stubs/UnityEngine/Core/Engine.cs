@@ -188,7 +188,7 @@ namespace UnityEngine
             }
             catch (Exception e) { Debug.LogException(e); }
             EndLoad();
-            ProcessDestroyQueue(false);
+            ProcessDestroyQueue(false);  // what the scene's Awake destroyed goes before the scene's first frame: it never starts
             if (op != null) op.isDone = true;
         }
 
