@@ -12,7 +12,7 @@ namespace Host
                 "Main Camera#MainCamera: Camera, AudioListener, CameraFade",
                 "GameState: GameState",
                 "BackGroundMusic#BackGroundMusic: AudioSource, BgMusic",
-                "set BackGroundMusic AudioSource.clip MenuMusic", "set BackGroundMusic AudioSource.loop true",
+                "set BackGroundMusic AudioSource.loop true",
                 "EnergyManager: EnergyManager",
                 "InAppHandler: InAppHandler",
                 "SceneSpawnManager: SceneSpawnManager",
