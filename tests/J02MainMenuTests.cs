@@ -15,7 +15,7 @@ namespace Tests
             {
                 run.Save("EndTutorial=5", "EscapeLevel=1");
                 string output = run.Play("Menu", "wait 1; send BottomBar onPlay; wait 1; show BottomBar; show LevelsEpisode; "
-                    + "show LevelWindow(Clone); send LevelWindow(Clone) OnLevelWindowClicked; wait 0.2; list; prefs");
+                    + "show LevelWindow(Clone); send LevelWindow(Clone) OnLevelWindowClicked; wait 3; list; prefs");
                 Assert.DoesNotContain("[Exception]", output);
                 GameRun.InOrder(output, Out("BottomBar"), In("LevelsEpisode"), "LevelID=0, IsActive=True, IsSelected=True",
                     "scene DormeEscape", "EnergyValue = 0.9");
@@ -28,7 +28,7 @@ namespace Tests
             using (var run = new GameRun())
             {
                 run.Save("EndTutorial=2");
-                string output = run.Play("Menu", "wait 1; send BottomBar onPlay; wait 1.5; list; prefs");
+                string output = run.Play("Menu", "wait 1; send BottomBar onPlay; wait 4; list; prefs");
                 GameRun.InOrder(output, "!! startLevel", "scene DormeEscape", "EnergyValue = 0.9");
             }
             using (var run = new GameRun())

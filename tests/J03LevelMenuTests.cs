@@ -17,7 +17,7 @@ namespace Tests
                     "FirstLaunch=0", "EscapeLevel=4", "LevelStars3_1=1", "LevelStars3_2=1");
                 string output = run.Play("Menu", "wait 1; send MainMenu3D OnPlayButtonPressed; wait 1; show LevelsMain; "
                     + "show 3/activeState; show 3/Star2; show 3/Star3; show 4/SelectedState; show 5/lockedState; show 11; "
-                    + "send 3 OnPlayPressed; wait 3; list; prefs");
+                    + "send 3 OnPlayPressed; wait 5.5; list; prefs");
                 Assert.DoesNotContain("[Exception]", output);
                 GameRun.InOrder(output, "LevelsMain active=True tag=Untagged position=(0.0, 0.0, 0.0)",
                     "activeState active=True", "Star2 active=True", "Star3 active=False", "SelectedState active=True",
@@ -32,14 +32,14 @@ namespace Tests
                 using (var run = new GameRun())
                 {
                     run.Save(TutorialsDone.Take(done).ToArray());
-                    string output = run.Play("Menu", "wait 1; send MainMenu3D OnPlayButtonPressed; wait 3; list; prefs");
+                    string output = run.Play("Menu", "wait 1; send MainMenu3D OnPlayButtonPressed; wait 5.5; list; prefs");
                     GameRun.InOrder(output, "MissionScreen:Mission" + (done + 1), "scene GhostTownEscape");
                     Assert.DoesNotContain("EnergyValue = 0.9", output);
                 }
             using (var run = new GameRun())
             {
                 run.Save(TutorialsDone);
-                string first = run.Play("Menu", "wait 1; send MainMenu3D OnPlayButtonPressed; wait 3; prefs");
+                string first = run.Play("Menu", "wait 1; send MainMenu3D OnPlayButtonPressed; wait 5.5; prefs");
                 string second = run.Play("Menu", "wait 1; send MainMenu3D OnPlayButtonPressed; wait 1; show MainMenu3D; list");
                 GameRun.InOrder(first, "MissionScreen:Mission1", "EnergyValue = 0.9", "FirstLaunch = 0");
                 GameRun.InOrder(second, "currentView=LEVELS", "scene Menu");

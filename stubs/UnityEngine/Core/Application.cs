@@ -26,8 +26,7 @@ namespace UnityEngine
 
         public static void LoadLevel(string name) { Engine.RequestLoad(name); }
         public static void LoadLevel(int index) { Engine.RequestLoad(Engine.SceneNames[index]); }
-        public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoad(name); }
-        public static AsyncOperation LoadLevelAsync(int index) { return Engine.RequestLoad(Engine.SceneNames[index]); }
+        public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoad(name, Engine.AsyncLoadSeconds); }
         public static void Quit() { Engine.Quit(); }
         public static void OpenURL(string url) { Debug.Log("[OpenURL] " + url); }
     }

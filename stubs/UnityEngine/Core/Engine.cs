@@ -23,7 +23,10 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         static readonly List<Component> loadedComponents = new List<Component>();
         static string pendingScene;
+        static float pendingAt;
         static AsyncOperation pendingOperation;
+        // A load in the background takes this long (unscaled); a plain load happens at the end of the frame.
+        public const float AsyncLoadSeconds = 2.5f;
 
         // The host's part: it builds a scene's objects by name, receives the log, and may answer Resources.Load.
         public static Action<string> SceneBuilder;
@@ -163,9 +166,10 @@ namespace UnityEngine
         }
 
         // ---- scenes ----
-        internal static AsyncOperation RequestLoad(string scene)
+        internal static AsyncOperation RequestLoad(string scene, float after = 0f)
         {
             pendingScene = scene;
+            pendingAt = Time.unscaledTime + after;
             return pendingOperation = new AsyncOperation();
         }
 
@@ -226,7 +230,7 @@ namespace UnityEngine
             Coroutines.Resume(ResumePoint.EndOfFrame);
             ProcessDestroyQueue(false);
             Input.EndFrame();
-            if (pendingScene != null) LoadScene(pendingScene);
+            if (pendingScene != null && Time.unscaledTime >= pendingAt) LoadScene(pendingScene);
         }
 
         public static void RunSeconds(float seconds)
