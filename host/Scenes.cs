@@ -22,6 +22,7 @@ namespace Host
         static readonly Dictionary<string, string[]> table = MenuScenes.Table
             .Concat(GameplayScenes.Table).Concat(ModeScenes.Table).ToDictionary(p => p.Key, p => p.Value);
         static readonly Dictionary<string, GameObject> assets = new Dictionary<string, GameObject>();
+        static bool resource; // filling a Resources asset: Unity's blank component, an empty definition
 
         static readonly Assembly game = typeof(GameState).Assembly;
         static readonly Assembly engine = typeof(GameObject).Assembly;
@@ -68,13 +69,19 @@ namespace Host
             foreach (GameObject go in made) FillPlaceholders(go);
         }
 
-        // Resources.Load of a prefab: an asset carrying the asked component, its references filled as a scene's are.
+        // Resources.Load of a prefab (once a path): an asset carrying the asked component as Unity makes it blank (empty
+        // arrays and strings, no references), then the values GameplayScenes.Resources gives it (a field named alone points
+        // at the prefab's own transform); `show`/`set` find it by its name until the next scene load.
         static Object Load(string path, Type type)
         {
             if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type)) return null;
             GameObject asset = Engine.CreateAsset(path.Substring(path.LastIndexOf('/') + 1));
             Component c = type == typeof(GameObject) ? null : asset.AddComponent(type);
-            FillPlaceholders(asset);
+            resource = true;
+            try { FillPlaceholders(asset); } finally { resource = false; }
+            assets[asset.name] = asset;
+            foreach (string line in GameplayScenes.Resources.Where(l => l.StartsWith(type.Name + ".")))
+                Commands.SetLine("set \"" + asset.name + "\" " + line + (line.Contains(' ') ? "" : " \"" + asset.name + "\""));
             return c ?? (Object)asset;
         }
 
@@ -104,12 +111,12 @@ namespace Host
         static object Filled(object value, Type type, string name, GameObject owner, int depth)
         {
             if (type == typeof(string)) return value ?? "";
-            if (typeof(Object).IsAssignableFrom(type)) return (value as Object) ? value : Placeholder(type, name, owner, depth);
+            if (typeof(Object).IsAssignableFrom(type)) return (value as Object) ? value : resource ? null : Placeholder(type, name, owner, depth);
             if (type.IsArray && type.GetArrayRank() == 1)
             {
                 Type e = type.GetElementType();
                 Array array = (Array)value ?? Array.CreateInstance(e, 0);
-                if (array.Length == 0 && typeof(Object).IsAssignableFrom(e)) array = Array.CreateInstance(e, 1);
+                if (array.Length == 0 && typeof(Object).IsAssignableFrom(e) && !resource) array = Array.CreateInstance(e, 1);
                 for (int i = 0; i < array.Length; i++) array.SetValue(Filled(array.GetValue(i), e, name + i, owner, depth), i);
                 return array;
             }

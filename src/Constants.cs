@@ -236,7 +236,7 @@ public class Constants
 	public static bool is_attacking=false;
 	public static bool canMoveUp=false;
 	public static bool is_extinguisher_locked=false;
-	public static bool is_Dev_mode=true;
+	public static bool is_Dev_mode=false;
 	public static bool isTowelGiven=false;
 	public static bool TableCondition1Completed=false;
 	public static bool TableCondition2Completed=false;

@@ -620,7 +620,7 @@ public class HudScript : MonoBehaviour
 		GameObject.FindGameObjectWithTag ("BackGroundMusic").GetComponent<AudioSource> ().volume = 0.69f;	
         Constants.SelectedGameMode = Constants.GAME_MODE.ESCAPE;
 		Methods.resumeGame ();
-		StartCoroutine ("onMenuPressedRoutine");
+		GetComponent<HudScript_old>().StartCoroutine ("onMenuPressedRoutine");
 	}
 
     public void setLevelOver()

@@ -116,9 +116,9 @@ public class LevelWinFail : MonoBehaviour {
 			LBData.dataRows[x].SetRankData(-1,string.Empty,-1,false);
 		}
 		StartCoroutine(WaitingLeaderboard());
-		MenuButton.GetComponentInChildren<Text>().text = "菜单";
+		MenuButton.GetComponentInChildren<Text>(true).text = "菜单";
 		RetryButton.GetComponentInChildren<Text>().text = "重试";
-		NextButton.GetComponentInChildren<Text>().text = "下一关";
+		NextButton.GetComponentInChildren<Text>(true).text = "下一关";
 	}
 	void Update () {
 
