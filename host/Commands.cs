@@ -195,7 +195,7 @@ namespace Host
         static string Show(GameObject go)
         {
             var sb = new StringBuilder();
-            sb.AppendLine(go.name + " active=" + go.activeInHierarchy + " tag=" + go.tag + " position=" + go.transform.position);
+            sb.AppendLine(go.name + " active=" + go.activeInHierarchy + " tag=" + go.tag + " position=" + go.transform.position + " rotation=" + go.transform.eulerAngles);
             foreach (Component c in go.GetComponents<Component>())
             {
                 if (c is Transform) continue;

@@ -20,6 +20,16 @@ namespace UnityEngine
         public bool GetBool(string name) { return Get(name, false); }
         public float GetFloat(string name) { return Get(name, 0f); }
         public void Play(string stateName) { state = stateName; }
+        // the host's view (`show`): the parameters as the scripts last set them
+        public string parameterValues
+        {
+            get
+            {
+                var shown = new List<string>();
+                foreach (var p in Parameters) shown.Add(p.Key + "=" + Convert.ToString(p.Value, System.Globalization.CultureInfo.InvariantCulture));
+                return string.Join(", ", shown);
+            }
+        }
 
         T Get<T>(string name, T none)
         {

@@ -208,6 +208,7 @@ namespace UnityEngine
             Time.BeginFrame(FrameTime);
             RunStarts();
             foreach (MonoBehaviour mb in Behaviours()) if (Runs(mb)) Messages.Call(mb, "FixedUpdate");
+            Physics.Stay();
             Coroutines.Resume(ResumePoint.FixedUpdate);
             foreach (MonoBehaviour mb in Behaviours()) if (Runs(mb)) Messages.Call(mb, "Update");
             Coroutines.Resume(ResumePoint.Update);

@@ -46,6 +46,7 @@ namespace UnityEngine
     {
         const int DefaultRaycastLayers = ~4;
         static readonly List<KeyValuePair<Collider, Collider>> ignored = new List<KeyValuePair<Collider, Collider>>();
+        static readonly List<KeyValuePair<GameObject, GameObject>> staying = new List<KeyValuePair<GameObject, GameObject>>();
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
@@ -99,6 +100,8 @@ namespace UnityEngine
                 if (pair.Key != null && pair.Value != null && (pair.Key.gameObject == a && pair.Value.gameObject == b || pair.Key.gameObject == b && pair.Value.gameObject == a)) return;
             if (ca.isTrigger || cb.isTrigger)
             {
+                staying.RemoveAll(p => p.Key == a && p.Value == b || p.Key == b && p.Value == a);
+                if (begin) staying.Add(new KeyValuePair<GameObject, GameObject>(a, b));
                 string message = begin ? "OnTriggerEnter" : "OnTriggerExit";
                 a.SendMessage(message, cb, SendMessageOptions.DontRequireReceiver);
                 b.SendMessage(message, ca, SendMessageOptions.DontRequireReceiver);
@@ -110,6 +113,20 @@ namespace UnityEngine
             if (!begin) return;
             ControllerHit(ca, cb);
             ControllerHit(cb, ca);
+        }
+
+        // Each physics step: OnTriggerStay to both sides of every trigger contact that began and has not ended.
+        internal static void Stay()
+        {
+            staying.RemoveAll(p => !p.Key || !p.Value);
+            foreach (var p in staying.ToArray())
+            {
+                Collider ca = p.Key.GetComponent<Collider>(), cb = p.Value.GetComponent<Collider>();
+                if (ca == null || cb == null || !ca.enabled || !cb.enabled || !(ca.isTrigger || cb.isTrigger)) continue;
+                if (!p.Key.activeInHierarchy || !p.Value.activeInHierarchy) continue;
+                p.Key.SendMessage("OnTriggerStay", cb, SendMessageOptions.DontRequireReceiver);
+                p.Value.SendMessage("OnTriggerStay", ca, SendMessageOptions.DontRequireReceiver);
+            }
         }
 
         // what self sees of other: other's collider, the contact on other's surface facing self
