@@ -35,7 +35,7 @@ namespace Host
                     case "click": Need(a, 3); Input.Click(float.Parse(a[1], CultureInfo.InvariantCulture), float.Parse(a[2], CultureInfo.InvariantCulture)); Engine.Step(); break;
                     case "gui": Need(a, 2); GUI.ClickText(string.Join(" ", a.Skip(1))); Engine.Step(); break;
                     case "show": Need(a, 2); Console.Write(Show(Find(a[1]))); break;
-                    case "list": foreach (GameObject root in Engine.RootObjects()) List(root.transform, 0); break;
+                    case "list": Console.WriteLine("scene " + Engine.CurrentScene); foreach (GameObject root in Engine.RootObjects()) List(root.transform, 0); break;
                     case "prefs": foreach (var p in PlayerPrefs.All()) Console.WriteLine(p.Key + " = " + Convert.ToString(p.Value, CultureInfo.InvariantCulture)); break;
                     case "quit": Engine.Quit(); break;
                     default: Console.WriteLine("error: unknown command " + a[0]); break;
@@ -166,6 +166,9 @@ namespace Host
             // else a static value of one of the game's classes, that a level's scripts would have set (PATH: the object that stands for the level)
             Type owner = target != null ? target.GetType() : typeof(GameState).Assembly.GetType(typeName);
             if (owner == null) throw new HostError(path + " has no " + typeName);
+            string[] steps = name.Split('.');
+            for (int i = 0; i < steps.Length - 1; i++) owner = (target = Into(target, steps, ref i)).GetType();
+            name = steps[steps.Length - 1];
             FieldInfo f = owner.GetField(name, Members);
             PropertyInfo p = f == null ? owner.GetProperty(name, Members) : null;
             if (f == null && (p == null || !p.CanWrite)) throw new HostError(typeName + " has no field " + name);
@@ -181,6 +184,27 @@ namespace Host
             if (f != null) f.SetValue(target, value); else p.SetValue(target, value);
         }
 
+        // FIELD.FIELD...: a step into a serializable value, made when unset; a number after an array or list field is
+        // its item, the array growing to hold it, as the Inspector sets a nested value.
+        static object Into(object holder, string[] steps, ref int i)
+        {
+            FieldInfo f = holder.GetType().GetField(steps[i], Members) ?? throw new HostError(holder.GetType().Name + " has no field " + steps[i]);
+            object value = f.GetValue(holder);
+            int index;
+            if (i + 2 == steps.Length || !int.TryParse(steps[i + 1], out index))
+            {
+                if (value == null) f.SetValue(holder, value = Activator.CreateInstance(f.FieldType, true));
+                return value;
+            }
+            i++;
+            Type e = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+            IList items = (IList)value ?? (f.FieldType.IsArray ? Array.CreateInstance(e, 0) : (IList)Activator.CreateInstance(f.FieldType));
+            if (items is Array && items.Count <= index) { Array grown = Array.CreateInstance(e, index + 1); ((Array)items).CopyTo(grown, 0); items = grown; }
+            while (items.Count <= index) items.Add(null);
+            f.SetValue(holder, items);
+            return items[index] ?? (items[index] = Activator.CreateInstance(e, true));
+        }
+
         static object Parse(string text, Type type)
         {
             if (type == typeof(string)) return text;
@@ -194,7 +218,7 @@ namespace Host
                 if (type == typeof(Color)) return new Color(v[0], v[1], v[2], v.Length > 3 ? v[3] : 1f);
                 return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0f);
             }
-            if (type == typeof(GameObject)) return Find(text);
+            if (type == typeof(GameObject) || type == typeof(Object)) return Find(text);
             if (typeof(Component).IsAssignableFrom(type))
                 return Find(text).GetComponent(type) ?? throw new HostError(text + " has no " + type.Name);
             throw new HostError("can't set a " + type.Name);
