@@ -31,9 +31,9 @@ namespace Host
                 "set Flight/FlyingDragon SraightFlyer.startPos FlyStart",
                 "set Flight/FlyingDragon SraightFlyer.endPos FlyEnd",
                 "SpareDragon: Animator, DragonController",
-                "set DragonsScene DragonsContractController.dragons[0].prefabs GroundDragon Flight SpareDragon",
-                "set DragonsScene DragonsContractController.dragons[0].minSpawn 2",
-                "set DragonsScene DragonsContractController.dragons[0].value 500",
+                "set DragonsScene DragonsContractController.dragons.0.prefabs GroundDragon Flight SpareDragon",
+                "set DragonsScene DragonsContractController.dragons.0.minSpawn 2",
+                "set DragonsScene DragonsContractController.dragons.0.value 500",
                 "set GroundDragon GameObject.active false", "set Flight GameObject.active false", "set SpareDragon GameObject.active false",
                 "NORRELIATapdaqHandler: NORRELIATapdaqHandler",
                 "LevelWinFail: LevelWinFail",
@@ -103,6 +103,12 @@ namespace Host
                 "AirStrike: AirStrikeScript", "set AirStrike AirStrikeScript.jet Jet", "set AirStrike AirStrikeScript.player Tank1",
                 "set AirStrike AirStrikeScript.bombPrefab Bomb",
                 "Level: Tank3DLevelController",
+            } },
+            // The intro cinematic: it plays for about the length of its sequence, then loads the menu.
+            { "cinematics2", new[] {
+                "Main Camera#MainCamera: Camera, AudioListener",
+                "Cinematics: Cinematics",
+                "set Cinematics Cinematics.sceneSwitch true", "set Cinematics Cinematics.starttime 30",
             } },
             // The older shooter (J21): no code loads its scene; its player, HUDs, level switch and result screen. The HUD's
             // stickman (whose controls its level end stops) is a prefab, as this mode has none; the spawn managers are held

@@ -117,7 +117,7 @@ public class LevelWinFail : MonoBehaviour {
 		}
 		StartCoroutine(WaitingLeaderboard());
 		MenuButton.GetComponentInChildren<Text>(true).text = "菜单";
-		RetryButton.GetComponentInChildren<Text>(true).text = "重试";
+		RetryButton.GetComponentInChildren<Text>().text = "重试";
 		NextButton.GetComponentInChildren<Text>(true).text = "下一关";
 	}
 	void Update () {
