@@ -155,11 +155,13 @@ namespace Host
             if (f == null && (p == null || !p.CanWrite)) throw new HostError(typeName + " has no field " + name);
             Type type = f != null ? f.FieldType : p.PropertyType;
             object value;
-            if (type.IsArray)
+            bool list = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
+            if (type.IsArray || list)
             {
-                Array array = Array.CreateInstance(type.GetElementType(), words.Count);
-                for (int i = 0; i < words.Count; i++) array.SetValue(Parse(words[i], type.GetElementType()), i);
-                value = array;
+                Type e = list ? type.GetGenericArguments()[0] : type.GetElementType();
+                Array array = Array.CreateInstance(e, words.Count);
+                for (int i = 0; i < words.Count; i++) array.SetValue(Parse(words[i], e), i);
+                value = list ? Activator.CreateInstance(type, array) : array;
             }
             else value = Parse(string.Join(" ", words), type);
             if (f != null) f.SetValue(target, value); else p.SetValue(target, value);
@@ -178,6 +180,18 @@ namespace Host
                 return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0f);
             }
             if (type == typeof(GameObject)) return Find(text);
+            if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false))
+            {
+                // A serializable item of a list or array: field=value|field=value, its other fields as the class sets them.
+                object item = Activator.CreateInstance(type, true);
+                foreach (string pair in text.Split('|'))
+                {
+                    int eq = pair.IndexOf('=');
+                    FieldInfo f = (eq > 0 ? type.GetField(pair.Substring(0, eq)) : null) ?? throw new HostError(type.Name + " has no field " + pair);
+                    f.SetValue(item, Parse(pair.Substring(eq + 1), f.FieldType));
+                }
+                return item;
+            }
             if (typeof(Component).IsAssignableFrom(type))
                 return Find(text).GetComponent(type) ?? throw new HostError(text + " has no " + type.Name);
             throw new HostError("can't set a " + type.Name);

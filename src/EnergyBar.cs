@@ -13,7 +13,6 @@ public class EnergyBar : FillerBar {
 		if (Constants.isInappPurchased == true) 
 		{
 			Constants.isInappPurchased=false;
-			EnergyManager.onEnergyUpdate += updateBar;
 			updateBar (EnergyManager.EnergyValue);
 			menu.OnEnergyRefillCanceled();
 
@@ -22,14 +21,19 @@ public class EnergyBar : FillerBar {
 
 	void OnEnable()
 	{
-		EnergyManager.onEnergyUpdate += updateBar;
+		EnergyManager.onEnergyUpdate += updateEnergy;
 		updateBar (EnergyManager.EnergyValue);
 
 		
 	}
+	// onEnergyUpdate gives the energy as a fraction of the full bar
+	void updateEnergy(float percentage)
+	{
+		updateBar (percentage * EnergyManager.EnergyValueMax);
+	}
 	void OnDisable()
 	{
-		EnergyManager.onEnergyUpdate -= updateBar;
+		EnergyManager.onEnergyUpdate -= updateEnergy;
 
 	}
 }

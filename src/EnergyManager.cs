@@ -97,6 +97,9 @@ public class EnergyManager : MonoBehaviour {
 			waitingForSync = true;
 		}
 		energyValue = secondsPlayed / maxSecToRefillEnergy;
+		if(cid != null){
+			cid(energyValue);
+		}
 	}
 
 	void OnApplicationPause(bool pauseStatus) 

@@ -498,7 +498,7 @@ public class MainMenu : MonoBehaviour
         if (PreferenceManager.getPlayerCash() >= 23 && EnergyManager.EnergyPercentage < 1)
         {
             EnergyManager.FillEnergy();
-            PreferenceManager.decrementPlayerCoins(23);
+            PreferenceManager.decrementPlayerCash(23);
             reloadCash();
             OnEnergyRefillCanceled();
             Methods.playSound(energyRefillSound);
