@@ -194,6 +194,17 @@ public class IAPScreenManager : MonoBehaviour
 	{
 	}
 
+	// The store asks for the gold or cash offer at an index of InAppHandler.GoldQuantities/CashQuantities.
+	void GoldOfferSelected (int i)
+	{
+		SendMessage (new string[] {"Offer1Selected", "Offer2Selected", "Offer3Selected", "Offer4Selected", "Offer5Selected", "Offer6Selected", "Offer6aSelected"} [i]);
+	}
+
+	void CashOfferSelected (int i)
+	{
+		SendMessage (new string[] {"Offer7Selected", "Offer8Selected", "Offer9Selected", "Offer10Selected", "Offer11Selected", "Offer12Selected", "Offer12aSelected"} [i]);
+	}
+
 	void Offer7Selected ()
 	{
 		string gaString = Constants.IAPEventFlowString + ":BuyCash" + 3750;

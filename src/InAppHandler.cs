@@ -21,6 +21,8 @@ public class InAppHandler : MonoBehaviour
 	public const string InAppID_Cash6 = "sase0013";
 	public const string InAppID_Cash7 = "sase0014";
 
+	public const string InAppID_AdRemoval = "remove_ads";
+
 
 
 	//----Ship quantities in App Purchases
@@ -58,8 +60,8 @@ public class InAppHandler : MonoBehaviour
 
 	static bool initialized = false;
 
-	public static int[] GoldQuantities = new int[] {Coins1, 40, Coins3, 80 * 2, Coins5, 450, 700, 1000};
-	public static int[] CashQuantities = new int[] { 2070,5520, 11040, 22080, 34500, 62100,2*48300,96600, 2 * 69000};
+	public static int[] GoldQuantities = new int[] {Coins1, Coins2, Coins3, Coins4, Coins5, Coins6, Coins7};
+	public static int[] CashQuantities = new int[] {Cash1, Cash2, Cash3, Cash4, Cash5, Cash6, Cash7};
 
 	private bool doneInit = false;
 	private bool shownOnce = false;
@@ -268,59 +270,61 @@ public class InAppHandler : MonoBehaviour
 			CashPurchased(Coins1);
 				} else if (purchase.Equals(InAppID_Coins2)) {
 			GoogleIAB.consumeProduct (InAppID_Coins2);
-			PreferenceManager.incrementPlayerCash (Coins2);
+			PreferenceManager.incrementPlayerCoins (Coins2);
 			CashPurchased (Coins2);
 				} else if (purchase.Equals(InAppID_Coins3)) {
 			GoogleIAB.consumeProduct (InAppID_Coins3);
-			PreferenceManager.incrementPlayerCash (Coins3);
+			PreferenceManager.incrementPlayerCoins (Coins3);
 			CashPurchased (Coins3);
 				} else if (purchase.Equals(InAppID_Coins4)) {
 			GoogleIAB.consumeProduct (InAppID_Coins4);
-			PreferenceManager.incrementPlayerCash (Coins4);
+			PreferenceManager.incrementPlayerCoins (Coins4);
 			CashPurchased (Coins4);
 				} else if (purchase.Equals(InAppID_Coins5)) {
 			GoogleIAB.consumeProduct (InAppID_Coins5);
-			PreferenceManager.incrementPlayerCash (Coins5);
+			PreferenceManager.incrementPlayerCoins (Coins5);
 			CashPurchased (Coins5);
 		} else if (purchase.Equals (InAppID_Coins6)) {
 			GoogleIAB.consumeProduct (InAppID_Coins6);
-			PreferenceManager.incrementPlayerCash (Coins6);
+			PreferenceManager.incrementPlayerCoins (Coins6);
 			CashPurchased (Coins6);
 		} else if (purchase.Equals (InAppID_Coins7)) {
 			GoogleIAB.consumeProduct (InAppID_Coins7);
-			PreferenceManager.incrementPlayerCash (Coins7);
+			PreferenceManager.incrementPlayerCoins (Coins7);
 			CashPurchased (Coins7);
 
 
 		} else if (purchase.Equals (InAppID_Cash1)) {
 			GoogleIAB.consumeProduct (InAppID_Cash1);
-			PreferenceManager.incrementPlayerCoins (Cash1);
+			PreferenceManager.incrementPlayerCash (Cash1);
 			CashPurchased (Cash1);
 		} else if (purchase.Equals (InAppID_Cash2)) {
 			GoogleIAB.consumeProduct (InAppID_Cash2);
-			PreferenceManager.incrementPlayerCoins (Cash2);
+			PreferenceManager.incrementPlayerCash (Cash2);
 			CashPurchased (Cash2);
 		} else if (purchase.Equals (InAppID_Cash3)) {
 			GoogleIAB.consumeProduct (InAppID_Cash3);
-			PreferenceManager.incrementPlayerCoins (Cash3);
+			PreferenceManager.incrementPlayerCash (Cash3);
 			CashPurchased (Cash3);
 		} else if (purchase.Equals (InAppID_Cash4)) {
 			GoogleIAB.consumeProduct (InAppID_Cash4);
-			PreferenceManager.incrementPlayerCoins (Cash4);
+			PreferenceManager.incrementPlayerCash (Cash4);
 			CashPurchased (Cash4);
 		} else if (purchase.Equals (InAppID_Cash5)) {
 			GoogleIAB.consumeProduct (InAppID_Cash5);
-			PreferenceManager.incrementPlayerCoins (Cash5);
+			PreferenceManager.incrementPlayerCash (Cash5);
 			CashPurchased (Cash5);
 		} else if (purchase.Equals (InAppID_Cash6)) {
 			GoogleIAB.consumeProduct (InAppID_Cash6);
-			PreferenceManager.incrementPlayerCoins (Cash6);
+			PreferenceManager.incrementPlayerCash (Cash6);
 			CashPurchased (Cash6);
 		} else if (purchase.Equals (InAppID_Cash7)) {
 			GoogleIAB.consumeProduct (InAppID_Cash7);
-			PreferenceManager.incrementPlayerCoins (Cash7);
+			PreferenceManager.incrementPlayerCash (Cash7);
 			CashPurchased (Cash7);
-
+		} else if (purchase.Equals (InAppID_AdRemoval)) {
+			areAdsDisabled = true;
+			AdStatusRecieved (true);
 
 		} 
 
@@ -372,6 +376,7 @@ public class InAppHandler : MonoBehaviour
 
 	public static void Purchase_AdRemoval(){
 		Debug.Log("InAppHandler: Purchasing ad removal");
+		GoogleIAB.purchaseProduct(InAppID_AdRemoval);
 
 	}
 

@@ -42,7 +42,7 @@ public class InAppScreenHandler : MonoBehaviour
 
 	void reloadCash ()
 	{
-		coinCurrency.text = string.Empty + PreferenceManager.getPlayerCash ();
+		coinCurrency.text = string.Empty + PreferenceManager.getPlayerCoins ();
 		cashCurrency.text = string.Empty + PreferenceManager.getPlayerCash ();
 
 	}

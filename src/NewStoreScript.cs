@@ -362,6 +362,7 @@ public class NewStoreScript : MonoBehaviour {
 				for(int i=0; i<InAppHandler.GoldQuantities.Length; i++) {
 					if(Constants.getPlayerCoins()+ InAppHandler.GoldQuantities[i] >= diff) {
 						IAPScreen.SendMessage("GoldOfferSelected", i);
+						break;
 					}
 				}
 			} else {
@@ -370,6 +371,7 @@ public class NewStoreScript : MonoBehaviour {
 				for(int i=0; i<InAppHandler.CashQuantities.Length; i++) {
 					if(Constants.getPlayerCash()+ InAppHandler.CashQuantities[i] >= diff) {
 						IAPScreen.SendMessage("CashOfferSelected", i);
+						break;
 					}
 				}
 			}

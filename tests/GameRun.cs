@@ -8,14 +8,18 @@ namespace Tests
     public sealed class GameRun : IDisposable
     {
         public readonly string SaveDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        readonly string host;
 
-        static string HostDll
+        // paid: the test-only start tests/PaidHost, whose billing accepts payments.
+        public GameRun(bool paid = false) { host = paid ? Path.Combine("tests", "PaidHost", "bin", "{0}", "{1}", "PaidHost.dll") : Path.Combine("host", "bin", "{0}", "{1}", "Host.dll"); }
+
+        string HostDll
         {
             get
             {
                 string dir = AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
                 string config = Path.GetFileName(Path.GetDirectoryName(dir));
-                return Path.GetFullPath(Path.Combine(dir, "..", "..", "..", "..", "host", "bin", config, Path.GetFileName(dir), "Host.dll"));
+                return Path.GetFullPath(Path.Combine(dir, "..", "..", "..", "..", string.Format(host, config, Path.GetFileName(dir))));
             }
         }
 
