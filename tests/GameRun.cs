@@ -41,6 +41,13 @@ namespace Tests
             }
         }
 
+        // A save to start from, as the game writes it: PlayerPrefs.txt lines of type (i, f, s), key and value, tab-separated.
+        public void Save(params string[] prefs)
+        {
+            Directory.CreateDirectory(SaveDir);
+            File.WriteAllLines(Path.Combine(SaveDir, "PlayerPrefs.txt"), prefs);
+        }
+
         public void Dispose() { if (Directory.Exists(SaveDir)) Directory.Delete(SaveDir, true); }
     }
 }

@@ -1,0 +1,58 @@
+// J05 store: a gun or an item card bought with the currency its price names stays bought and is equipped; a level
+// gate refuses a card; too little money opens the IAP screen with the pack that covers the price.
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests
+{
+    public class J05StoreTests
+    {
+        [Fact]
+        public void ABoughtGunTakesItsPriceIsEquippedAndStaysBoughtAfterARestart()
+        {
+            using (var run = new GameRun())
+            {
+                run.Save("i\tLatestLevel\t1");
+                string output = run.Play("Menu", "send MainMenuManager OnStoreButtonPressed; send Store onSniperButton 3; send Store OnBuyGun; send Store OnSelectGun; prefs");
+                Assert.Contains("SERVER_CASH_AMOUNT = 450", output);
+                Assert.Contains("SERVER_PURCAHSED_WEAPON_ID3 = 1", output);
+                Assert.Contains("SelectedGun = 2", output);
+                Assert.DoesNotContain("[Exception]", output);
+
+                output = run.Play("Menu", "send MainMenuManager OnStoreButtonPressed; send Store onSniperButton 3; show ButtonquipGun; show EquippedTag");
+                Assert.Contains("ButtonquipGun active=False", output);
+                Assert.Contains("EquippedTag active=True", output);
+            }
+        }
+
+        [Fact]
+        public void ItemCardsAreBoughtAndEquippedUnlessALevelGateRefuses()
+        {
+            using (var run = new GameRun())
+            {
+                string output = run.Play("Menu", "send Item2 buyItem; send Item2 setEquipped; send Item4 buyItem; wait 0.5; show Item4/Unlockmsg; prefs");
+                Assert.Contains("ItemBought2 = 1", output);
+                Assert.Contains("ItemEquipped = 2", output);
+                Assert.Contains("SERVER_CASH_AMOUNT = 1450", output);
+                Assert.Contains("Reach Level 5", output);
+                Assert.DoesNotContain("ItemBought4", output);
+            }
+        }
+
+        [Fact]
+        public void TooLittleMoneyOpensTheIAPScreenWithThePackThatCoversThePrice()
+        {
+            using (var run = new GameRun())
+            {
+                // a cash gun of 5000 with 1950 cash: the 3750 pack; a card of 30 coins with 5 coins: the 30 pack
+                string output = run.Play("Menu", "send Store onSniperButton 4; send Store OnBuyGun; wait 2.5; show CashPanel; send Item3 buyItem; wait 2.5; show CoinsPanel; prefs");
+                Assert.Equal(2, Regex.Matches(output, @"\[GoogleIAB\] purchaseProduct").Count);
+                Assert.Contains("[GoogleIAB] purchaseProduct sase0008", output);
+                Assert.Contains("[GoogleIAB] purchaseProduct sase0002", output);
+                Assert.Contains("CashPanel active=True tag=Untagged position=(0.0, 0.0, 0.0)", output);
+                Assert.Contains("CoinsPanel active=True tag=Untagged position=(0.0, 0.0, 0.0)", output);
+                Assert.DoesNotContain("SERVER_", output);
+            }
+        }
+    }
+}

@@ -1,0 +1,57 @@
+// J06 in-app purchases and ads: every purchase is asked of billing; unpaid, the cancel path runs and nothing is
+// credited; paid (test-only start), the purchase is verified and its currency credited; ads are asked for and a
+// rewarded video's callback credits its reward.
+using Xunit;
+
+namespace Tests
+{
+    public class J06PurchaseTests
+    {
+        const string Purchases = "send MainMenuManager OnAdCoinsPressed; send IAPScreen onGetCoins; send IAPScreen Offer3Selected; send IAPScreen Offer8Selected; "
+            + "send IAPScreen removeAdsSelected; wait 1; prefs";
+
+        [Fact]
+        public void UnpaidPurchasesRunTheCancelPathAndCreditNothing()
+        {
+            using (var run = new GameRun())
+            {
+                string output = run.Play("Menu", Purchases);
+                Assert.Contains("[GoogleIAB] purchase of sase0003 not paid", output);
+                Assert.Contains("[GoogleIAB] purchase of sase0009 not paid", output);
+                Assert.Contains("[GoogleIAB] purchase of remove_ads not paid", output);
+                Assert.Contains(":BuyGold80:Fail", output);
+                Assert.DoesNotContain("SERVER_", output);
+                Assert.DoesNotContain("AdsRemoved", output);
+                Assert.DoesNotContain("[Exception]", output);
+            }
+        }
+
+        [Fact]
+        public void PaidPurchasesAreVerifiedAndCreditTheirCurrency()
+        {
+            using (var run = new GameRun(paid: true))
+            {
+                run.Save("f\tEnergyValue\t0.05");
+                string output = run.Play("Menu", "send MainMenuManager OnPlayNew; send GetMoreEnergy OnEnergyRefillPressed; " + Purchases);
+                Assert.Contains("Verification Success: purchase of sase0003 verified", output);
+                Assert.Contains("SERVER_GOLD_AMOUNT = 85", output);
+                Assert.Contains("SERVER_CASH_AMOUNT = 9450", output);
+                Assert.Contains("EnergyValue = 1", output);
+                Assert.Contains("AdsRemoved = 1", output);
+            }
+        }
+
+        [Fact]
+        public void AdsAreAskedForAndARewardedVideoCreditsItsReward()
+        {
+            using (var run = new GameRun())
+            {
+                string output = run.Play("Menu", "send MainMenuManager OnShowVideoReward; send MainMenuManager OnRewardCallBack 1; prefs");
+                Assert.Contains("showing UpSight Placement : game_launch", output);
+                Assert.Contains("[Tapdaq] LoadCrossPromotion CPOverAll", output);
+                Assert.Contains("rewardFunction = OnRewardCallBack", output);
+                Assert.Contains("SERVER_GOLD_AMOUNT = 105", output);
+            }
+        }
+    }
+}
