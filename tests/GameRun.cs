@@ -2,6 +2,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using Xunit;
 
 namespace Tests
 {
@@ -41,11 +43,23 @@ namespace Tests
             }
         }
 
-        // A save to start from, as the game writes it: PlayerPrefs.txt lines of type (i, f, s), key and value, tab-separated.
+        // A save to start from, as PlayerPrefs keeps it: "Key=Value", a float when the value has a point.
         public void Save(params string[] prefs)
         {
             Directory.CreateDirectory(SaveDir);
-            File.WriteAllLines(Path.Combine(SaveDir, "PlayerPrefs.txt"), prefs);
+            File.WriteAllLines(Path.Combine(SaveDir, "PlayerPrefs.txt"), prefs.Select(p => p.Split('=')).Select(p => (p[1].Contains('.') ? "f\t" : "i\t") + p[0] + "\t" + p[1]));
+        }
+
+        // The parts are in the output in this order.
+        public static void InOrder(string output, params string[] parts)
+        {
+            int at = 0;
+            foreach (string part in parts)
+            {
+                int found = output.IndexOf(part, at, StringComparison.Ordinal);
+                Assert.True(found >= 0, "expected next: " + part + "\n" + output);
+                at = found + part.Length;
+            }
         }
 
         public void Dispose() { if (Directory.Exists(SaveDir)) Directory.Delete(SaveDir, true); }

@@ -28,7 +28,7 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                run.Save("f\tEnergyValue\t0.05");
+                run.Save("EnergyValue=0.05");
                 string output = run.Play("Menu", "send MainMenuManager OnPlayNew; wait 1.5; show GetMoreEnergy; send GetMoreEnergy OnEnergyRefillPressed; wait 1; show TopBar/EnergyBar");
                 Assert.Contains("GetMoreEnergy active=True tag=Untagged position=(0.0, 0.0, 0.0)", output);
                 Assert.DoesNotContain("!! startLevel", output);
@@ -42,7 +42,7 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                run.Save("f\tEnergyValue\t0.5");
+                run.Save("EnergyValue=0.5");
                 string output = run.Play("Menu", "send MainMenu3D OnEnergyRefillPressed; wait 0.1; prefs");
                 Assert.Contains("EnergyValue = 1", output);
                 Assert.Contains("SERVER_CASH_AMOUNT = 1927", output);

@@ -12,7 +12,7 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                run.Save("i\tLatestLevel\t1");
+                run.Save("LatestLevel=1");
                 string output = run.Play("Menu", "send MainMenuManager OnStoreButtonPressed; send Store onSniperButton 3; send Store OnBuyGun; send Store OnSelectGun; prefs");
                 Assert.Contains("SERVER_CASH_AMOUNT = 450", output);
                 Assert.Contains("SERVER_PURCAHSED_WEAPON_ID3 = 1", output);

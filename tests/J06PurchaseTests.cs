@@ -31,7 +31,7 @@ namespace Tests
         {
             using (var run = new GameRun(paid: true))
             {
-                run.Save("f\tEnergyValue\t0.05");
+                run.Save("EnergyValue=0.05");
                 string output = run.Play("Menu", "send MainMenuManager OnPlayNew; send GetMoreEnergy OnEnergyRefillPressed; " + Purchases);
                 Assert.Contains("Verification Success: purchase of sase0003 verified", output);
                 Assert.Contains("SERVER_GOLD_AMOUNT = 85", output);
