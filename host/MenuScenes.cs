@@ -45,10 +45,10 @@ namespace Host
                 "Store/txtPlayerCash: Text", "Store/txtPlayerCoins: Text",
                 "set txtPlayerCash Text.text 0", "set txtPlayerCoins Text.text 0",
                 "set Store NewStoreScript.txtPlayerCash txtPlayerCash", "set Store NewStoreScript.txtPlayerCoins txtPlayerCoins",
-                "set Store LoadGunData.GunDataList id=1|name=Sniper1|currency=2|price=30|GunDamage=60|GunStability=40|GunClipSize=5|GunZoom=4"
-                    + " id=2|name=Sniper2|currency=1|price=0|GunDamage=75|GunStability=40|GunClipSize=5|GunZoom=4"
-                    + " id=3|name=Sniper3|currency=1|price=1500|GunDamage=90|GunStability=40|GunClipSize=5|GunZoom=5"
-                    + " id=4|name=Sniper4|currency=1|price=5000|GunDamage=105|GunStability=40|GunClipSize=5|GunZoom=6",
+                "set Store LoadGunData.GunDataList GunData{id=1,name=Sniper1,currency=2,price=30,GunDamage=60,GunStability=40,GunClipSize=5,GunZoom=4}"
+                    + " GunData{id=2,name=Sniper2,currency=1,price=0,GunDamage=75,GunStability=40,GunClipSize=5,GunZoom=4}"
+                    + " GunData{id=3,name=Sniper3,currency=1,price=1500,GunDamage=90,GunStability=40,GunClipSize=5,GunZoom=5}"
+                    + " GunData{id=4,name=Sniper4,currency=1,price=5000,GunDamage=105,GunStability=40,GunClipSize=5,GunZoom=6}",
                 "Store/Item1: StoreItemSctipt", "Store/Item2: StoreItemSctipt", "Store/Item3: StoreItemSctipt", "Store/Item4: StoreItemSctipt",
                 "Item4/Unlockmsg: TextMesh",
                 "set Store NewStoreScript.items Item1 Item2 Item3 Item4",
