@@ -8,6 +8,12 @@ namespace Host
     {
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
+            // The intro cinematic: it plays for about the length of its sequence, then loads the menu.
+            { "cinematics2", new[] {
+                "Main Camera#MainCamera: Camera, AudioListener",
+                "Cinematics: Cinematics",
+                "set Cinematics Cinematics.sceneSwitch true", "set Cinematics Cinematics.starttime 30",
+            } },
             // The older shooter (J21): no code loads its scene; its player, HUDs, level switch and result screen. The HUD's
             // stickman (whose controls its level end stops) is a prefab, as this mode has none; the spawn managers are held
             // but off (a run spawns the enemies); the level's data is the level switch's own (test mode), and the level is

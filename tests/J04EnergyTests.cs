@@ -14,7 +14,7 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                string output = run.Play("Menu", "send MainMenuManager OnPlayNew; wait 0.1; show TopBar/EnergyBar; show EnergyBar3D; prefs; wait 1.5");
+                string output = run.Play("Menu", "send MainMenuManager OnPlayNew; wait 0.1; show EnergyBar; show EnergyBar3D; prefs; wait 1.5");
                 Assert.Contains("EnergyValue = 0.9", output);
                 Assert.Contains("fillAmount=0.90", output);
                 Assert.Contains("value=9.0", output);
@@ -29,7 +29,7 @@ namespace Tests
             using (var run = new GameRun())
             {
                 run.Save("EnergyValue=0.05");
-                string output = run.Play("Menu", "send MainMenuManager OnPlayNew; wait 1.5; show GetMoreEnergy; send GetMoreEnergy OnEnergyRefillPressed; wait 1; show TopBar/EnergyBar");
+                string output = run.Play("Menu", "send MainMenuManager OnPlayNew; wait 1.5; show GetMoreEnergy; send GetMoreEnergy OnEnergyRefillPressed; wait 1; show EnergyBar");
                 Assert.Contains("GetMoreEnergy active=True tag=Untagged position=(0.0, 0.0, 0.0)", output);
                 Assert.DoesNotContain("!! startLevel", output);
                 Assert.Contains("[GoogleIAB] purchase of sdeeg.energy not paid", output);
@@ -59,7 +59,7 @@ namespace Tests
                 string save = Path.Combine(run.SaveDir, "PlayerPrefs.txt");
                 // closed for half a minute (a twentieth of the energy): the close time moves 30 s back
                 File.WriteAllText(save, Regex.Replace(File.ReadAllText(save), @"(GameCloseTime\t)(\d+)", m => m.Groups[1].Value + (long.Parse(m.Groups[2].Value) - 30 * TimeSpan.TicksPerSecond)));
-                string output = run.Play("Menu", "show TopBar/EnergyBar; wait 30; show TopBar/EnergyBar");
+                string output = run.Play("Menu", "show EnergyBar; wait 30; show EnergyBar");
                 Assert.Matches(@"fillAmount=0\.95[\s\S]*fillAmount=1,", output);
             }
         }
