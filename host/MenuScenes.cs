@@ -124,7 +124,10 @@ namespace Host
                 "set Item3 StoreItemSctipt.itemNumber 3", "set Item3 StoreItemSctipt.itemCost 30",
                 "set Item4 StoreItemSctipt.itemNumber 4", "set Item4 StoreItemSctipt.isCash true", "set Item4 StoreItemSctipt.itemCost 5000",
                 "set Item4 StoreItemSctipt.minimumLeveltoUnlocked 5", "set Item4 StoreItemSctipt.Unlockmsg Item4/Unlockmsg",
-                "InAppScreen: InAppScreenHandler", "PromoScreen: PromoScreenScript", "StatsPanel: StatsPanel", "UpsightAdmanager: UpsightAdmanager",
+                "InAppScreen: InAppScreenHandler", "StatsPanel: StatsPanel", "UpsightAdmanager: UpsightAdmanager",
+                "PromoScreen: PromoScreenScript", "PromoScreen/PromoButton: TextMesh", "PromoScreen/PromoLabel:",
+                "set PromoScreen PromoScreenScript.promoButton PromoButton", "set PromoScreen PromoScreenScript.label PromoLabel",
+                "set PromoButton GameObject.active false", "set PromoLabel GameObject.active false",
             }).ToArray() },
             { "LoadingScene", new[] {
                 "Main Camera#MainCamera: Camera, AudioListener",

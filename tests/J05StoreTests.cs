@@ -1,5 +1,7 @@
 // J05 store: a gun or an item card bought with the currency its price names stays bought and is equipped; a level
-// gate refuses a card; too little money opens the IAP screen with the pack that covers the price.
+// gate refuses a card; too little money opens the IAP screen with the pack that covers the price; the promo counts down.
+using System;
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -52,6 +54,19 @@ namespace Tests
                 Assert.Contains("CashPanel active=True tag=Untagged position=(0.0, 0.0, 0.0)", output);
                 Assert.Contains("CoinsPanel active=True tag=Untagged position=(0.0, 0.0, 0.0)", output);
                 Assert.DoesNotContain("SERVER_", output);
+            }
+        }
+
+        [Fact]
+        public void ThePromoOfferCountsDownToItsStoredEndThenHides()
+        {
+            using (var run = new GameRun())
+            {
+                Directory.CreateDirectory(run.SaveDir);
+                File.WriteAllText(Path.Combine(run.SaveDir, "PlayerPrefs.txt"), "s\tPromoTimer\t" + DateTime.Now.AddSeconds(4).Ticks + "\n");
+                string output = run.Play("Menu", "wait 1.5; show PromoButton; wait 4; show PromoButton");
+                GameRun.InOrder(output, "PromoButton active=True", "text=\"00:0", "PromoButton active=False");
+                Assert.DoesNotContain("[Exception]", output);
             }
         }
     }
