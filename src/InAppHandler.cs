@@ -24,7 +24,6 @@ public class InAppHandler : MonoBehaviour
 	public const string InAppID_AdRemoval = "remove_ads";
 
 
-
 	//----Ship quantities in App Purchases
 
 	public const int Energy1 = 10;
