@@ -101,6 +101,9 @@ namespace Host
             "set EscapeCheckPoint SphereCollider.isTrigger true",
             "set SpawnManager StickManSpawnManager.escapeCheckPoint EscapeCheckPoint",
             "set player_character StickManEscape.EscapeCheckPoint EscapeCheckPoint",
+            // the result screen's Retry and Next ask the level's scene of it; the tutorial steers the player
+            "SceneSpawnManager: SceneSpawnManager",
+            "set Tutorial tutorialScripts.Player player_character",
         };
 
         // What a level definition (a Resources prefab) holds beyond a blank one: an escape level, whose player start and

@@ -128,6 +128,10 @@ namespace Host
                 "PromoScreen: PromoScreenScript", "PromoScreen/PromoButton: TextMesh", "PromoScreen/PromoLabel:",
                 "set PromoScreen PromoScreenScript.promoButton PromoButton", "set PromoScreen PromoScreenScript.label PromoLabel",
                 "set PromoButton GameObject.active false", "set PromoLabel GameObject.active false",
+                // The menu's and the store's tutorials, which the store finds by type; the buy hint shows the buy button.
+                "MenusLayout/MenuTutorial: Sniper3DMenuTutorialManager", "MenusLayout/StoreTutorial: GunBuyStoreTutorial",
+                "set MenuTutorial Sniper3DMenuTutorialManager.LevelButton BottomBar",
+                "set StoreTutorial GunBuyStoreTutorial.BuyButton ButtonBuyGun/Cash",
             }).ToArray() },
             { "LoadingScene", new[] {
                 "Main Camera#MainCamera: Camera, AudioListener",

@@ -301,7 +301,7 @@ public class Constants
 	public static int ladderPipeIncremental=0;
 	
 	public static int sneakMode=0;
-	public static int fireExtinguisherTutorial=333;
+	public static int fireExtinguisherTutorial=0;
 	public static int gunFireTutorial=0;
 	public static int gunFireRotateTutorial=0;
 	public static bool isFire=false;

@@ -39,8 +39,7 @@ public class LevelUpScript : MonoBehaviour
         levelUpReward.text = "1";
 
         Constants.incrementPlayerCoins(1);
-
-        _LevelNo.text = "" + Constants.getPlayerCoins();
+        MainMenuManager.Instance.OnLevelUpScreen();
 
         if(TopBarScript.Instance != null)
         {

@@ -416,7 +416,7 @@ public class LevelWinFail : MonoBehaviour {
 		Constants.AppendIfContainsAndLog (ref Constants.EventTutorialFinish, ":LoadingStart", "TutorialComplete"); //This is for the TUTORIALEVENT
 		Constants.AppendIfContainsAndLog (ref Constants.EventFlowString2, ":Result", ":Play"); //This is for the FLOW EVENT
 		
-		SetValuesToPreference (cashToGive, goldToGive, iTC, killPointsToGive, !Constants.isGameOver);
+		SetValuesToPreference (cashToGive, goldToGive, killPointsToGive, Constants.Level_XP, !Constants.isGameOver);
 	}
 	
 	IEnumerator AnimateStats() {
@@ -440,6 +440,10 @@ public class LevelWinFail : MonoBehaviour {
 	}
 
 	void SetValuesToPreference(int cashToGive, int goldToGive, int killPointsToGive, int xpToGive, bool won) {
+		PreferenceManager.incrementPlayerCash(cashToGive);
+		PreferenceManager.incrementPlayerCoins(goldToGive);
+		ServerPreference.AddKP(killPointsToGive);
+		ServerPreference.AddXP(xpToGive);
 		Constants.AppendIfContainsAndLog (ref Constants.EventTutorialFinish, ":LoadingEnd", "TutorialComplete"); //This is for the TUTORIALEVENT
 	}
 

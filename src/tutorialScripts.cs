@@ -176,9 +176,9 @@ public class tutorialScripts : MonoBehaviour
 			StartCoroutine (waitForEnemy1 ());
 
 		}
-		else if (Constants.Selected_Level == Constants.fireExtinguisherTutorial) 
+		else if (Constants.Selected_Level == 3 && PreferenceManager.GetFireExtinguisherTutorial() != 1) 
 		{
-			PreferenceManager.SetFireExtinguisherTutorial ();
+			StartCoroutine (FireExtinguisherTutorial ());
 		} 
 		else if (Constants.Selected_Level == Constants.pipeTutorialLevel && PreferenceManager.getcarttutorial() != 1) 
 		{
