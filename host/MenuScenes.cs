@@ -132,6 +132,9 @@ namespace Host
                 "MenusLayout/MenuTutorial: Sniper3DMenuTutorialManager", "MenusLayout/StoreTutorial: GunBuyStoreTutorial",
                 "set MenuTutorial Sniper3DMenuTutorialManager.LevelButton BottomBar",
                 "set StoreTutorial GunBuyStoreTutorial.BuyButton ButtonBuyGun/Cash",
+                // The level-up screen's texts, which a level's result fills.
+                "LevelUp/LevelNo: Text", "LevelUp/Reward: Text",
+                "set LevelUp LevelUpScript._LevelNo LevelUp/LevelNo", "set LevelUp LevelUpScript.levelUpReward LevelUp/Reward",
             }).ToArray() },
             { "LoadingScene", new[] {
                 "Main Camera#MainCamera: Camera, AudioListener",

@@ -554,9 +554,9 @@ public class HudScript_old : MonoBehaviour
              
             
 
-            StartCoroutine(TimerProgress());
+            StartCoroutine("TimerProgress");
 
-            StartCoroutine(startTimer());
+            StartCoroutine("startTimer");
         }
     }
 
@@ -654,9 +654,9 @@ public class HudScript_old : MonoBehaviour
 
         spawnManager.EnableEnemiesAndKids();
 
-        StartCoroutine(TimerProgress());
+        StartCoroutine("TimerProgress");
 
-        StartCoroutine(startTimer());
+        StartCoroutine("startTimer");
 
     }
 
