@@ -1,5 +1,6 @@
 // The host's gameplay scenes: the objects the level scripts look up (see Scenes.cs for the line format).
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Host
 {
@@ -103,6 +104,64 @@ namespace Host
             "set player_character StickManEscape.EscapeCheckPoint EscapeCheckPoint",
         };
 
+        // The level with its result screen's leaderboard and its survival waves. In survival the level's spawner starts the
+        // waves of the older spawner, which each level holds switched off, with the waves' spawn points and enemy.
+        static readonly string[] EscapeLevel = Escape.Concat(LeaderBoardRows()).Concat(new[] {
+            "SurvivalWaves: EnemySpawnManager",
+            "asset SurvivalLevel: LevelSpawnDef", "asset SurvivalSpawn1: LevelPositionData", "asset SurvivalSpawn2: LevelPositionData",
+            "set SurvivalSpawn1 Transform.position 0,0,20", "set SurvivalSpawn2 Transform.position 20,0,0",
+            "set SurvivalSpawn1 LevelPositionData.dropType NONE", "set SurvivalSpawn2 LevelPositionData.dropType NONE",
+            "asset SurvivalGuard#EnemyTank: AIController, HealthController, EnemiesType, EnemyPetrol, EnemyController, NavMeshAgent, Animator, AudioSource, AttackAnimationEventReciever, bloodSpillScript, CapsuleCollider",
+            "asset SurvivalGuard/Eyes", "asset SurvivalGuard/Sky001", "asset SurvivalGuard/tutorialCollider", "asset SurvivalGuard/Gun: BoxCollider",
+            "asset SurvivalGuard/Sight: enemySightDetection, tk2dSprite, SphereCollider", "asset SurvivalGuard/Sword: WeaponCollisionCheck, BoxCollider",
+            "set SurvivalGuard AIController.Anim SurvivalGuard", "set SurvivalGuard AIController.enemyType SurvivalGuard",
+            "set SurvivalGuard AIController.RayCastPositions SurvivalGuard/Eyes", "set SurvivalGuard AIController.lineofsight SurvivalGuard/Sight",
+            "set SurvivalGuard/Sight enemySightDetection.petrol SurvivalGuard", "set SurvivalGuard HealthController.gun SurvivalGuard/Gun",
+            "set SurvivalGuard AttackAnimationEventReciever.isPlayer false", "set SurvivalGuard AttackAnimationEventReciever.weapon SurvivalGuard/Sword",
+            "set SurvivalGuard AttackAnimationEventReciever.LegWeapon SurvivalGuard/Sword", "set SurvivalGuard/Sight SphereCollider.isTrigger true",
+            "set SurvivalWaves EnemySpawnManager.enabled false", "set SurvivalWaves EnemySpawnManager.def SurvivalLevel",
+            "set SurvivalLevel LevelSpawnDef.positions SurvivalSpawn1 SurvivalSpawn2", "set SurvivalWaves EnemySpawnManager.enemyPrefabs SurvivalGuard",
+            "set SurvivalWaves EnemySpawnManager.survival_mode_started true",
+        }).ToArray();
+
+        static IEnumerable<string> LeaderBoardRows()
+        {
+            yield return "LevelWinFail/LeaderBoardBody: LeaderBoardData";
+            for (int n = 1; n <= 5; n++)
+            {
+                string row = "Row" + n;
+                yield return "LeaderBoardBody/" + row + ": RankData";
+                foreach (string part in new[] { "rankText", "nameText", "scoreText" }) yield return row + "/" + row + part + ": Text";
+                yield return row + "/" + row + "playerHighlight";
+                foreach (string part in new[] { "rankText", "nameText", "scoreText", "playerHighlight" })
+                    yield return "set " + row + " RankData." + part + " " + row + "/" + row + part;
+            }
+            yield return "set LeaderBoardBody LeaderBoardData.dataRows Row1 Row2 Row3 Row4 Row5";
+            yield return "set LevelWinFail LevelWinFail.LBData LeaderBoardBody";
+            yield return "set LevelWinFail LevelWinFail.LeaderBoardBody LeaderBoardBody";
+        }
+
+        // Riot (hintMode, which the riot menus load): an escape level whose hints are taken in series. The scene holds its hints
+        // (three on, and a spare place off, which ends the series), the arrow on the player that points the way to the current
+        // hint and then to the escape point, and the hint dialog with its panel.
+        static readonly string[] Riot = EscapeLevel.Concat(new[] {
+            "Hint1#Hint: HintDesc, SphereCollider", "Hint2#Hint: HintDesc, SphereCollider", "Hint3#Hint: HintDesc, SphereCollider",
+            "Hint4#Hint: HintDesc, SphereCollider",
+            "set Hint1 SphereCollider.isTrigger true", "set Hint2 SphereCollider.isTrigger true", "set Hint3 SphereCollider.isTrigger true",
+            "set Hint4 SphereCollider.isTrigger true",
+            "set Hint1 HintDesc.IsAcTive true", "set Hint2 HintDesc.IsAcTive true", "set Hint3 HintDesc.IsAcTive true",
+            "set Hint1 Transform.position 0,0,10", "set Hint2 Transform.position 10,0,10", "set Hint3 Transform.position 10,0,0",
+            "set HintSerializer HintsSerialActivation.Hints Hint1 Hint2 Hint3 Hint4",
+            "set SpawnManager StickManSpawnManager.PopUpDes Hint1 Hint2 Hint3 Hint4",
+            "player_character/GuidingArrow: MeshRenderer, NewGuidingArrow",
+            "set GuidingArrow NewGuidingArrow.agent player_character", "set GuidingArrow NewGuidingArrow.player player_character",
+            "set GuidingArrow NewGuidingArrow.HintsPos HintSerializer", "set GuidingArrow NewGuidingArrow.arrowSprite GuidingArrow",
+            "set player_character StickManEscape.guidingArrow GuidingArrow", "set SpawnManager StickManSpawnManager.guidingArrow GuidingArrow",
+            "EquipPanel: AnimateTweenUsingPositionArray", "EquipPanel/HintDialog: ShowHintDailog",
+            "set EquipPanel AnimateTweenUsingPositionArray.positionTarget 0,0,0 0,-720,0", "set EquipPanel Transform.localPosition 0,-720,0",
+            "set HintDialog ShowHintDailog.EquipPanel EquipPanel", "set player_character StickManEscape.EquipPanel EquipPanel",
+        }).ToArray();
+
         // What a level definition (a Resources prefab) holds beyond a blank one: an escape level, whose player start and
         // escape point are the definition's own place.
         public static readonly string[] Resources = {
@@ -113,9 +172,10 @@ namespace Host
 
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
-            { "DormeEscape", Escape },
-            { "GhostTownEscape", Escape },
-            { "IslandSurvivalEscape", Escape },
+            { "DormeEscape", EscapeLevel },
+            { "GhostTownEscape", EscapeLevel },
+            { "IslandSurvivalEscape", EscapeLevel },
+            { "hintMode", Riot },
         };
     }
 }

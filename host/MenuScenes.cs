@@ -103,6 +103,12 @@ namespace Host
                 "set " + n + " LevelButtonController.Active_Stars " + n + "/Star1 " + n + "/Star2 " + n + "/Star3",
                 "set " + n + "/SelectedState GameObject.active false", "set " + n + "/Star1 GameObject.active false",
                 "set " + n + "/Star2 GameObject.active false", "set " + n + "/Star3 GameObject.active false",
+            })).Concat(Enumerable.Range(1, 3).SelectMany(n => new[] {
+                // the riot levels' buttons, unlocked by the saved riot level
+                "RiotLevelScreen/" + n + ": LevelButtonController", "set RiotLevelScreen/" + n + " LevelButtonController.level " + n,
+                "RiotLevelScreen/" + n + "/activeState:", "RiotLevelScreen/" + n + "/lockedState:",
+                "set RiotLevelScreen/" + n + " LevelButtonController.activeState RiotLevelScreen/" + n + "/activeState",
+                "set RiotLevelScreen/" + n + " LevelButtonController.lockedState RiotLevelScreen/" + n + "/lockedState",
             })).Concat(new[] {
                 "set LevelsMain LevelButtonsInitializer.levels " + string.Join(" ", Enumerable.Range(1, 30)),
                 // Energy, store, purchases and ads: energy's Inspector values (ten units, one a level); four guns (the

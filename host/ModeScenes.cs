@@ -104,11 +104,36 @@ namespace Host
                 "set AirStrike AirStrikeScript.bombPrefab Bomb",
                 "Level: Tank3DLevelController",
             } },
-            // The intro cinematic: it plays for about the length of its sequence, then loads the menu.
+            // The intro cinematic: it plays for about the length of its sequence, then loads the menu. The prisoner walks out
+            // of the jail to the policeman, attacks, and runs off under the camera; a caption types out, then the boat shows.
             { "cinematics2", new[] {
                 "Main Camera#MainCamera: Camera, AudioListener",
-                "Cinematics: Cinematics",
-                "set Cinematics Cinematics.sceneSwitch true", "set Cinematics Cinematics.starttime 30",
+                "Cinematics: Cinematics, BoxCollider",
+                "set Cinematics Cinematics.sceneSwitch true", "set Cinematics Cinematics.starttime 30", "set Cinematics BoxCollider.isTrigger true",
+                "Prisoner: Animator, NavMeshAgent, CinematicPlayerbehaviour",
+                "OutsideTheJail", "PoliceMan", "FinalDestination", "CCTV", "Ambience1: AudioSource", "Ambience2: AudioSource",
+                "set Ambience1 AudioSource.loop true", "set Ambience2 AudioSource.loop true",
+                "set OutsideTheJail Transform.position 0,0,5", "set PoliceMan Transform.position 5,0,5",
+                "set FinalDestination Transform.position 5,0,50",
+                "set Prisoner CinematicPlayerbehaviour.outsidethejail OutsideTheJail", "set Prisoner CinematicPlayerbehaviour.PoliceMan PoliceMan",
+                "set Prisoner CinematicPlayerbehaviour.Finaldestination FinalDestination", "set Prisoner CinematicPlayerbehaviour.CCTV CCTV",
+                "set Prisoner CinematicPlayerbehaviour.anim Prisoner", "set Prisoner CinematicPlayerbehaviour.agent Prisoner",
+                "set Prisoner CinematicPlayerbehaviour.envsound1 Ambience1", "set Prisoner CinematicPlayerbehaviour.envsound2 Ambience2",
+                "Caption: TextMesh, AudioSource, LetterByLetterPrinting", "Prison", "Boat", "BoatSound: AudioSource",
+                "set Caption TextMesh.text \"Escape\"", "set Boat GameObject.active false",
+                "set Caption LetterByLetterPrinting.boatScene Boat", "set Caption LetterByLetterPrinting.prisoneScene Prison",
+                "set Caption LetterByLetterPrinting.SoundToActive BoatSound",
+            } },
+            // The princess cinematic: the camera zooms and turns, the evil one acts and fires, the princess dies, and the
+            // dragons level loads.
+            { "PrincessCinematics", new[] {
+                "CamParent", "CamParent/Main Camera#MainCamera: Camera, AudioListener, CameraFade",
+                "Evil: Animator, EvilCinematicsActions", "Evil/Fire", "Princess: Animator",
+                "PrincessCinematics: PrincessCinematics",
+                "set \"Main Camera\" Camera.fieldOfView 30", "set Evil EvilCinematicsActions.anim Evil", "set Evil EvilCinematicsActions.fireEffect Evil/Fire", "set Evil/Fire GameObject.active false",
+                "set PrincessCinematics PrincessCinematics.Cam \"Main Camera\"", "set PrincessCinematics PrincessCinematics.CamParent CamParent",
+                "set PrincessCinematics PrincessCinematics.evil Evil", "set PrincessCinematics PrincessCinematics.Anim Princess",
+                "set PrincessCinematics PrincessCinematics.fadeoverlay \"Main Camera\"",
             } },
             // The older shooter (J21): no code loads its scene; its player, HUDs, level switch and result screen. The HUD's
             // stickman (whose controls its level end stops) is a prefab, as this mode has none; the spawn managers are held

@@ -206,7 +206,7 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
     void LoginLeaderBoard() {
 
         Debug.Log("LB Login Call");
-       
+        Social.localUser.Authenticate(OnLoginResult);
     }
 
     

@@ -167,7 +167,7 @@ public class StickManSpawnManager : MonoBehaviour
 	{
 		def = (StickManSpawnDef)Resources.Load ("LevelDetails/SurvivalLevel", typeof(StickManSpawnDef));
 		setCamAngle (def);
-		StartCoroutine ("SurvivalSpawning");
+		FindObjectOfType<EnemySpawnManager> ().StartCoroutine ("SurvivalSpawning");
 		SetPositions ();
 		GameObject playerPosition = GameObject.FindGameObjectWithTag (Constants.TAG_PLAYER_POSITION );
 		yield return new WaitForFixedUpdate ();

@@ -1,4 +1,4 @@
-// Stand-in for the Camera Path Animator plug-in: plays for its duration of game time when its object is activated or Play is called, raising the started and finished events (no path is drawn or followed here).
+// Stand-in for the Camera Path Animator plug-in: plays for its duration of game time from its start (unless playOnStart is off) or when Play is called, raising the started and finished events, which it logs (no path is drawn or followed here).
 using UnityEngine;
 
 public class CameraPathAnimator : MonoBehaviour
@@ -10,10 +10,11 @@ public class CameraPathAnimator : MonoBehaviour
     public event AnimationFinishedEventHandler AnimationFinishedEvent;
 
     public float duration = 5f;
+    public bool playOnStart = true;
     bool playing;
     float elapsed;
 
-    void OnEnable() { Play(); }
+    void Start() { if (playOnStart) Play(); }
 
     void OnDisable() { playing = false; }
 
@@ -22,6 +23,7 @@ public class CameraPathAnimator : MonoBehaviour
         if (playing) return;
         playing = true;
         elapsed = 0f;
+        Debug.Log("[CameraPath] " + name + " started");
         if (AnimationStartedEvent != null) AnimationStartedEvent();
     }
 
@@ -31,6 +33,7 @@ public class CameraPathAnimator : MonoBehaviour
         elapsed += Time.deltaTime;
         if (elapsed < duration) return;
         playing = false;
+        Debug.Log("[CameraPath] " + name + " finished");
         if (AnimationFinishedEvent != null) AnimationFinishedEvent();
     }
 }
