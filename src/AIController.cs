@@ -526,6 +526,7 @@ public class AIController : MonoBehaviour
 
 
         freezeMe = false;
+        StartCoroutine(UpdateDelay());
         gameObject.GetComponent<HealthController>().freezeMe = false;
 
         gameObject.GetComponent<Animator>().enabled = true;

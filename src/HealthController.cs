@@ -348,7 +348,7 @@ public class HealthController : MonoBehaviour
 					}
 					DelayedDestroy ();
 					if (hit_count == 1){
-						StartCoroutine("displayCriticalShot",0f);
+						StartCoroutine("displayCriticalShot");
 					}
 					if((Constants.Selected_Level == 2)&&(PreferenceManager.getFighttutorial() != 1)){
 					Constants.tutorialIncremental++;

@@ -787,7 +787,7 @@ public class StickManSpawnManager : MonoBehaviour
 	{
 
 		foreach (GameObject enemy in enemyObjects) {
-			enemy.GetComponent<AIController> ().enabled = true;
+			enemy.GetComponent<AIController> ().enabled = enemy.GetComponent<AIController> ().isEnabled = true;
 		}
 		for (int i=0; i<enemyObjects.Count; i++) {
 			GameObject enemyObj = enemyObjects [i] as GameObject;
