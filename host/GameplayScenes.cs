@@ -128,7 +128,6 @@ namespace Host
             "set player_character AttackAnimationEventReciever.LegWeapon Leg",
             "set player_character AttackAnimationEventReciever.Axe Axe",
             "set player_character AttackAnimationEventReciever.SuperMoveObject SuperMove",
-            "set player_character AttackAnimationEventReciever.CandyStick CandyStick",
             "set player_character AttackAnimationEventReciever.playerHandComponents Extinguisher Hose player_character/Hammer CandyStick Fist Staff",
             "set KillRange KillEnemyRange.player player_character",
             "set player_character GunFire.enabled false",

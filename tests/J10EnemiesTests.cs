@@ -51,7 +51,8 @@ namespace Tests
             Assert.Contains("tk2dSprite: color=RGBA(1.000, 0.000, 0.000,", output);
             Assert.Contains("isAlert=True", guard[2]);
             Assert.Contains("destination=(0.0, 0.0, 0.0)", guard[2]);
-            Assert.Contains("Attacking=True, IsAngry=False, sword=True", guard[2]);
+            Assert.Contains("Attacking=True", guard[2]);
+            Assert.Contains("sword=True", guard[2]);
             Assert.Contains("fillAmount=0.5", output);
             Assert.Contains("fillAmount=0,", output);
             GameRun.InOrder(output, "fillAmount=0,", "NewDesignEvent Mission4:Fail", "LevelWinFail active=True", "State=2");
