@@ -74,6 +74,17 @@ namespace Tests
         }
 
         [Fact]
+        public void AnEnemyThatRelivesFallsByItsDeathAnimation_AndRisesWithFullHealth()
+        {
+            string output = Play("set Guard HealthController.is_relive_enemy true; " + J10EnemiesTests.Continue + "wait 0.5; touch KillRange Guard; wait 0.1; "
+                + "send player_character OnStrangleAtackStart; wait 2.5; show Guard; wait 11; show Guard");
+            Assert.Equal(new[] { "0", "100" }, Health(output));
+            Assert.Contains("State=2, DeathType=2", output);
+            Assert.Contains("rebirth=True, alive=True", output);
+            Assert.DoesNotContain("(disabled)", output.Substring(output.LastIndexOf("\nGuard active=")));
+        }
+
+        [Fact]
         public void TheGunIsOffBelowItsLevel()
         {
             string output = Play(Gun + "5; " + J10EnemiesTests.Continue + "wait 0.5; click 640 360; show Guard; show player_character");

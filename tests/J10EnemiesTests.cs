@@ -62,7 +62,7 @@ namespace Tests
         public void AFreezeStopsTheGuardAndSparesItHits_UnfrozenItChasesAndAttacksAgain()
         {
             string output = Play("set Guard AIController.unfreezeTime 3; " + Continue + "wait 1; touch Guard/Sight player_character; wait 1; "
-                + "send player_character FreezeEnemies; send player_character DelayFreeze; show Guard; send Hud kick; touch Leg Guard; "
+                + "send Hud FreezeEnemies; send player_character FreezeEnemies; send player_character DelayFreeze; show Guard; send Hud kick; touch Leg Guard; "
                 + "send player_character endKickingE; wait 2; show Guard; wait 10; show Guard");
             string[] guard = Shows(output);
             string position = guard[0].Substring(0, guard[0].IndexOf(" rotation"));
