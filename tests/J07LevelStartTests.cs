@@ -65,8 +65,9 @@ namespace Tests
                 Assert.Contains("PausePanel active=False", level);
                 Assert.Equal(new[] { "00:59", "00:57" }, new[] { Timer(level, 0), Timer(level, 1) });
                 Assert.DoesNotContain("[Error]", output);
-                Assert.Contains("MainMenu: MainMenu", output);
-                Assert.DoesNotContain("player_character", output.Substring(output.IndexOf("!! OnMenuPressed")));
+                string menu = output.Substring(output.IndexOf("!! OnMenuPressed"));
+                Assert.Contains("GameState: GameState", menu);
+                Assert.DoesNotContain("player_character", menu);
             }
         }
     }
