@@ -105,6 +105,29 @@ namespace Host
                 "set " + n + "/Star2 GameObject.active false", "set " + n + "/Star3 GameObject.active false",
             })).Concat(new[] {
                 "set LevelsMain LevelButtonsInitializer.levels " + string.Join(" ", Enumerable.Range(1, 30)),
+                // Energy, store, purchases and ads: energy's Inspector values (ten units, one a level); four guns (the
+                // second the free one) and four item cards (the last behind a level gate); the older IAP screen, the
+                // promo, the tank stats and the Upsight ad requests.
+                "set EnergyManager EnergyManager.maxEnergy 10", "set EnergyManager EnergyManager.energyPerLevel 1", "set EnergyBar3D EnergyBar.max 10",
+                "set Store LoadGunData.GunDataList.0.name Sniper1", "set Store LoadGunData.GunDataList.0.currency 2", "set Store LoadGunData.GunDataList.0.price 30",
+                "set Store LoadGunData.GunDataList.1.name Sniper2", "set Store LoadGunData.GunDataList.1.currency 1",
+                "set Store LoadGunData.GunDataList.2.id 3", "set Store LoadGunData.GunDataList.2.name Sniper3",
+                "set Store LoadGunData.GunDataList.2.currency 1", "set Store LoadGunData.GunDataList.2.price 1500",
+                "set Store LoadGunData.GunDataList.3.id 4", "set Store LoadGunData.GunDataList.3.name Sniper4",
+                "set Store LoadGunData.GunDataList.3.currency 1", "set Store LoadGunData.GunDataList.3.price 5000",
+                "Store/txtPlayerCash: Text", "Store/txtPlayerCoins: Text", "set txtPlayerCash Text.text 0", "set txtPlayerCoins Text.text 0",
+                "set Store NewStoreScript.txtPlayerCash txtPlayerCash", "set Store NewStoreScript.txtPlayerCoins txtPlayerCoins",
+                "Store/Item1: StoreItemSctipt", "Store/Item2: StoreItemSctipt", "Store/Item3: StoreItemSctipt", "Store/Item4: StoreItemSctipt",
+                "Item4/Unlockmsg: TextMesh", "set Store NewStoreScript.items Item1 Item2 Item3 Item4",
+                "set Item1 StoreItemSctipt.itemNumber 1",
+                "set Item2 StoreItemSctipt.itemNumber 2", "set Item2 StoreItemSctipt.isCash true", "set Item2 StoreItemSctipt.itemCost 500",
+                "set Item3 StoreItemSctipt.itemNumber 3", "set Item3 StoreItemSctipt.itemCost 30",
+                "set Item4 StoreItemSctipt.itemNumber 4", "set Item4 StoreItemSctipt.isCash true", "set Item4 StoreItemSctipt.itemCost 5000",
+                "set Item4 StoreItemSctipt.minimumLeveltoUnlocked 5", "set Item4 StoreItemSctipt.Unlockmsg Item4/Unlockmsg",
+                "InAppScreen: InAppScreenHandler", "StatsPanel: StatsPanel", "UpsightAdmanager: UpsightAdmanager",
+                "PromoScreen: PromoScreenScript", "PromoScreen/PromoButton: TextMesh", "PromoScreen/PromoLabel:",
+                "set PromoScreen PromoScreenScript.promoButton PromoButton", "set PromoScreen PromoScreenScript.label PromoLabel",
+                "set PromoButton GameObject.active false", "set PromoLabel GameObject.active false",
             }).ToArray() },
             { "LoadingScene", new[] {
                 "Main Camera#MainCamera: Camera, AudioListener",

@@ -16,7 +16,7 @@ namespace Tests
                     + "set GameState SwitchScreenScript.Target Menu; load LoadingScene; wait 1.2; show Loading; wait 2; list; show BackGroundMusic");
                 Assert.DoesNotContain("[Exception]", output);
                 GameRun.InOrder(output, "VideoObj active=True", "总金币数：40", "Cash active=True", "text=\"500\"",
-                    "XPLevel active=True", "text=\"3\"", "fillAmount=0.1666", "EnergyBar active=True", "fillAmount=0.5,",
+                    "XPLevel active=True", "text=\"3\"", "fillAmount=0.1666", "EnergyBar active=True", "fillAmount=0.50",
                     "coinCurrency active=True", "text=\"40\"", "levelNumber active=True", "text=\"3\"",
                     "isPlaying=False", "text=\"加载中..\"", "scene Menu", "MainMenu3D: MainMenu", "isPlaying=True");
             }
