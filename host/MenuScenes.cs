@@ -128,6 +128,13 @@ namespace Host
                 "PromoScreen: PromoScreenScript", "PromoScreen/PromoButton: TextMesh", "PromoScreen/PromoLabel:",
                 "set PromoScreen PromoScreenScript.promoButton PromoButton", "set PromoScreen PromoScreenScript.label PromoLabel",
                 "set PromoButton GameObject.active false", "set PromoLabel GameObject.active false",
+                // the gun upgrades' cash prices a level and their timer (ten seconds)
+                "Store/Upgrades: UpgradePrices, GenericTimer", "set Upgrades GenericTimer.id GunUpgrade", "set Upgrades GenericTimer.maxSecToCompleteTimer 10",
+                "set Upgrades UpgradePrices.GunDamageCashCost 100 200 300 400 500 600 700 800 900",
+                "set Upgrades UpgradePrices.GunStabilityCashCost 100 200 300 400 500 600 700 800 900",
+                "set Upgrades UpgradePrices.GunZoomCashCost 100 200 300 400 500 600 700 800 900",
+                "set Upgrades UpgradePrices.GunClipSizeCashCost 100 200 300 400 500 600 700 800 900",
+                "set Store NewStoreScript.upgradePrices Upgrades", "set Store NewStoreScript.upgradeTimer Upgrades",
             }).ToArray() },
             { "LoadingScene", new[] {
                 "Main Camera#MainCamera: Camera, AudioListener",

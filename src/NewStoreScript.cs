@@ -137,24 +137,46 @@ public class NewStoreScript : MonoBehaviour {
 	}
 		
 	private int StepCountDamage() {
-		int gunID = PreferenceManager.getSelectedGun() - 1;
+		int gunID = DelayedGunId;
 		int steps = (STATCONSTANTS.GunMaxDamage[gunID] - STATCONSTANTS.GunMinDamage[gunID]) / 10;
 		return steps;
 	}
 	private float StepCountStability() {
-		int gunID = PreferenceManager.getSelectedGun() - 1;
+		int gunID = DelayedGunId;
 		float steps = (float)(STATCONSTANTS.GunMaxStability[gunID] - STATCONSTANTS.GunMinStability[gunID]) / 10.0f;
 		return steps;
 	}
 	private float StepCountZoom() {
-		int gunID = PreferenceManager.getSelectedGun() - 1;
+		int gunID = DelayedGunId;
 		float steps = (float)(STATCONSTANTS.GunMaxZoom[gunID] - STATCONSTANTS.GunMinZoom[gunID]) / 10.0f;
 		return steps;
 	}
 	private int StepCountClipSize() {
-		int gunID = PreferenceManager.getSelectedGun() - 1;
+		int gunID = DelayedGunId;
 		int steps = (STATCONSTANTS.GunMaxCapacity[gunID] - STATCONSTANTS.GunMinCapacity[gunID]) / 10;
 		return steps;
+	}
+
+	public UpgradePrices upgradePrices;
+	public GenericTimer upgradeTimer;
+
+	// An upgrade button of the gun shown (1 damage, 2 stability, 3 zoom, 4 clip size): its next level is paid in cash
+	// and lands when the upgrade timer has run.
+	public void OnUpgrade(int stat) {
+		int[] levels = { PreferenceManager.getAirGunDamageLevel(gunMoveCounter), PreferenceManager.getAirGunStabilityLevel(gunMoveCounter),
+			PreferenceManager.getAirGunZoomLevel(gunMoveCounter), PreferenceManager.getAirGunCapacityLevel(gunMoveCounter) };
+		int level = levels[stat - 1];
+		int cost = stat == 1 ? upgradePrices.GetDamageCost(level) : stat == 2 ? upgradePrices.GetStabilityCost(level)
+			: stat == 3 ? upgradePrices.GetZoomCost(level) : upgradePrices.GetClipSizeCost(level);
+		if(Constants.getPlayerCash() < cost) {
+			ShowInAppPanel(false);
+			return;
+		}
+		Constants.setPlayerCash(Constants.getPlayerCash() - cost);
+		DelayedUpdateId = stat;
+		DelayedGunId = gunMoveCounter;
+		PreferenceManager.setGunUpgrading(gunMoveCounter, stat);
+		StartCoroutine(waittimer(upgradeTimer));
 	}
 
 	IEnumerator waittimer(GenericTimer tim) {

@@ -28,6 +28,17 @@ namespace Tests
         }
 
         [Fact]
+        public void AGunUpgradeTakesItsPriceAndRaisesTheStatWhenItsTimerHasRun()
+        {
+            using (var run = new GameRun())
+            {
+                string output = run.Play("Menu", "send MainMenuManager OnStoreButtonPressed; send Store onSniperButton 1; send Store OnUpgrade 1; wait 0.5; prefs; wait 10; prefs");
+                Assert.DoesNotContain("[Exception]", output);
+                GameRun.InOrder(output, "GunUpgrading0 = 1", "SERVER_CASH_AMOUNT = 1850", "AirGunDamageLevel0 = 1", "GunUpgrading0 = 0");
+            }
+        }
+
+        [Fact]
         public void ItemCardsAreBoughtAndEquippedUnlessALevelGateRefuses()
         {
             using (var run = new GameRun())
