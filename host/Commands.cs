@@ -175,7 +175,12 @@ namespace Host
             if (f == null && (p == null || !p.CanWrite)) throw new HostError(typeName + " has no field " + name);
             Type type = f != null ? f.FieldType : p.PropertyType;
             object value;
-            if (type.IsArray)
+            if (words.Count == 1 && words[0] == "none" && typeof(Object).IsAssignableFrom(type))
+            {
+                value = null;  // left empty in the scene: no placeholder comes
+                Scenes.LeftEmpty.Add(new KeyValuePair<object, string>(target, name));
+            }
+            else if (type.IsArray)
             {
                 Array array = Array.CreateInstance(type.GetElementType(), words.Count);
                 for (int i = 0; i < words.Count; i++) array.SetValue(Parse(words[i], type.GetElementType()), i);

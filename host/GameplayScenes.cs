@@ -131,7 +131,7 @@ namespace Host
             "set player_character AttackAnimationEventReciever.Axe Axe",
             "set player_character AttackAnimationEventReciever.SuperMoveObject SuperMove",
             "set player_character AttackAnimationEventReciever.playerHandComponents Extinguisher Hose player_character/Hammer CandyStick Fist Staff",
-            "set KillRange KillEnemyRange.player player_character",
+            "set KillRange KillEnemyRange.player player_character", "set KillRange KillEnemyRange.EnemyInKillRange none",
             "set player_character GunFire.enabled false",
             "set player_character PlayerFiring.enabled false",
             "set player_character FlameThrow._FlameThrower Flame",

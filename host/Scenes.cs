@@ -105,11 +105,15 @@ namespace Host
                 && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));
         }
 
+        // The references a scene's `set ... none` leaves empty.
+        public static readonly HashSet<KeyValuePair<object, string>> LeftEmpty = new HashSet<KeyValuePair<object, string>>();
+
         static void Fill(object target, Type type, GameObject owner, int depth)
         {
             for (Type t = type; t != null && t.Assembly == game; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Fields).Where(Serialized))
                 {
+                    if (LeftEmpty.Contains(new KeyValuePair<object, string>(target, f.Name))) continue;
                     object value = f.GetValue(target);
                     object filled = Filled(value, f.FieldType, f.Name, owner, depth);
                     if (!ReferenceEquals(filled, value)) f.SetValue(target, filled);
