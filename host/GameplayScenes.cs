@@ -164,7 +164,6 @@ namespace Host
             "SurvivalWaves: EnemySpawnManager",
             "asset SurvivalLevel: LevelSpawnDef", "asset SurvivalSpawn1: LevelPositionData", "asset SurvivalSpawn2: LevelPositionData",
             "set SurvivalSpawn1 Transform.position 0,0,20", "set SurvivalSpawn2 Transform.position 20,0,0",
-            "set SurvivalSpawn1 LevelPositionData.dropType NONE", "set SurvivalSpawn2 LevelPositionData.dropType NONE",
             "asset SurvivalGuard#EnemyTank: AIController, HealthController, EnemiesType, EnemyPetrol, EnemyController, NavMeshAgent, Animator, AudioSource, AttackAnimationEventReciever, bloodSpillScript, CapsuleCollider",
             "asset SurvivalGuard/Eyes", "asset SurvivalGuard/Sky001", "asset SurvivalGuard/tutorialCollider", "asset SurvivalGuard/Gun: BoxCollider",
             "asset SurvivalGuard/Sight: enemySightDetection, tk2dSprite, SphereCollider", "asset SurvivalGuard/Sword: WeaponCollisionCheck, BoxCollider",

@@ -137,8 +137,8 @@ namespace Tests
                     + "set LookCam Transform.position 0,10,-10; set LookCam CameraLookAt.target player_character; set LookCam CameraLookAt.startLookAt true; "
                     + "add LookAround MouseLook; add Turret SimpleSmoothMouseLook; add Shaker CameraShake; set Shaker CameraShake.camTransform Shaker; "
                     + "set PlayerPosition Transform.position 10,0,0; wait 1; show \"Main Camera\"; show FollowCam; show LookCam; "
-                    + "set Shaker CameraShake.shake 0.5; axis \"Mouse X\" 1; wait 0.5; axis \"Mouse X\" 0; show LookAround; show Turret; show Shaker; "
-                    + "click 100 100; wait 0.5; show Shaker; list");
+                    + "set Shaker CameraShake.shake 1; axis \"Mouse X\" 1; wait 0.5; axis \"Mouse X\" 0; show LookAround; show Turret; show Shaker; "
+                    + "click 100 100; wait 1; show Shaker; list");
                 Assert.DoesNotContain("[Exception]", output);
                 GameRun.InOrder(output, "Main Camera active=True tag=MainCamera position=(7.", "FollowCam active=True tag=Untagged position=(7.", ", 2.0, -9.",
                     "LookCam active=True tag=Untagged position=(0.0, 10.0, -10.0) rotation=(35.3, 45.0, 0.0)",
