@@ -202,7 +202,15 @@ namespace Host
             if (items is Array && items.Count <= index) { Array grown = Array.CreateInstance(e, index + 1); ((Array)items).CopyTo(grown, 0); items = grown; }
             while (items.Count <= index) items.Add(null);
             f.SetValue(holder, items);
-            return items[index] ?? (items[index] = Activator.CreateInstance(e, true));
+            return items[index] ?? (items[index] = typeof(Component).IsAssignableFrom(e) ? Part(holder, e, steps[i - 1] + index) : Activator.CreateInstance(e, true));
+        }
+
+        // A component item (a level definition's hurdle): a child of the holder's object carrying it, as a prefab holds its parts.
+        static Component Part(object holder, Type type, string name)
+        {
+            GameObject owner = ((Component)holder).gameObject, go = Engine.IsAsset(owner) ? Engine.CreateAsset(name) : new GameObject(name);
+            go.transform.SetParent(owner.transform, false);
+            return go.AddComponent(type);
         }
 
         static object Parse(string text, Type type)

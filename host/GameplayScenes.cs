@@ -10,7 +10,7 @@ namespace Host
             "Main Camera#MainCamera: Camera, AudioListener, Follow, CameraSecondOption",
             "CameraPivot#CameraPivot",
             "PlayerPosition#PlayerPosition",
-            "PlayerPosition/player_character#Fireman: CharacterController, Rigidbody, Animator, NavMeshAgent, AudioSource, Controller3DExample, AttackAnimationEventReciever, HealthController, StickManEscape, BonusPickup, SneakMode, DisbaleButtonList",
+            "PlayerPosition/player_character#Fireman: CharacterController, Rigidbody, Animator, NavMeshAgent, AudioSource, Controller3DExample, AttackAnimationEventReciever, HealthController, StickManEscape, BonusPickup, SneakMode, DisbaleButtonList, BasketThrow, StealStudentMobile, GirlFriendFlower",
             "PlayerPosition/player_character/PlayerHand#PlayerHand: SphereCollider",
             "Hud#Hud: HudScript, HudScript_old",
             "Hud/HudItems",
@@ -101,6 +101,34 @@ namespace Host
             "set EscapeCheckPoint SphereCollider.isTrigger true",
             "set SpawnManager StickManSpawnManager.escapeCheckPoint EscapeCheckPoint",
             "set player_character StickManEscape.EscapeCheckPoint EscapeCheckPoint",
+            // doors, hazards, pickups and objectives: the player's chest (a carried girl's seat), the sounds their scripts
+            // find by tag, and the hurdle prefabs that a level definition's hurdle data places by id
+            // (StickManSpawnManager.hurdlesPrefabs 0-7; id 4 has no setup)
+            "PlayerPosition/player_character/Chest: Chest",
+            "FileCutSound#FileCutSound: AudioSource",
+            "WallBreakSound#WallBreakSound: AudioSource",
+            "LockBreakSound#LockBreakSound: AudioSource, AudioSource",
+            "VaultSound#VaultSound: AudioSource",
+            "WrongPassword#WrongPassword: AudioSource",
+            "CorrectPassword#CorrectPassword: AudioSource",
+            "FadeSound#FadeSound: AudioSource",
+            "asset FireHurdle: ParticleSystem, SphereCollider, fire_collision",
+            "asset FireHurdle/Sparkles: ParticleSystem",
+            "asset FireHurdle/Glow: ParticleSystem",
+            "asset SpikeTiles: BoxCollider, spike_tiles",
+            "asset SpikeBall: SphereCollider, pendulum_oscilation",
+            "asset DragonHead: BoxCollider, dragon_head",
+            "asset Hurdle",
+            "asset MovingTile: BoxCollider, TileMovement",
+            "asset DropTile: BoxCollider, Rigidbody, TileMovement, drop_tiles",
+            "set FireHurdle fire_collision.sparkles FireHurdle/Sparkles",
+            "set FireHurdle fire_collision.Glow FireHurdle/Glow",
+            "set SpawnManager StickManSpawnManager.hurdlesPrefabs FireHurdle SpikeTiles SpikeBall DragonHead Hurdle MovingTile SpikeBall DropTile",
+            "set FireHurdle SphereCollider.isTrigger true",
+            "set SpikeTiles BoxCollider.isTrigger true",
+            "set SpikeBall SphereCollider.isTrigger true",
+            "set DragonHead BoxCollider.isTrigger true",
+            "set DropTile BoxCollider.isTrigger true",
         };
 
         // What a level definition (a Resources prefab) holds beyond a blank one: an escape level, whose player start and

@@ -16,7 +16,7 @@ namespace Host
     {
         // Each scene is a list of lines, run in order:
         //   "[Parent/]Name[#Tag]: Component, Component"  an object of the scene;
-        //   "asset Name[#Tag]: Component, Component"      a prefab: outside the scene, found by `set` by its name;
+        //   "asset [Parent/]Name[#Tag]: Component, ..."   a prefab (or its part): outside the scene, found by `set` by its path;
         //   "set PATH COMPONENT.FIELD VALUE..."           an Inspector value, as the host's `set` command takes it.
         // Then every reference still unset gets its placeholder.
         static readonly Dictionary<string, string[]> table = MenuScenes.Table
@@ -57,10 +57,10 @@ namespace Host
                 int hash = spec.IndexOf('#');
                 if (hash >= 0) { tag = spec.Substring(hash + 1); spec = spec.Substring(0, hash); }
                 int slash = spec.LastIndexOf('/');
-                var go = asset ? Engine.CreateAsset(spec) : new GameObject(spec.Substring(slash + 1));
+                var go = asset ? Engine.CreateAsset(spec.Substring(slash + 1)) : new GameObject(spec.Substring(slash + 1));
                 if (tag != null) go.tag = tag;
                 if (asset) assets[spec] = go;
-                else if (slash >= 0) go.transform.SetParent(made.Last(m => m.name == spec.Substring(0, slash).Split('/').Last()).transform, false);
+                if (slash >= 0) go.transform.SetParent(made.Last(m => m.name == spec.Substring(0, slash).Split('/').Last()).transform, false);
                 if (colon >= 0)
                     foreach (string c in line.Substring(colon + 1).Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
                         go.AddComponent(ComponentType(c) ?? throw new ArgumentException("no component " + c));

@@ -497,6 +497,7 @@ public class StickManEscape : MonoBehaviour
             keyAlertText.SetActive(false);
             KeyButton.SetActive(true);
             Constants.KeyEquipped = true;
+            isDoorOpen = true;
 
         }
 

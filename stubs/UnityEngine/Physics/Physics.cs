@@ -91,11 +91,12 @@ namespace UnityEngine
             ignored.Add(new KeyValuePair<Collider, Collider>(collider1, collider2));
         }
 
-        // The host's touch/leave: a contact between the colliders of a and b, delivered to both sides.
+        // The host's touch/leave: a contact between the colliders of a and b, delivered to both sides (both enabled).
         public static void Contact(GameObject a, GameObject b, bool begin)
         {
             Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
             if (ca == null || cb == null) { Debug.LogWarning("[Physics] no collider on " + (ca == null ? a.name : b.name)); return; }
+            if (!ca.enabled || !cb.enabled) return;  // a disabled collider touches nothing
             foreach (var pair in ignored)
                 if (pair.Key != null && pair.Value != null && (pair.Key.gameObject == a && pair.Value.gameObject == b || pair.Key.gameObject == b && pair.Value.gameObject == a)) return;
             if (ca.isTrigger || cb.isTrigger)
