@@ -227,6 +227,7 @@ namespace Host
                 if (type == typeof(Color)) return new Color(v[0], v[1], v[2], v.Length > 3 ? v[3] : 1f);
                 return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0f);
             }
+            if (text == "None" && typeof(Object).IsAssignableFrom(type)) return null;  // a reference the Inspector leaves empty
             if (type == typeof(GameObject) || type == typeof(Object)) return Find(text);
             if (typeof(Component).IsAssignableFrom(type))
                 return Find(text).GetComponent(type) ?? throw new HostError(text + " has no " + type.Name);

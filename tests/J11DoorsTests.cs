@@ -101,7 +101,8 @@ namespace Tests
                 + "set Terminal/Right GameObject.active false; set Terminal/Wrong GameObject.active false; set Prisoner PlayerEscape.PasswordPanel Terminal; " + keys
                 + "wait 0.1; touch Prisoner Computer; wait 2.5; send Terminal/4 OnNumberPressed; " + press + "show Terminal/Typed; send Terminal CheckPassword; "
                 + "show Terminal/Wrong; wait 0.6; show Terminal/Wrong; show Fence; send Terminal OnBackPressed; send Terminal OnBackPressed; "
-                + "send Terminal OnBackPressed; send Terminal OnBackPressed; " + press + "send Terminal CheckPassword; show Terminal/Right; show Fence; show Computer; wait 5; show LevelWinFail");
+                + "send Terminal OnBackPressed; send Terminal OnBackPressed; " + press + "send Terminal CheckPassword; show Terminal/Right; show Fence; "
+                + "show Computer; wait 5; show LevelWinFail");
             // four keys at most; the wrong code shows Wrong for half a second; the right one frees the lasers and the terminal
             GameRun.InOrder(output, "text=\"4123\"", "Wrong active=True", "Wrong active=False", "Fence active=True", "Right active=True",
                 "Fence active=False", "enabled=False, isTrigger=True", "NewDesignEvent Mission4:Success", "LevelWinFail active=True");
@@ -149,7 +150,8 @@ namespace Tests
         public void TheVaultOpensOnItsAnimation_TheBankVaultAlsoStartsTheTimerAndTheAlarm()
         {
             string vault = "add {0} OpenVault VaultSound BoxCollider; add {0}/Door; set {0} OpenVault.vault {0}/Door; set {0} OpenVault.CAM \"Main Camera\"; "
-                + "set {0} OpenVault.playerAnimator player_character; add {0}/Timer; set {0}/Timer GameObject.active false; set {0} OpenVault.timer {0}/Timer; wait 0.1; touch player_character {0}; ";
+                + "set {0} OpenVault.playerAnimator player_character; add {0}/Timer; set {0}/Timer GameObject.active false; set {0} OpenVault.timer {0}/Timer; "
+                + "wait 0.1; touch player_character {0}; ";
             string output = Play("GhostTownEscape", Begin + string.Format(vault, "Casino") + "show player_character; wait 4.1; show vaultAnimator; "
                 + "send Casino OpenDoorEvent; send Casino play_valut_sound; wait 11.5; show Casino/Door; show Casino/Timer; show player_character; list; "
                 + "set Hud Constants.Selected_Level 700; " + string.Format(vault, "Bank") + "wait 4.1; send Bank OpenDoorEvent; wait 11.5; show Bank/Timer; show timerText");
