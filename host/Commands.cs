@@ -175,7 +175,12 @@ namespace Host
             if (f == null && (p == null || !p.CanWrite)) throw new HostError(typeName + " has no field " + name);
             Type type = f != null ? f.FieldType : p.PropertyType;
             object value;
-            if (type.IsArray)
+            if (words.Count == 1 && words[0] == "none" && typeof(Object).IsAssignableFrom(type))
+            {
+                value = null;  // left empty in the scene: no placeholder comes
+                Scenes.LeftEmpty.Add(new KeyValuePair<object, string>(target, name));
+            }
+            else if (type.IsArray)
             {
                 Array array = Array.CreateInstance(type.GetElementType(), words.Count);
                 for (int i = 0; i < words.Count; i++) array.SetValue(Parse(words[i], type.GetElementType()), i);
@@ -227,7 +232,6 @@ namespace Host
                 if (type == typeof(Color)) return new Color(v[0], v[1], v[2], v.Length > 3 ? v[3] : 1f);
                 return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0f);
             }
-            if (text == "None" && typeof(Object).IsAssignableFrom(type)) return null;  // a reference the Inspector leaves empty
             if (type == typeof(GameObject) || type == typeof(Object)) return Find(text);
             if (typeof(Component).IsAssignableFrom(type))
                 return Find(text).GetComponent(type) ?? throw new HostError(text + " has no " + type.Name);

@@ -92,7 +92,7 @@ namespace Tests
             string output = Play("add Partner civillanCinematics NavMeshAgent Rigidbody Animator AudioSource CapsuleCollider; set Partner civillanCinematics.self Partner; "
                 + "set Partner civillanCinematics.anim Partner; set Partner civillanCinematics.target player_character; add SafeHouse; set SafeHouse Transform.position 0,0,-20; "
                 + "set Partner civillanCinematics.safeArea SafeHouse; set Partner civillanCinematics.health 2; set Partner Transform.position 0,0,10; "
-                + "set Partner civillanCinematics.healthBar None; wait 1; show Partner; send Partner EnableFollowing; wait 1; show Partner; wait 3; "
+                + "set Partner civillanCinematics.healthBar none; wait 1; show Partner; send Partner EnableFollowing; wait 1; show Partner; wait 3; "
                 + "touch Partner #EnemyWeapon; touch Partner #EnemyWeapon; show Partner; touch Partner EscapeCheckPoint; wait 3; show Partner; show LevelWinFail");
             GameRun.InOrder(output, "Partner active=True tag=Untagged position=(0.0, 0.0, 10.0)", "health=2", "startedFollowing=False",
                 "Partner active=True tag=Untagged position=(0.0, 0.0, 6.5)", "startedFollowing=True", "State=1", "health=0", "GotHit=True",
@@ -171,7 +171,7 @@ namespace Tests
             string output = Play("set Hud Constants.Selected_Level 100; add Buyer#donkeyBuyer NavMeshAgent Animator; set Buyer Transform.position 0,0,15; add Stall; "
                 + "set Stall Transform.position 0,0,10; add Road; set Road Transform.position 0,0,-5; add Market DonkeyBuyer; set Market DonkeyBuyer.t1 Stall; "
                 + "set Market DonkeyBuyer.t2 Road; wait 2.1; set Market PantDonkey.MOVE_BUYER true; wait 1.5; show Buyer; wait 8; show Buyer; "
-                + "add Kid follow_player NavMeshAgent Animator CapsuleCollider; set Kid follow_player.is_follow_player true; set Kid follow_player.target None; "
+                + "add Kid follow_player NavMeshAgent Animator CapsuleCollider; set Kid follow_player.is_follow_player true; set Kid follow_player.target none; "
                 + "set Kid follow_player.agent Kid; set Kid Transform.position 0,0,10; wait 3; show Kid; touch Kid #Smoke; wait 2.1; show Kid; "
                 + "add Soldier#EnemyTank EnemyPetrol MoveToIdlePosition NavMeshAgent AIController Animator HealthController AttackAnimationEventReciever; "
                 + "set Soldier MoveToIdlePosition.enabled false; set Soldier AIController.enabled false; set Soldier Transform.position 0,0,10; add Beat; "
