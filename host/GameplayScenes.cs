@@ -1,5 +1,6 @@
 // The host's gameplay scenes: the objects the level scripts look up (see Scenes.cs for the line format).
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Host
 {
@@ -10,8 +11,12 @@ namespace Host
             "Main Camera#MainCamera: Camera, AudioListener, Follow, CameraSecondOption",
             "CameraPivot#CameraPivot",
             "PlayerPosition#PlayerPosition",
-            "PlayerPosition/player_character#Fireman: CharacterController, Rigidbody, Animator, NavMeshAgent, AudioSource, Controller3DExample, AttackAnimationEventReciever, HealthController, StickManEscape, BonusPickup, SneakMode, DisbaleButtonList",
+            "PlayerPosition/player_character#Fireman: CharacterController, Rigidbody, Animator, NavMeshAgent, AudioSource, Controller3DExample, AttackAnimationEventReciever, HealthController, StickManEscape, BonusPickup, SneakMode, DisbaleButtonList, GunFire, PlayerFiring, FlameThrow, BasketThrow, StealStudentMobile, GirlFriendFlower",
             "PlayerPosition/player_character/PlayerHand#PlayerHand: SphereCollider",
+            "PlayerPosition/player_character/Hammer",
+            "PlayerPosition/player_character/Cutter",
+            "PlayerPosition/player_character/Rod",
+            "PlayerPosition/player_character/Wrench",
             "Hud#Hud: HudScript, HudScript_old",
             "Hud/HudItems",
             "Hud/HudItems/LevelTimer: TextMesh",
@@ -26,11 +31,9 @@ namespace Host
             "Hud/HudItems/ToolTray/Rod",
             "Hud/HudItems/ToolTray/File",
             "Hud/HudItems/ToolTray/Wrench",
+            "Hud/HudItems/ToolTray/HammerIcon",
+            "Hud/HudItems/ToolTray/FileIcon",
             "Hud/HudItems/ToolTray/RodIcon",
-            "PlayerPosition/player_character/Hammer",
-            "PlayerPosition/player_character/Cutter",
-            "PlayerPosition/player_character/Rod",
-            "PlayerPosition/player_character/Wrench",
             "Hud/Pause",
             "Hud/Pause/PausePanel: AnimateTweenUsingPositionArray",
             "Hud/Pause/PausePanel/ButtonLayout",
@@ -97,14 +100,151 @@ namespace Host
             "set Hud/HudItems/ToolTray TrySelection.Pointer Hud/HudItems/ToolTray/Pointer",
             "set Hud/HudItems/ToolTray TrySelection.Buttons Hud/HudItems/ToolTray/Attack Hud/HudItems/ToolTray/Pull Hud/HudItems/ToolTray/Push Hud/HudItems/ToolTray/Key Hud/HudItems/ToolTray/Rod Hud/HudItems/ToolTray/File Hud/HudItems/ToolTray/Wrench",
             "set Hud/HudItems/ToolTray TrySelection.Weapons player_character/Hammer player_character/Cutter player_character/Rod player_character/Wrench",
-            "set Hud/HudItems/ToolTray TrySelection.Weaponicons Hud/HudItems/ToolTray/Attack Hud/HudItems/ToolTray/Pull Hud/HudItems/ToolTray/RodIcon",
+            "set Hud/HudItems/ToolTray TrySelection.Weaponicons Hud/HudItems/ToolTray/HammerIcon Hud/HudItems/ToolTray/FileIcon Hud/HudItems/ToolTray/RodIcon",
             "set EscapeCheckPoint SphereCollider.isTrigger true",
             "set SpawnManager StickManSpawnManager.escapeCheckPoint EscapeCheckPoint",
             "set player_character StickManEscape.EscapeCheckPoint EscapeCheckPoint",
+            // combat: the player's weapons and hand props (fist and leg hit by collision, the others are triggers), the gun
+            // and flame thrower off until a level turns them on, the sounds found by tag, and the drops of a killed enemy
+            "PlayerPosition/player_character/Fist: WeaponCollisionCheck, SphereCollider",
+            "PlayerPosition/player_character/Leg: WeaponCollisionCheck, SphereCollider",
+            "PlayerPosition/player_character/Axe: WeaponCollisionCheck, BoxCollider",
+            "PlayerPosition/player_character/SuperMove: WeaponCollisionCheck, SphereCollider",
+            "PlayerPosition/player_character/KillRange: KillEnemyRange, SphereCollider",
+            "PlayerPosition/player_character/Extinguisher",
+            "PlayerPosition/player_character/Extinguisher/Spray#waterSpray: ParticleSystem, SphereCollider, WaterController",
+            "PlayerPosition/player_character/Hose",
+            "PlayerPosition/player_character/Hose/Spray#waterSpray: ParticleSystem, SphereCollider, WaterController",
+            "PlayerPosition/player_character/CandyStick",
+            "PlayerPosition/player_character/Staff",
+            "PlayerPosition/player_character/Flame: FlameThrower, ParticleSystem, SphereCollider",
+            "PlayerPosition/player_character/GunPoint: PlayerShooting",
+            "GunSound#GunSound: AudioSource",
+            "ReloadSound#ReloadSound: AudioSource",
+            "CriticalShotSound#CriticalShot: AudioSource",
+            "asset Gift: Bonus, FruitEnergy, SphereCollider",
+            "asset CashBonus: Bonus, FruitEnergy, SphereCollider",
+            "asset HealthBonus: Bonus, FruitEnergy, SphereCollider",
+            "asset TimeBonus: Bonus, FruitEnergy, SphereCollider",
+            "set player_character Controller3DExample.weapons Fist",
+            "set player_character AttackAnimationEventReciever.punch2Weapon Fist",
+            "set player_character AttackAnimationEventReciever.LegWeapon Leg",
+            "set player_character AttackAnimationEventReciever.Axe Axe",
+            "set player_character AttackAnimationEventReciever.SuperMoveObject SuperMove",
+            "set player_character AttackAnimationEventReciever.playerHandComponents Extinguisher Hose player_character/Hammer CandyStick Fist Staff",
+            "set KillRange KillEnemyRange.player player_character", "set KillRange KillEnemyRange.EnemyInKillRange none",
+            "set player_character GunFire.enabled false",
+            "set player_character PlayerFiring.enabled false",
+            "set player_character FlameThrow._FlameThrower Flame",
+            "set Flame FlameThrower.Flame Flame",
+            "set Axe GameObject.active false",
+            "set SuperMove GameObject.active false",
+            "set KillBonusManager KillBonusManager.gift1 Gift",
+            "set KillBonusManager KillBonusManager.gift2 Gift",
+            "set KillBonusManager KillBonusManager.gift3 Gift",
+            "set KillBonusManager KillBonusManager.cashBonus CashBonus",
+            "set KillBonusManager KillBonusManager.healthBonus HealthBonus",
+            "set KillBonusManager KillBonusManager.TimeBonus TimeBonus",
+            "set CashBonus Bonus.bonusType CASH",
+            "set HealthBonus Bonus.bonusType HEALTH",
+            "set Axe BoxCollider.isTrigger true",
+            "set SuperMove SphereCollider.isTrigger true",
+            "set KillRange SphereCollider.isTrigger true",
+            "set Extinguisher/Spray SphereCollider.isTrigger true",
+            "set Hose/Spray SphereCollider.isTrigger true",
+            "set Gift SphereCollider.isTrigger true",
+            "set CashBonus SphereCollider.isTrigger true",
+            "set HealthBonus SphereCollider.isTrigger true",
+            "set TimeBonus SphereCollider.isTrigger true",
+            // doors, hazards, pickups and objectives: the player's chest (a carried girl's seat), the sounds their scripts
+            // find by tag, and the hurdle prefabs that a level definition's hurdle data places by id
+            // (StickManSpawnManager.hurdlesPrefabs 0-7; id 4 has no setup)
+            "PlayerPosition/player_character/Chest: Chest",
+            "FileCutSound#FileCutSound: AudioSource",
+            "WallBreakSound#WallBreakSound: AudioSource",
+            "LockBreakSound#LockBreakSound: AudioSource, AudioSource",
+            "VaultSound#VaultSound: AudioSource",
+            "WrongPassword#WrongPassword: AudioSource",
+            "CorrectPassword#CorrectPassword: AudioSource",
+            "FadeSound#FadeSound: AudioSource",
+            "asset FireHurdle: ParticleSystem, SphereCollider, fire_collision",
+            "asset FireHurdle/Sparkles: ParticleSystem",
+            "asset FireHurdle/Glow: ParticleSystem",
+            "asset SpikeTiles: BoxCollider, spike_tiles",
+            "asset SpikeBall: SphereCollider, pendulum_oscilation",
+            "asset DragonHead: BoxCollider, dragon_head",
+            "asset Hurdle",
+            "asset MovingTile: BoxCollider, TileMovement",
+            "asset DropTile: BoxCollider, Rigidbody, TileMovement, drop_tiles",
+            "set FireHurdle fire_collision.sparkles FireHurdle/Sparkles",
+            "set FireHurdle fire_collision.Glow FireHurdle/Glow",
+            "set SpawnManager StickManSpawnManager.hurdlesPrefabs FireHurdle SpikeTiles SpikeBall DragonHead Hurdle MovingTile SpikeBall DropTile",
+            "set FireHurdle SphereCollider.isTrigger true",
+            "set SpikeTiles BoxCollider.isTrigger true",
+            "set SpikeBall SphereCollider.isTrigger true",
+            "set DragonHead BoxCollider.isTrigger true",
+            "set DropTile BoxCollider.isTrigger true",
             // the result screen's Retry and Next ask the level's scene of it; the tutorial steers the player
             "SceneSpawnManager: SceneSpawnManager",
             "set Tutorial tutorialScripts.Player player_character",
         };
+
+        // The level with its result screen's leaderboard and its survival waves. In survival the level's spawner starts the
+        // waves of the older spawner, which each level holds switched off, with the waves' spawn points and enemy.
+        static readonly string[] EscapeLevel = Escape.Concat(LeaderBoardRows()).Concat(new[] {
+            "SurvivalWaves: EnemySpawnManager",
+            "asset SurvivalLevel: LevelSpawnDef", "asset SurvivalSpawn1: LevelPositionData", "asset SurvivalSpawn2: LevelPositionData",
+            "set SurvivalSpawn1 Transform.position 0,0,20", "set SurvivalSpawn2 Transform.position 20,0,0",
+            "asset SurvivalGuard#EnemyTank: AIController, HealthController, EnemiesType, EnemyPetrol, EnemyController, NavMeshAgent, Animator, AudioSource, AttackAnimationEventReciever, bloodSpillScript, CapsuleCollider",
+            "asset SurvivalGuard/Eyes", "asset SurvivalGuard/Sky001", "asset SurvivalGuard/tutorialCollider", "asset SurvivalGuard/Gun: BoxCollider",
+            "asset SurvivalGuard/Sight: enemySightDetection, tk2dSprite, SphereCollider", "asset SurvivalGuard/Sword: WeaponCollisionCheck, BoxCollider",
+            "set SurvivalGuard AIController.Anim SurvivalGuard", "set SurvivalGuard AIController.enemyType SurvivalGuard",
+            "set SurvivalGuard AIController.RayCastPositions SurvivalGuard/Eyes", "set SurvivalGuard AIController.lineofsight SurvivalGuard/Sight",
+            "set SurvivalGuard/Sight enemySightDetection.petrol SurvivalGuard", "set SurvivalGuard HealthController.gun SurvivalGuard/Gun",
+            "set SurvivalGuard AttackAnimationEventReciever.isPlayer false", "set SurvivalGuard AttackAnimationEventReciever.weapon SurvivalGuard/Sword",
+            "set SurvivalGuard AttackAnimationEventReciever.LegWeapon SurvivalGuard/Sword", "set SurvivalGuard/Sight SphereCollider.isTrigger true",
+            "set SurvivalWaves EnemySpawnManager.enabled false", "set SurvivalWaves EnemySpawnManager.def SurvivalLevel",
+            "set SurvivalLevel LevelSpawnDef.positions SurvivalSpawn1 SurvivalSpawn2", "set SurvivalWaves EnemySpawnManager.enemyPrefabs SurvivalGuard",
+            "set SurvivalWaves EnemySpawnManager.survival_mode_started true",
+        }).ToArray();
+
+        static IEnumerable<string> LeaderBoardRows()
+        {
+            yield return "LevelWinFail/LeaderBoardBody: LeaderBoardData";
+            for (int n = 1; n <= 5; n++)
+            {
+                string row = "Row" + n;
+                yield return "LeaderBoardBody/" + row + ": RankData";
+                foreach (string part in new[] { "rankText", "nameText", "scoreText" }) yield return row + "/" + row + part + ": Text";
+                yield return row + "/" + row + "playerHighlight";
+                foreach (string part in new[] { "rankText", "nameText", "scoreText", "playerHighlight" })
+                    yield return "set " + row + " RankData." + part + " " + row + "/" + row + part;
+            }
+            yield return "set LeaderBoardBody LeaderBoardData.dataRows Row1 Row2 Row3 Row4 Row5";
+            yield return "set LevelWinFail LevelWinFail.LBData LeaderBoardBody";
+            yield return "set LevelWinFail LevelWinFail.LeaderBoardBody LeaderBoardBody";
+        }
+
+        // Riot (hintMode, which the riot menus load): an escape level whose hints are taken in series. The scene holds its hints
+        // (three on, and a spare place off, which ends the series), the arrow on the player that points the way to the current
+        // hint and then to the escape point, and the hint dialog with its panel.
+        static readonly string[] Riot = EscapeLevel.Concat(new[] {
+            "Hint1#Hint: HintDesc, SphereCollider", "Hint2#Hint: HintDesc, SphereCollider", "Hint3#Hint: HintDesc, SphereCollider",
+            "Hint4#Hint: HintDesc, SphereCollider",
+            "set Hint1 SphereCollider.isTrigger true", "set Hint2 SphereCollider.isTrigger true", "set Hint3 SphereCollider.isTrigger true",
+            "set Hint4 SphereCollider.isTrigger true",
+            "set Hint1 HintDesc.IsAcTive true", "set Hint2 HintDesc.IsAcTive true", "set Hint3 HintDesc.IsAcTive true",
+            "set Hint1 Transform.position 0,0,10", "set Hint2 Transform.position 10,0,10", "set Hint3 Transform.position 10,0,0",
+            "set HintSerializer HintsSerialActivation.Hints Hint1 Hint2 Hint3 Hint4",
+            "set SpawnManager StickManSpawnManager.PopUpDes Hint1 Hint2 Hint3 Hint4",
+            "player_character/GuidingArrow: MeshRenderer, NewGuidingArrow",
+            "set GuidingArrow NewGuidingArrow.agent player_character", "set GuidingArrow NewGuidingArrow.player player_character",
+            "set GuidingArrow NewGuidingArrow.HintsPos HintSerializer", "set GuidingArrow NewGuidingArrow.arrowSprite GuidingArrow",
+            "set player_character StickManEscape.guidingArrow GuidingArrow", "set SpawnManager StickManSpawnManager.guidingArrow GuidingArrow",
+            "EquipPanel: AnimateTweenUsingPositionArray", "EquipPanel/HintDialog: ShowHintDailog",
+            "set EquipPanel AnimateTweenUsingPositionArray.positionTarget 0,0,0 0,-720,0", "set EquipPanel Transform.localPosition 0,-720,0",
+            "set HintDialog ShowHintDailog.EquipPanel EquipPanel", "set player_character StickManEscape.EquipPanel EquipPanel",
+        }).ToArray();
 
         // What a level definition (a Resources prefab) holds beyond a blank one: an escape level, whose player start and
         // escape point are the definition's own place.
@@ -116,9 +256,10 @@ namespace Host
 
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
         {
-            { "DormeEscape", Escape },
-            { "GhostTownEscape", Escape },
-            { "IslandSurvivalEscape", Escape },
+            { "DormeEscape", EscapeLevel },
+            { "GhostTownEscape", EscapeLevel },
+            { "IslandSurvivalEscape", EscapeLevel },
+            { "hintMode", Riot },
         };
     }
 }

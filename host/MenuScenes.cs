@@ -103,6 +103,12 @@ namespace Host
                 "set " + n + " LevelButtonController.Active_Stars " + n + "/Star1 " + n + "/Star2 " + n + "/Star3",
                 "set " + n + "/SelectedState GameObject.active false", "set " + n + "/Star1 GameObject.active false",
                 "set " + n + "/Star2 GameObject.active false", "set " + n + "/Star3 GameObject.active false",
+            })).Concat(Enumerable.Range(1, 3).SelectMany(n => new[] {
+                // the riot levels' buttons, unlocked by the saved riot level
+                "RiotLevelScreen/" + n + ": LevelButtonController", "set RiotLevelScreen/" + n + " LevelButtonController.level " + n,
+                "RiotLevelScreen/" + n + "/activeState:", "RiotLevelScreen/" + n + "/lockedState:",
+                "set RiotLevelScreen/" + n + " LevelButtonController.activeState RiotLevelScreen/" + n + "/activeState",
+                "set RiotLevelScreen/" + n + " LevelButtonController.lockedState RiotLevelScreen/" + n + "/lockedState",
             })).Concat(new[] {
                 "set LevelsMain LevelButtonsInitializer.levels " + string.Join(" ", Enumerable.Range(1, 30)),
                 // Energy, store, purchases and ads: energy's Inspector values (ten units, one a level); four guns (the
@@ -128,6 +134,13 @@ namespace Host
                 "PromoScreen: PromoScreenScript", "PromoScreen/PromoButton: TextMesh", "PromoScreen/PromoLabel:",
                 "set PromoScreen PromoScreenScript.promoButton PromoButton", "set PromoScreen PromoScreenScript.label PromoLabel",
                 "set PromoButton GameObject.active false", "set PromoLabel GameObject.active false",
+                // the gun upgrades' cash prices a level and their timer (ten seconds)
+                "Store/Upgrades: UpgradePrices, GenericTimer", "set Upgrades GenericTimer.id GunUpgrade", "set Upgrades GenericTimer.maxSecToCompleteTimer 10",
+                "set Upgrades UpgradePrices.GunDamageCashCost 100 200 300 400 500 600 700 800 900",
+                "set Upgrades UpgradePrices.GunStabilityCashCost 100 200 300 400 500 600 700 800 900",
+                "set Upgrades UpgradePrices.GunZoomCashCost 100 200 300 400 500 600 700 800 900",
+                "set Upgrades UpgradePrices.GunClipSizeCashCost 100 200 300 400 500 600 700 800 900",
+                "set Store NewStoreScript.upgradePrices Upgrades", "set Store NewStoreScript.upgradeTimer Upgrades",
                 // The menu's and the store's tutorials, which the store finds by type; the buy hint shows the buy button.
                 "MenusLayout/MenuTutorial: Sniper3DMenuTutorialManager", "MenusLayout/StoreTutorial: GunBuyStoreTutorial",
                 "set MenuTutorial Sniper3DMenuTutorialManager.LevelButton BottomBar",

@@ -59,7 +59,7 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                string output = run.Play("GhostTownEscape", "wait 1; " + Continue + Fire + "touch player_character Fire; leave player_character Fire; wait 8; "
+                string output = run.Play("GhostTownEscape", "wait 1; " + Continue + Fire + "touch player_character Fire; set Fire GameObject.active false; wait 8; "
                     + "show LevelWinFail; send Hud OnRevivePressed; wait 3; show LevelWinFail; show HudItems; show LevelTimer; show player_character");
                 Assert.DoesNotContain("[Exception]", output);
                 string revived = output.Substring(output.IndexOf("AdManager: ShowMopub"));

@@ -13,7 +13,7 @@ namespace Tests
         // A checkpoint of the level, a trigger the player walks into.
         static string Hint(int n) { return "add Hint" + n + "#Hint HintDesc SphereCollider; set Hint" + n + " SphereCollider.isTrigger true; "; }
 
-        // A guard as a level holds him, who drops nothing, with the fight tutorial's catch zone; a fist that knocks out what it touches.
+        // A guard as a level holds him, who drops nothing, with the fight tutorial's catch zone; the player's fist and leg knock out.
         static string Guard(string name)
         {
             return "add " + name + "#EnemyTank HealthController EnemiesType AIController EnemyPetrol bloodSpillScript NavMeshAgent Animator AudioSource "
@@ -21,7 +21,8 @@ namespace Tests
                 + "add " + name + "/gun BoxCollider; set " + name + " HealthController.gun " + name + "/gun; add " + name + "/tutorialCollider tutorialEnemyCatch SphereCollider; "
                 + "set " + name + "/tutorialCollider SphereCollider.isTrigger true; ";
         }
-        const string Fist = "add player_character/Fist WeaponCollisionCheck SphereCollider; set Fist WeaponCollisionCheck.hitDamage 200; set Fist SphereCollider.isTrigger true; ";
+        const string Strong = "set Fist WeaponCollisionCheck.hitDamage 200; set Leg WeaponCollisionCheck.hitDamage 200; ";
+        const string Punch = "send Hud punch; touch Fist Guard1; send player_character EndPunching; send player_character EndPunching2; ";
 
         [Fact]
         public void J15_OnAFreshSavePlayStartsTheMovementTutorial_ItsStepsSaveItsFlag_AndAfterARestartPlayGoesToTheFight()
@@ -45,9 +46,9 @@ namespace Tests
             using (var run = new GameRun())
             {
                 run.Save("MovementTutorial=1");
-                string output = run.Play("Menu", Play + Guard("Guard1") + Guard("Guard2") + Fist + Continue + "show TutorialMsg; wait 2; "
-                    + "send player_character ModeChange; wait 1; touch player_character Guard1/tutorialCollider; wait 1; show TutorialMsg; touch Fist Guard1; wait 3; "
-                    + "touch player_character Guard2/tutorialCollider; wait 1; show TutorialMsg; touch Fist Guard2; wait 1; prefs; "
+                string output = run.Play("Menu", Play + Guard("Guard1") + Guard("Guard2") + Strong + Continue + "show TutorialMsg; wait 2; "
+                    + "send player_character ModeChange; wait 1; touch player_character Guard1/tutorialCollider; wait 1; show TutorialMsg; " + Punch + "wait 3; "
+                    + "touch player_character Guard2/tutorialCollider; wait 1; show TutorialMsg; send Hud kick; touch Leg Guard2; send player_character endKickingE; wait 1; prefs; "
                     + "touch player_character EscapeCheckPoint; wait 4; prefs");
                 Assert.DoesNotContain("[Exception]", output);
                 GameRun.InOrder(output, "Mission2:Start", "text=\"点击屏幕进入潜行模式。\"", "text=\"点击按钮。\"", "text=\"点击踢腿按钮进行攻击。\"",
@@ -66,7 +67,7 @@ namespace Tests
                     + "add Fire/Sparks ParticleSystem; set Fire fire_collision.sparkles Fire/Sparks; set Fire fire_collision.Glow Fire/Sparks; "
                     + "set Fire SphereCollider.isTrigger true; set Fire ParticleSystem.emissionRate 4; ";
                 string output = run.Play("Menu", Play + fire + Continue + "show TutorialMsg; touch player_character FireZone; wait 1; show TutorialMsg; "
-                    + "show FireExtinguisherHand; send player_character clearFireWithExtinguisher; touch Fire #waterSpray; wait 3; show FireExtinguisherHand; "
+                    + "show FireExtinguisherHand; send player_character clearFireWithExtinguisher; send player_character enable_fire_exting_E; touch Extinguisher/Spray Fire; wait 3; show FireExtinguisherHand; "
                     + "prefs; touch player_character EscapeCheckPoint; wait 4; prefs");
                 Assert.DoesNotContain("[Exception]", output);
                 GameRun.InOrder(output, "Mission3:Start", "text=\"磨牙把工厂烧了。拿灭火器。\"", "text=\"轻按灭火器按钮\"", "FireExtinguisherHand active=True",
@@ -85,9 +86,9 @@ namespace Tests
                 + "set Introduction supermoveintroduction.enemies Guard1; ";
             using (var run = new GameRun())
             {
-                string output = run.Play("GhostTownEscape", "set Hud Constants.Selected_Level 3; " + Guard("Guard1") + Guard1 + Intro + Fist
+                string output = run.Play("GhostTownEscape", "set Hud Constants.Selected_Level 3; " + Guard("Guard1") + Guard1 + Intro + Strong
                     + "add TutorialColliders#supermoveColliders; " + Hint(1) + Continue + "wait 1; show TutorialMsg; touch player_character Hint1; wait 3; "
-                    + "show Guard1; show TutorialMsg; show player_character; prefs; touch Fist Guard1; wait 1; show player_character; prefs");
+                    + "show Guard1; show TutorialMsg; show player_character; prefs; " + Punch + "wait 1; show player_character; prefs");
                 Assert.DoesNotContain("[Exception]", output);
                 GameRun.InOrder(output, "text=\"拿起枪。\"", "Mission3:CheckPoint1", "Guard1 active=True tag=EnemyTank position=(0.0, 0.0, 0.0)",
                     "text=\"旋转射击操纵杆。\"", "JamJoystick=True", "JamJoystick=False", "SuperMoveTutorial = 1");
