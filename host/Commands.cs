@@ -67,15 +67,16 @@ namespace Host
         // A name or a path of names as GameObject.Find takes it; an inactive object is found too.
         public static GameObject Find(string path)
         {
-            GameObject go = GameObject.Find(path) ?? FindInactive(path) ?? Scenes.Asset(path);
+            // while a scene is built, its own objects come first (an object kept from the last scene may share a name)
+            GameObject go = FindIn(Scenes.Building, path) ?? GameObject.Find(path) ?? FindIn(Engine.RootObjects(), path) ?? Scenes.Asset(path);
             if (go == null) throw new HostError("no object " + path);
             return go;
         }
 
-        static GameObject FindInactive(string path)
+        static GameObject FindIn(IEnumerable<GameObject> roots, string path)
         {
             string[] parts = path.Trim('/').Split('/');
-            foreach (GameObject root in Engine.RootObjects())
+            foreach (GameObject root in roots)
                 foreach (Transform t in All(root.transform))
                 {
                     if (t.name != parts[parts.Length - 1]) continue;

@@ -35,6 +35,9 @@ namespace Host
             Engine.ResourceProvider = Load;
         }
 
+        // The objects of the scene being built.
+        public static readonly List<GameObject> Building = new List<GameObject>();
+
         public static GameObject Asset(string name) { GameObject go; return assets.TryGetValue(name, out go) ? go : null; }
 
         public static Type ComponentType(string name)
@@ -46,27 +49,31 @@ namespace Host
         {
             string[] lines;
             if (!table.TryGetValue(scene, out lines)) { Debug.LogError("Scene '" + scene + "' couldn't be loaded: the host has no such scene."); return; }
-            var made = new List<GameObject>();
+            var made = Building;
             assets.Clear();
-            foreach (string line in lines)
+            try
             {
-                if (line.StartsWith("set ")) { Commands.SetLine(line); continue; }
-                bool asset = line.StartsWith("asset ");
-                int colon = line.IndexOf(':');
-                string spec = (colon < 0 ? line : line.Substring(0, colon)).Substring(asset ? 6 : 0).Trim(), tag = null;
-                int hash = spec.IndexOf('#');
-                if (hash >= 0) { tag = spec.Substring(hash + 1); spec = spec.Substring(0, hash); }
-                int slash = spec.LastIndexOf('/');
-                var go = asset ? Engine.CreateAsset(spec.Substring(slash + 1)) : new GameObject(spec.Substring(slash + 1));
-                if (tag != null) go.tag = tag;
-                if (asset) assets[spec] = go;
-                if (slash >= 0) go.transform.SetParent(made.Last(m => m.name == spec.Substring(0, slash).Split('/').Last()).transform, false);
-                if (colon >= 0)
-                    foreach (string c in line.Substring(colon + 1).Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
-                        go.AddComponent(ComponentType(c) ?? throw new ArgumentException("no component " + c));
-                made.Add(go);
+                foreach (string line in lines)
+                {
+                    if (line.StartsWith("set ")) { Commands.SetLine(line); continue; }
+                    bool asset = line.StartsWith("asset ");
+                    int colon = line.IndexOf(':');
+                    string spec = (colon < 0 ? line : line.Substring(0, colon)).Substring(asset ? 6 : 0).Trim(), tag = null;
+                    int hash = spec.IndexOf('#');
+                    if (hash >= 0) { tag = spec.Substring(hash + 1); spec = spec.Substring(0, hash); }
+                    int slash = spec.LastIndexOf('/');
+                    var go = asset ? Engine.CreateAsset(spec.Substring(slash + 1)) : new GameObject(spec.Substring(slash + 1));
+                    if (tag != null) go.tag = tag;
+                    if (asset) assets[spec] = go;
+                    if (slash >= 0) go.transform.SetParent(made.Last(m => m.name == spec.Substring(0, slash).Split('/').Last()).transform, false);
+                    if (colon >= 0)
+                        foreach (string c in line.Substring(colon + 1).Split(',').Select(s => s.Trim()).Where(s => s.Length > 0))
+                            go.AddComponent(ComponentType(c) ?? throw new ArgumentException("no component " + c));
+                    made.Add(go);
+                }
+                foreach (GameObject go in made) FillPlaceholders(go);
             }
-            foreach (GameObject go in made) FillPlaceholders(go);
+            finally { made.Clear(); }
         }
 
         // Resources.Load of a prefab (once a path): an asset carrying the asked component as Unity makes it blank (empty
