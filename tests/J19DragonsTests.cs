@@ -8,11 +8,6 @@ namespace Tests
     {
         const string Scene = "castle medieval env";
 
-        static void Save(GameRun run, string prefs)
-        {
-            Directory.CreateDirectory(run.SaveDir);
-            File.WriteAllText(Path.Combine(run.SaveDir, "PlayerPrefs.txt"), prefs);
-        }
 
         [Fact]
         public void TheContractsDragonsAreAlertedShotAndTheLevelIsWon()
@@ -42,7 +37,7 @@ namespace Tests
             using (var run = new GameRun())
             {
                 Assert.Contains("LevelWinFail active=False", run.Play(Scene, "wait 6; show LevelWinFail"));
-                Save(run, "i\tGameTutorialShown\t1\n");
+                run.Save("GameTutorialShown=1");
                 string output = run.Play(Scene, "wait 6; show WinTitle; show LoseTitle; prefs");
                 Assert.Contains("LoseTitle active=True", output);
                 Assert.Contains("WinTitle active=False", output);
@@ -56,7 +51,7 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                Save(run, "i\tRandomLevelNumber\t20\n");
+                run.Save("RandomLevelNumber=20");
                 string output = run.Play(Scene, "wait 0.5; send GroundDragon PlayDeathAnim; send FlyingDragon PlayDeathAnim; wait 1; show WinTitle; prefs");
                 Assert.Contains("Total Spawned 2", output);
                 Assert.Contains("WinTitle active=True", output);

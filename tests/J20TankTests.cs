@@ -11,11 +11,6 @@ namespace Tests
     {
         const string Scene = "Tank3D";
 
-        static void Save(GameRun run, string prefs)
-        {
-            Directory.CreateDirectory(run.SaveDir);
-            File.WriteAllText(Path.Combine(run.SaveDir, "PlayerPrefs.txt"), prefs);
-        }
 
         static int Lines(string output, string start) { return output.Split('\n').Count(l => l.StartsWith(start)); }
 
@@ -24,7 +19,7 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                Save(run, "i\tHasRatedUs\t1\n");
+                run.Save("HasRatedUs=1");
                 string output = run.Play(Scene, "wait 0.5; show Tank1; axis Vertical 1; wait 0.2; show Tank1/LeftFront; axis Vertical 0; click 900 400; drag 1100 400; "
                     + "show Tank1/Turret; send HUDCamera fireButton; show reloadBar; send Level EnemyDied; send Level EnemyDied; send Level EnemyDied; wait 3; show WinTitle");
                 Assert.Contains("Tank1 active=True", output);
@@ -42,7 +37,7 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                Save(run, "i\tSelectedGun\t2\nf\tAirGunStability1\t180\nf\tAirGunZoom1\t2\nf\tAirGunCapacity1\t30\n");
+                run.Save("SelectedGun=2", "AirGunStability1=180.0", "AirGunZoom1=2.0", "AirGunCapacity1=30.0");
                 string output = run.Play(Scene, "wait 0.2; show Tank1; show Tank2; show HUDCamera; add Stats StatsPanel; add Stats/Turret TankUpgradesFillerBar TextMesh; "
                     + "set Stats/Turret TankUpgradesFillerBar.valueText Stats/Turret; set Stats/Turret TextMesh.text 120; set Stats StatsPanel.attributeStatsFiller Stats/Turret; "
                     + "wait 0.1; send Stats updateFillerScales; show Stats/Turret");
@@ -115,7 +110,7 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                Save(run, "i\tHasRatedUs\t1\n");
+                run.Save("HasRatedUs=1");
                 string output = run.Play(Scene, "add Enemy1#EnemyTank; add Enemy2#EnemyTank; wait 0.2; send Level EnemyDied; wait 0.1; show LevelWinFail; send Level EnemyDied; wait 3; show WinTitle");
                 Assert.Contains("LevelWinFail active=False", output);
                 Assert.Contains("WinTitle active=True", output);
