@@ -134,13 +134,13 @@ namespace Host
                 "PromoScreen: PromoScreenScript", "PromoScreen/PromoButton: TextMesh", "PromoScreen/PromoLabel:",
                 "set PromoScreen PromoScreenScript.promoButton PromoButton", "set PromoScreen PromoScreenScript.label PromoLabel",
                 "set PromoButton GameObject.active false", "set PromoLabel GameObject.active false",
-                // the gun upgrades' cash prices a level and their timer (ten seconds)
-                "Store/Upgrades: UpgradePrices, GenericTimer", "set Upgrades GenericTimer.id GunUpgrade", "set Upgrades GenericTimer.maxSecToCompleteTimer 10",
+                // the gun upgrades' cash prices a level and their timer (ten seconds), a root object as the timer keeps itself
+                "Store/Upgrades: UpgradePrices", "UpgradeTimer: GenericTimer", "set UpgradeTimer GenericTimer.id GunUpgrade", "set UpgradeTimer GenericTimer.maxSecToCompleteTimer 10",
                 "set Upgrades UpgradePrices.GunDamageCashCost 100 200 300 400 500 600 700 800 900",
                 "set Upgrades UpgradePrices.GunStabilityCashCost 100 200 300 400 500 600 700 800 900",
                 "set Upgrades UpgradePrices.GunZoomCashCost 100 200 300 400 500 600 700 800 900",
                 "set Upgrades UpgradePrices.GunClipSizeCashCost 100 200 300 400 500 600 700 800 900",
-                "set Store NewStoreScript.upgradePrices Upgrades", "set Store NewStoreScript.upgradeTimer Upgrades",
+                "set Store NewStoreScript.upgradePrices Upgrades", "set Store NewStoreScript.upgradeTimer UpgradeTimer",
                 // The menu's and the store's tutorials, which the store finds by type; the buy hint shows the buy button.
                 "MenusLayout/MenuTutorial: Sniper3DMenuTutorialManager", "MenusLayout/StoreTutorial: GunBuyStoreTutorial",
                 "set MenuTutorial Sniper3DMenuTutorialManager.LevelButton BottomBar",

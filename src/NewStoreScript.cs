@@ -161,13 +161,25 @@ public class NewStoreScript : MonoBehaviour {
 	public GenericTimer upgradeTimer;
 
 	// An upgrade button of the gun shown (1 damage, 2 stability, 3 zoom, 4 clip size): its next level is paid in cash
-	// and lands when the upgrade timer has run.
+	// and lands when a timer started now has run. A stat at its top level (9, as checkUpgradeAchievements counts it)
+	// has no next level.
 	public void OnUpgrade(int stat) {
-		int[] levels = { PreferenceManager.getAirGunDamageLevel(gunMoveCounter), PreferenceManager.getAirGunStabilityLevel(gunMoveCounter),
-			PreferenceManager.getAirGunZoomLevel(gunMoveCounter), PreferenceManager.getAirGunCapacityLevel(gunMoveCounter) };
-		int level = levels[stat - 1];
-		int cost = stat == 1 ? upgradePrices.GetDamageCost(level) : stat == 2 ? upgradePrices.GetStabilityCost(level)
-			: stat == 3 ? upgradePrices.GetZoomCost(level) : upgradePrices.GetClipSizeCost(level);
+		int level;
+		switch (stat) {
+				case 1: level = PreferenceManager.getAirGunDamageLevel(gunMoveCounter); break;
+				case 2: level = PreferenceManager.getAirGunStabilityLevel(gunMoveCounter); break;
+				case 3: level = PreferenceManager.getAirGunZoomLevel(gunMoveCounter); break;
+				default: level = PreferenceManager.getAirGunCapacityLevel(gunMoveCounter); break;
+		}
+		if(level >= 9)
+			return;
+		int cost;
+		switch (stat) {
+				case 1: cost = upgradePrices.GetDamageCost(level); break;
+				case 2: cost = upgradePrices.GetStabilityCost(level); break;
+				case 3: cost = upgradePrices.GetZoomCost(level); break;
+				default: cost = upgradePrices.GetClipSizeCost(level); break;
+		}
 		if(Constants.getPlayerCash() < cost) {
 			ShowInAppPanel(false);
 			return;
@@ -176,7 +188,7 @@ public class NewStoreScript : MonoBehaviour {
 		DelayedUpdateId = stat;
 		DelayedGunId = gunMoveCounter;
 		PreferenceManager.setGunUpgrading(gunMoveCounter, stat);
-		StartCoroutine(waittimer(upgradeTimer));
+		StartCoroutine(waittimer(Instantiate(upgradeTimer)));
 	}
 
 	IEnumerator waittimer(GenericTimer tim) {

@@ -28,13 +28,18 @@ namespace Tests
         }
 
         [Fact]
-        public void AGunUpgradeTakesItsPriceAndRaisesTheStatWhenItsTimerHasRun()
+        public void AGunUpgradeTakesItsPriceAndRaisesTheStatWhenItsOwnTimerHasRunButAStatAtItsTopIsRefused()
         {
             using (var run = new GameRun())
             {
-                string output = run.Play("Menu", "send MainMenuManager OnStoreButtonPressed; send Store onSniperButton 1; send Store OnUpgrade 1; wait 0.5; prefs; wait 10; prefs");
+                // the clip size at its top level: its tap changes nothing; the damage bought 11 s into the menu still waits its 10 s
+                run.Save("AirGunCapacityLevel0=9");
+                string output = run.Play("Menu", "send MainMenuManager OnStoreButtonPressed; send Store onSniperButton 1; send Store OnUpgrade 4; wait 11; prefs; "
+                    + "send Store OnUpgrade 1; wait 9; prefs; wait 1.5; prefs");
                 Assert.DoesNotContain("[Exception]", output);
-                GameRun.InOrder(output, "GunUpgrading0 = 1", "SERVER_CASH_AMOUNT = 1850", "AirGunDamageLevel0 = 1", "GunUpgrading0 = 0");
+                GameRun.InOrder(output, "AirGunCapacityLevel0 = 9\nItemBought1", "GunUpgrading0 = 1", "SERVER_CASH_AMOUNT = 1850", "AirGunDamageLevel0 = 1", "GunUpgrading0 = 0");
+                Assert.Equal(2, Regex.Matches(output, "SERVER_CASH_AMOUNT").Count);
+                Assert.Single(Regex.Matches(output, "AirGunDamageLevel0 = 1"));
             }
         }
 

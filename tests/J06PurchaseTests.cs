@@ -27,17 +27,21 @@ namespace Tests
         }
 
         [Fact]
-        public void PaidPurchasesAreVerifiedAndCreditTheirCurrency()
+        public void PaidPurchasesAreVerifiedAndCreditTheirCurrencyAndRemovedAdsAreNotAskedFor()
         {
             using (var run = new GameRun(paid: true))
             {
                 run.Save("EnergyValue=0.05");
-                string output = run.Play("Menu", "send MainMenuManager OnPlayNew; send GetMoreEnergy OnEnergyRefillPressed; " + Purchases);
+                string output = run.Play("Menu", "send MainMenuManager OnPlayNew; send GetMoreEnergy OnEnergyRefillPressed; " + Purchases
+                    + "; send MainMenuManager startLevel; wait 4; send BeginScreen onMissionContinuePressed; wait 3; touch player_character EscapeCheckPoint; wait 10; show WinTitle");
                 Assert.Contains("Verification Success: purchase of sase0003 verified", output);
                 Assert.Contains("SERVER_GOLD_AMOUNT = 85", output);
                 Assert.Contains("SERVER_CASH_AMOUNT = 9450", output);
                 Assert.Contains("EnergyValue = 1", output);
                 Assert.Contains("AdsRemoved = 1", output);
+                Assert.Contains("WinTitle active=True", output);
+                Assert.DoesNotContain("AdManager: LoadMopub", output);
+                Assert.DoesNotContain("[Tapdaq] LoadAd", output);
             }
         }
 
