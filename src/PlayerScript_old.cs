@@ -37,6 +37,7 @@ public class PlayerScript_old : MonoBehaviour {
 	private float shieldTime = SHIELD_OFFSET_TIME;
 
 	bool isDead = false;
+	float health;
 
 	public  Transform		movTransform;
 	private	Vector3			startLocalPos;
@@ -83,6 +84,7 @@ public class PlayerScript_old : MonoBehaviour {
 	#region init
 
 	void updateStartingHealth() {
+		health = MAX_HEALTH;
 	}
 
 	#endregion
@@ -145,6 +147,10 @@ public class PlayerScript_old : MonoBehaviour {
 		
 		if (!isShieldEnabled) {
 			animateHitEffect();
+			if (!immortal)
+				setHealth(health - pDamage);
+			if (health <= 0)
+				gameoverFunctionality();
 		}
 	}
 
@@ -276,6 +282,7 @@ public class PlayerScript_old : MonoBehaviour {
 	#endregion
 
 	public void setHealth(float pValue) {
+		health = pValue;
 	}
 
 	#region view signal nkat action

@@ -180,7 +180,7 @@ public class tutorialScripts : MonoBehaviour
 		{
 			StartCoroutine (FireExtinguisherTutorial ());
 		} 
-		else if (Constants.Selected_Level == Constants.pipeTutorialLevel && PreferenceManager.getcarttutorial() != 1) 
+		else if (Constants.Selected_Level == 4 && PreferenceManager.getcarttutorial() != 1) 
 		{
 			PreferenceManager.setcarttutorial ();
 		} 

@@ -58,7 +58,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheFireExtinguisherTutorialWaitsForTheFireTheSprayAndTheEscapePoint_ThenPlayGoesToLevelFour()
+        public void TheFireExtinguisherTutorialWaitsForTheFireTheSprayAndTheEscapePoint_ThenPlayGoesToLevelFourAndAfterItToFive()
         {
             using (var run = new GameRun())
             {
@@ -73,7 +73,9 @@ namespace Tests
                 GameRun.InOrder(output, "Mission3:Start", "text=\"磨牙把工厂烧了。拿灭火器。\"", "text=\"轻按灭火器按钮\"", "FireExtinguisherHand active=True",
                     "FireExtinguisherHand active=False", "FightTutorial = 1", "FireExtinguisherTutorial = 1");
                 Assert.DoesNotContain("FireExtinguisherTutorial", output.Substring(0, output.IndexOf("Mission3:Success")));
-                GameRun.InOrder(run.Play("Menu", Play), "Mission4:Start");
+                // level 4, the cart tutorial's level, saves its flag, so after it Play goes on to level 5
+                GameRun.InOrder(run.Play("Menu", Play + Continue + "touch player_character EscapeCheckPoint; wait 4"), "Mission4:Start", "Mission4:Success");
+                GameRun.InOrder(run.Play("Menu", Play), "Mission5:Start");
             }
         }
 

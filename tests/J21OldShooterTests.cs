@@ -43,16 +43,15 @@ namespace Tests
         }
 
         [Fact]
-        public void EnemyFireHurtsThePlayerUntilGameOver_ThenTheFireStopsAndTheLevelFails()
+        public void EnemyFireHurtsThePlayerUntilHisHealthIsGone_ThenTheFireStopsAndTheLevelFails()
         {
             using (var run = new GameRun())
             {
-                string output = run.Play("OldShooter", Start + Soldier + "wait 5; show fireSound; send Player gameoverFunctionality; wait 3; show fireSound; show WinText; show FailText");
+                // 10 a shot, a shot a second from about 4 s: alive at 8 s, dead before 20 s
+                string output = run.Play("OldShooter", Start + Soldier + "wait 8; show fireSound; show LevelCompleteFail; wait 12; show fireSound; show LevelCompleteFail; show WinText; show FailText");
                 Assert.DoesNotContain("[Exception]", output);
-                Assert.Contains("isPlaying=True", output);
-                Assert.EndsWith("isPlaying=False", output.Substring(0, output.IndexOf("WinText")).Trim());
-                Assert.Contains("WinText active=False", output);
-                Assert.Contains("FailText active=True", output);
+                GameRun.InOrder(output, "isPlaying=True", "LevelCompleteFail active=False", "!! gameOver", "isPlaying=False", "LevelCompleteFail active=True",
+                    "WinText active=False", "FailText active=True");
             }
         }
 
