@@ -1,4 +1,4 @@
-// J01 Start and loading: the Menu boots from the save, LoadingScene loads its target, the intro cinematic ends in Menu.
+// J01 Start and loading: the Menu boots from the save, LoadingScene loads its target, the intro cinematic ends in Menu (J16).
 using Xunit;
 
 namespace Tests
@@ -19,17 +19,6 @@ namespace Tests
                     "XPLevel active=True", "text=\"3\"", "fillAmount=0.1666", "EnergyBar active=True", "fillAmount=0.50",
                     "coinCurrency active=True", "text=\"40\"", "levelNumber active=True", "text=\"3\"",
                     "isPlaying=False", "text=\"加载中..\"", "scene Menu", "MainMenu3D: MainMenu", "isPlaying=True");
-            }
-        }
-
-        [Fact]
-        public void IntroCinematicEndsInMenu()
-        {
-            using (var run = new GameRun())
-            {
-                string output = run.Play("cinematics2", "wait 29; list; wait 2; list; prefs");
-                Assert.DoesNotContain("[Exception]", output);
-                GameRun.InOrder(output, "scene cinematics2", "Cinematics: Cinematics", "scene Menu", "MainMenu3D: MainMenu", "CineMaticHasPlayed = 1");
             }
         }
     }

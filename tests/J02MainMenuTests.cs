@@ -65,9 +65,10 @@ namespace Tests
             using (var run = new GameRun())
             {
                 string first = run.Play("Menu", "wait 1; gui 音乐：开; prefs; gui 音乐：关; prefs; gui 音乐：开");
-                string second = run.Play("Menu", "wait 1; gui 音乐：开; prefs; gui 音乐：关; prefs");
+                // kept muted, the menu shows the unmute button
+                string second = run.Play("Menu", "wait 1; gui 音乐：关; prefs");
                 GameRun.InOrder(first, "isMute = 1", "isMute = 0");
-                GameRun.InOrder(second, "isMute = 1", "isMute = 0");
+                Assert.Contains("isMute = 0", second);
             }
         }
 

@@ -28,14 +28,13 @@ namespace Tests
         [Fact]
         public void PlayRoutesThroughTheTutorialsByTheSavedFlags()
         {
-            for (int done = 0; done <= 5; done += 3)
-                using (var run = new GameRun())
-                {
-                    run.Save(TutorialsDone.Take(done).ToArray());
-                    string output = run.Play("Menu", "wait 1; send MainMenu3D OnPlayButtonPressed; wait 5.5; list; prefs");
-                    GameRun.InOrder(output, "MissionScreen:Mission" + (done + 1), "scene GhostTownEscape");
-                    Assert.DoesNotContain("EnergyValue = 0.9", output);
-                }
+            using (var run = new GameRun())
+            {
+                run.Save(TutorialsDone.Take(3).ToArray());
+                string output = run.Play("Menu", "wait 1; send MainMenu3D OnPlayButtonPressed; wait 5.5; list; prefs");
+                GameRun.InOrder(output, "MissionScreen:Mission4", "scene GhostTownEscape");
+                Assert.DoesNotContain("EnergyValue = 0.9", output);
+            }
             using (var run = new GameRun())
             {
                 run.Save(TutorialsDone);

@@ -1,6 +1,6 @@
 // J06 in-app purchases and ads: every purchase is asked of billing; unpaid, the cancel path runs and nothing is
-// credited; paid (test-only start), the purchase is verified and its currency credited; ads are asked for and a
-// rewarded video's callback credits its reward.
+// credited; paid (test-only start), the purchase is verified and its currency credited, and removed ads are not asked
+// for; otherwise ads are asked for at their places (the video's reward: J02).
 using Xunit;
 
 namespace Tests
@@ -46,15 +46,13 @@ namespace Tests
         }
 
         [Fact]
-        public void AdsAreAskedForAndARewardedVideoCreditsItsReward()
+        public void AdsAreAskedForAtTheMenuTheVideoButtonAndTheLevelStart()
         {
             using (var run = new GameRun())
             {
-                string output = run.Play("Menu", "send MainMenuManager OnShowVideoReward; send MainMenuManager OnRewardCallBack 1; prefs");
-                Assert.Contains("showing UpSight Placement : game_launch", output);
-                Assert.Contains("[Tapdaq] LoadCrossPromotion CPOverAll", output);
-                Assert.Contains("rewardFunction = OnRewardCallBack", output);
-                Assert.Contains("SERVER_GOLD_AMOUNT = 105", output);
+                string output = run.Play("Menu", "send MainMenuManager OnShowVideoReward; send MainMenuManager startLevel; wait 4");
+                GameRun.InOrder(output, "[Tapdaq] LoadCrossPromotion CPOverAll", "showing UpSight Placement : game_launch", "rewardFunction = OnRewardCallBack",
+                    "AdManager: LoadMopub", "Mission4:Start", "[Tapdaq] LoadAd Interstitial");
             }
         }
     }

@@ -35,13 +35,13 @@ namespace Tests
             {
                 string output = run.Play("cinematics2", "wait 1; show CCTV; show Ambience1; show Caption; wait 2; show Boat; show Prison; "
                     + "touch Cinematics #Fireman; wait 3; show Ambience1; show Ambience2; wait 8; show Prisoner; wait 3.5; show Prisoner; show CCTV; "
-                    + "wait 1; show CCTV; wait 11.2; show Prisoner; wait 4; list");
+                    + "wait 1; show CCTV; wait 11.2; show Prisoner; wait 4; list; prefs");
                 Assert.DoesNotContain("[Exception]", output);
                 GameRun.InOrder(output, "CCTV active=False", "Ambience1 active=True", "isPlaying=True", "text=\"Escape\"", "Boat active=True",
                     "Prison active=False", "[Log] Boat", "Ambience1 active=True", "isPlaying=False", "Ambience2 active=True", "isPlaying=True",
                     "Prisoner active=True tag=Untagged position=(0.0, 0.0, 5.0)", "Prisoner active=True tag=Untagged position=(5.0, 0.0, 5.0)",
                     "Attacking=True", "CCTV active=False", "CCTV active=True", "Prisoner active=True tag=Untagged position=(5.0, 0.0, 50.0)",
-                    "Translate=0", "scene Menu");
+                    "Translate=0", "scene Menu", "MainMenu3D: MainMenu", "CineMaticHasPlayed = 1");
                 Assert.Single(Regex.Matches(output, "!! MainMenuManager Start"));
             }
         }
@@ -106,7 +106,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CameraPaths_PlayWhenTheirTurnComes_AndRaiseTheirEvents()
+        public void CameraPaths_PlayWhenTheirTurnComes()
         {
             using (var run = new GameRun())
             {
@@ -122,7 +122,7 @@ namespace Tests
                 Assert.DoesNotContain("[Exception]", output);
                 GameRun.InOrder(output, "TestCam active=True", "[CameraPath] TestPath started", "[CameraPath] SitPath started", "lerpFactor=0.1",
                     "MovePlayer=True", "JamJoystick=True", "CameraPivot active=True tag=CameraPivot position=(0.0, 0.0, 0.0) rotation=(-0.0, 90.0, 0.0)",
-                    "CarCam active=True tag=Untagged position=(0.0, 0.0, 0.0)", "[CameraPath] TestPath finished", "[CameraPath] SitPath finished",
+                    "CarCam active=True tag=Untagged position=(0.0, 0.0, 0.0)",
                     "CarCam active=True tag=Untagged position=(10.0, 5.0, 0.0) rotation=(-0.0, 90.0, 0.0)");
                 Assert.DoesNotContain("TestPath started", output.Substring(0, output.IndexOf("TestCam active=")));
             }

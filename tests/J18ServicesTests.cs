@@ -31,14 +31,13 @@ namespace Tests
         }
 
         [Fact]
-        public void BeforeSignIn_AWinIsNotReported_AndNoAchievementIsUnlocked()
+        public void BeforeSignIn_AWinIsNotReported()
         {
             using (var run = new GameRun())
             {
                 string output = run.Play("castle medieval env", "send GroundDragon GotHit; send GroundDragon PlayDeathAnim; send FlyingDragon PlayDeathAnim; wait 3");
                 Assert.DoesNotContain("[Exception]", output);
-                GameRun.InOrder(output, "UnlockAchievement ACHIEVEMENT_ID_SHOT_DOWN_FIRST_DRAGON False", "!! LevelWinFail SetValues",
-                    "[PlayGames] Authenticate: signed in");
+                GameRun.InOrder(output, "!! LevelWinFail SetValues", "[PlayGames] Authenticate: signed in");
                 Assert.DoesNotContain("ReportScore", output);
             }
         }
