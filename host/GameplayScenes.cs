@@ -38,6 +38,7 @@ namespace Host
             "Hud/Pause/PausePanel: AnimateTweenUsingPositionArray",
             "Hud/Pause/PausePanel/ButtonLayout",
             "Hud/Pause/PausePanel/ButtonLayout/Cancel: Text",
+            "Hud/PauseScreen: AnimateTweenUsingPositionArray",
             "BeginScreen: BeginScreen, AnimateTweenUsingPositionArray",
             "BeginScreen/MissionTitle: Text",
             "BeginScreen/Objective: Text",
@@ -77,7 +78,9 @@ namespace Host
             "set Hud/HudItems GameObject.active false",
             "set Hud HudScript_old.timerText Hud/HudItems/LevelTimer",
             "set Hud HudScript.pausePanel Hud/Pause/PausePanel",
-            "set Hud HudScript_old.pausePanel_ Hud/Pause/PausePanel",
+            // the older HUD's pause panel slides in and out (HudScript's is switched on and off)
+            "set Hud HudScript_old.pausePanel_ Hud/PauseScreen",
+            "set Hud/PauseScreen AnimateTweenUsingPositionArray.positionTarget 0,0,0 0,-720,0", "set Hud/PauseScreen Transform.localPosition 0,-720,0",
             "set Hud HudScript_old.MissionScreen BeginScreen",
             "set Hud/Pause/PausePanel GameObject.active false",
             "set BeginScreen AnimateTweenUsingPositionArray.positionTarget 0,0,0 0,-720,0",
@@ -91,6 +94,10 @@ namespace Host
             "set LevelWinFail LevelWinFail.BottomArea LevelWinFail",
             "set LevelWinFail GameObject.active false",
             "set Hud HudScript_old.player player_character",
+            // levels 6 and 8 open on a look at their enemies (the view named by the level), then the camera goes back
+            "EnemyViews", "EnemyViews/6", "EnemyViews/8", "CamReset",
+            "set Hud HudScript_old.cam \"Main Camera\"", "set Hud HudScript_old.showEnemyLevels EnemyViews/6 EnemyViews/8",
+            "set Hud HudScript_old.camReset CamReset",
             "set player_character HealthController.characterType PLAYER",
             "set player_character Controller3DExample.playerAnim player_character",
             "set player_character SneakMode.playerAnim player_character",
@@ -206,6 +213,8 @@ namespace Host
             "set SurvivalWaves EnemySpawnManager.enabled false", "set SurvivalWaves EnemySpawnManager.def SurvivalLevel",
             "set SurvivalLevel LevelSpawnDef.positions SurvivalSpawn1 SurvivalSpawn2", "set SurvivalWaves EnemySpawnManager.enemyPrefabs SurvivalGuard",
             "set SurvivalWaves EnemySpawnManager.survival_mode_started true",
+            // the guard, a swordsman, is also the prefab a level definition's positions place by id (StickManSpawnManager.enemyPrefabs 0)
+            "set SurvivalGuard AIController.type sword", "set SpawnManager StickManSpawnManager.enemyPrefabs SurvivalGuard",
         }).ToArray();
 
         static IEnumerable<string> LeaderBoardRows()

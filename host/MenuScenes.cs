@@ -52,7 +52,8 @@ namespace Host
                 "asset EpisodePanel: EpisodePanelData, RectTransform, Button",
                 "GameModes/Content: RectTransform",
                 "set GameModes GameModes.ContentPanel Content", "set GameModes GameModes.EpisodePanelPrefab EpisodePanel",
-                // The level screen: one episode of ten levels, a window each made from the LevelWindow prefab.
+                // The level screen: episodes of twenty levels, as the level manager counts them, two for the 3D menu's thirty
+                // levels; a window each made from the LevelWindow prefab, at one of twenty places.
                 "asset LevelWindow: Sniper3DLevelWindow, Button, Image",
                 "set LevelWindow Sniper3DLevelWindow._LevelButton LevelWindow", "set LevelWindow Sniper3DLevelWindow.Levelbutton LevelWindow",
                 "set LevelWindow Sniper3DLevelWindow.LevelBtnImage LevelWindow",
@@ -61,11 +62,10 @@ namespace Host
                 "set LevelsEpisode Sniper3DLevelManager.Content Windows", "set LevelsEpisode Sniper3DLevelManager.LevelButtonContainer Windows",
                 "set LevelsEpisode Sniper3DLevelManager.ContentWindow Windows",
                 "set LevelsEpisode Sniper3dEpisodeInfo._EpisodeData.0.LevelToUnlockEpisode 0",
-            }).Concat(Enumerable.Range(1, 10).SelectMany(n => new[] {
-                "Positions/Position" + n + ":",
-                "set LevelsEpisode Sniper3dEpisodeInfo._EpisodeData.0._LevelData." + (n - 1) + ".LevelNumber " + n,
-            })).Concat(new[] {
-                "set LevelsEpisode Sniper3DLevelManager.levelPositions " + string.Join(" ", Enumerable.Range(1, 10).Select(n => "Position" + n)),
+                "set LevelsEpisode Sniper3dEpisodeInfo._EpisodeData.1.LevelToUnlockEpisode 20",
+            }).Concat(Enumerable.Range(1, 20).Select(n => "Positions/Position" + n + ":")).Concat(Enumerable.Range(1, 40).Select(n =>
+                "set LevelsEpisode Sniper3dEpisodeInfo._EpisodeData." + (n - 1) / 20 + "._LevelData." + (n - 1) % 20 + ".LevelNumber " + n)).Concat(new[] {
+                "set LevelsEpisode Sniper3DLevelManager.levelPositions " + string.Join(" ", Enumerable.Range(1, 20).Select(n => "Position" + n)),
                 "set LevelUp LevelUpScript.ComingSoon ComingSoon", "set RateUs RateUsScript.self RateUs",
                 "set IAPScreen IAPScreenManager.CoinsPanel CoinsPanel", "set IAPScreen IAPScreenManager.CashPanel CashPanel",
                 "set IAPScreen IAPScreenManager.CoinsButton CoinsButton", "set IAPScreen IAPScreenManager.CashButton CashButton",

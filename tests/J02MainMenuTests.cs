@@ -19,6 +19,13 @@ namespace Tests
                 Assert.DoesNotContain("[Exception]", output);
                 GameRun.InOrder(output, Out("BottomBar"), In("LevelsEpisode"), "LevelID=0, IsActive=True, IsSelected=True",
                     "scene DormeEscape", "EnergyValue = 0.9");
+
+                // twenty levels an episode: level 21 opens the second episode
+                run.Save("EndTutorial=5", "EscapeLevel=21");
+                output = run.Play("Menu", "wait 1; send BottomBar onPlay; wait 1; show LevelWindow(Clone); list");
+                Assert.DoesNotContain("[Exception]", output);
+                Assert.Contains("LevelID=20, IsActive=True, IsSelected=True", output);
+                Assert.Equal(20, output.Split("LevelWindow(Clone): ").Length - 1);
             }
         }
 

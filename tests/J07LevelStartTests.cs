@@ -21,14 +21,16 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                // the Play button's level start; the level's definition holds its mission, as a level would
+                // the Play button's level start; the level's definition holds its mission and places a guard, as a level would
                 string output = run.Play("Menu", "wait 2; send MainMenuManager startLevel; "
-                    + "set Lvl4 StickManSpawnDef.levelDescription \"Use punch and kick to escape.\"; wait 10; show Objective; "
+                    + "set Lvl4 StickManSpawnDef.levelDescription \"Use punch and kick to escape.\"; set Lvl4 StickManSpawnDef.positions.0.prefabID 0; "
+                    + "set Lvl4 StickManSpawnDef.positions.0.health 50; wait 10; show Objective; show SurvivalGuard(Clone); "
                     + Continue + "wait 3; show Hud/HudItems; show LevelTimer; key Escape; wait 2; show LevelTimer; key P; wait 2; show LevelTimer");
                 string level = output.Substring(output.IndexOf("!! showBeginScreen"));
                 Assert.DoesNotContain("[Exception]", level);
                 Assert.Contains("NewProgressionEvent Start Castle:MissionStart:Mission4", level);
                 Assert.Contains("text=\"拳打脚踢逃跑。\"", level);
+                Assert.Contains("health=50,", level);
                 Assert.Contains("HudItems active=True", level);
                 Assert.Contains("!! OnPausePressed", level);
                 Assert.Contains("!! OnResumePressed", level);

@@ -56,7 +56,8 @@ namespace Tests
             const string Fall = "set player_character HealthController.isInFire true; send player_character isInFireDamage; wait 6; ";
             using (var run = new GameRun())
             {
-                string best = run.Play("Menu", Survive + "wait 3.5; list; " + Kill + Fall + "list; wait 4; list; prefs");
+                // a guard's attack clip starts its sword strikes
+                string best = run.Play("Menu", Survive + "wait 3.5; list; send SurvivalGuard(Clone) OnAttackStart; wait 1; " + Kill + Fall + "list; wait 4; list; prefs");
                 Assert.DoesNotContain("[Exception]", best);
                 string[] lists = best.Substring(best.IndexOf("scene GhostTownEscape")).Split("\nscene ");
                 Assert.True(Guards(lists[0]) >= 3);
