@@ -123,7 +123,7 @@ namespace Host
         {
             if (!name.StartsWith("#")) return Find(name);
             GameObject go;
-            if (tagged.TryGetValue(name, out go) && go) return go;
+            if (tagged.TryGetValue(name, out go) && go && go.activeInHierarchy) return go;  // one taken (gone inactive) is not touched again: a new one comes
             go = new GameObject(name.Substring(1)) { tag = name.Substring(1) };
             go.transform.position = near.transform.position;
             go.AddComponent<SphereCollider>().isTrigger = true;
@@ -200,7 +200,7 @@ namespace Host
             int index;
             if (i + 2 == steps.Length || !int.TryParse(steps[i + 1], out index))
             {
-                if (value == null) f.SetValue(holder, value = Activator.CreateInstance(f.FieldType, true));
+                if (value == null) f.SetValue(holder, value = New(f.FieldType));
                 return value;
             }
             i++;
@@ -209,7 +209,16 @@ namespace Host
             if (items is Array && items.Count <= index) { Array grown = Array.CreateInstance(e, index + 1); ((Array)items).CopyTo(grown, 0); items = grown; }
             while (items.Count <= index) items.Add(null);
             f.SetValue(holder, items);
-            return items[index] ?? (items[index] = typeof(Component).IsAssignableFrom(e) ? Part(holder, e, steps[i - 1] + index) : Activator.CreateInstance(e, true));
+            return items[index] ?? (items[index] = typeof(Component).IsAssignableFrom(e) ? Part(holder, e, steps[i - 1] + index) : New(e));
+        }
+
+        // A new serializable value as the engine makes it: its strings "", not null.
+        static object New(Type type)
+        {
+            object value = Activator.CreateInstance(type, true);
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                if (f.FieldType == typeof(string) && f.GetValue(value) == null) f.SetValue(value, "");
+            return value;
         }
 
         // A component item (a level definition's hurdle): a child of the holder's object carrying it, as a prefab holds its parts.

@@ -96,7 +96,7 @@ namespace UnityEngine
         {
             Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
             if (ca == null || cb == null) { Debug.LogWarning("[Physics] no collider on " + (ca == null ? a.name : b.name)); return; }
-            if (!ca.enabled || !cb.enabled) return;  // a disabled collider touches nothing
+            if (!ca.enabled || !cb.enabled || !a.activeInHierarchy || !b.activeInHierarchy) return;  // a disabled collider or an inactive object touches nothing
             foreach (var pair in ignored)
                 if (pair.Key != null && pair.Value != null && (pair.Key.gameObject == a && pair.Value.gameObject == b || pair.Key.gameObject == b && pair.Value.gameObject == a)) return;
             if (ca.isTrigger || cb.isTrigger)
