@@ -1,17 +1,18 @@
 // J06 in-app purchases and ads: every purchase is asked of billing; unpaid, the cancel path runs and nothing is
-// credited; paid (test-only start), the purchase is verified and its currency credited, and removed ads are not asked
-// for; otherwise ads are asked for at their places (the video's reward: J02).
+// credited, and ads are asked for at their places (the video's reward: J02); paid (test-only start), the purchase is
+// verified and its currency credited, and removed ads are not asked for.
 using Xunit;
 
 namespace Tests
 {
     public class J06PurchaseTests
     {
-        const string Purchases = "send MainMenuManager OnAdCoinsPressed; send IAPScreen onGetCoins; send IAPScreen Offer3Selected; send IAPScreen Offer8Selected; "
-            + "send IAPScreen removeAdsSelected; wait 1; prefs";
+        // the purchases, then a level's start and its menu button, where the ads are asked for
+        const string Purchases = "send MainMenuManager OnShowVideoReward; send MainMenuManager OnAdCoinsPressed; send IAPScreen onGetCoins; send IAPScreen Offer3Selected; "
+            + "send IAPScreen Offer8Selected; send IAPScreen removeAdsSelected; wait 1; prefs; send MainMenuManager startLevel; wait 4; send Hud OnMenuPressed";
 
         [Fact]
-        public void UnpaidPurchasesRunTheCancelPathAndCreditNothing()
+        public void UnpaidPurchasesRunTheCancelPathAndCreditNothing_AdsAreAskedForAtTheirPlaces()
         {
             using (var run = new GameRun())
             {
@@ -23,36 +24,26 @@ namespace Tests
                 Assert.DoesNotContain("SERVER_", output);
                 Assert.DoesNotContain("AdsRemoved", output);
                 Assert.DoesNotContain("[Exception]", output);
+                GameRun.InOrder(output, "[Tapdaq] LoadCrossPromotion CPOverAll", "showing UpSight Placement : game_launch", "rewardFunction = OnRewardCallBack",
+                    "AdManager: LoadMopub", "Mission4:Start", "[Tapdaq] LoadAd Interstitial", "AdManager: ShowMopub");
             }
         }
 
         [Fact]
-        public void PaidPurchasesAreVerifiedAndCreditTheirCurrencyAndRemovedAdsAreNotAskedFor()
+        public void PaidPurchasesAreVerifiedAndCreditTheirCurrency_RemovedAdsAreNotAskedFor()
         {
             using (var run = new GameRun(paid: true))
             {
                 run.Save("EnergyValue=0.05");
-                string output = run.Play("Menu", "send MainMenuManager OnPlayNew; send GetMoreEnergy OnEnergyRefillPressed; " + Purchases
-                    + "; send MainMenuManager startLevel; wait 4; send BeginScreen onMissionContinuePressed; wait 3; touch player_character EscapeCheckPoint; wait 10; show WinTitle");
+                string output = run.Play("Menu", "send MainMenuManager OnPlayNew; send GetMoreEnergy OnEnergyRefillPressed; " + Purchases);
                 Assert.Contains("Verification Success: purchase of sase0003 verified", output);
                 Assert.Contains("SERVER_GOLD_AMOUNT = 85", output);
                 Assert.Contains("SERVER_CASH_AMOUNT = 9450", output);
                 Assert.Contains("EnergyValue = 1", output);
                 Assert.Contains("AdsRemoved = 1", output);
-                Assert.Contains("WinTitle active=True", output);
-                Assert.DoesNotContain("AdManager: LoadMopub", output);
+                Assert.Contains("Mission4:Start", output);
+                Assert.DoesNotContain("AdManager:", output);
                 Assert.DoesNotContain("[Tapdaq] LoadAd", output);
-            }
-        }
-
-        [Fact]
-        public void AdsAreAskedForAtTheMenuTheVideoButtonAndTheLevelStart()
-        {
-            using (var run = new GameRun())
-            {
-                string output = run.Play("Menu", "send MainMenuManager OnShowVideoReward; send MainMenuManager startLevel; wait 4");
-                GameRun.InOrder(output, "[Tapdaq] LoadCrossPromotion CPOverAll", "showing UpSight Placement : game_launch", "rewardFunction = OnRewardCallBack",
-                    "AdManager: LoadMopub", "Mission4:Start", "[Tapdaq] LoadAd Interstitial");
             }
         }
     }
