@@ -8,24 +8,9 @@ namespace GameAnalyticsSDK
 
 	public static class GameAnalytics
 	{
-		public static void Initialize()
-		{
-			Debug.Log("[GameAnalytics] Initialize");
-		}
-
 		public static void NewDesignEvent(string eventName)
 		{
 			Debug.Log("[GameAnalytics] NewDesignEvent " + eventName);
-		}
-
-		public static void NewDesignEvent(string eventName, float eventValue)
-		{
-			Debug.Log("[GameAnalytics] NewDesignEvent " + eventName + " " + eventValue);
-		}
-
-		public static void NewProgressionEvent(GAProgressionStatus status, string progression01, string progression02 = null, string progression03 = null)
-		{
-			Debug.Log("[GameAnalytics] NewProgressionEvent " + status + " " + Join(progression01, progression02, progression03));
 		}
 
 		public static void NewProgressionEvent(GAProgressionStatus status, string progression01, string progression02, string progression03, int score)

@@ -111,12 +111,7 @@ namespace GooglePlayGames
 		public void LoadAchievements(Action<IAchievement[]> callback)
 		{
 			Log("LoadAchievements: " + achievements.Count);
-			callback(achievements.Select(a => (IAchievement)new PlayerAchievement(a.Key, a.Value)).ToArray());
-		}
-
-		public void ShowAchievementsUI()
-		{
-			Log("ShowAchievementsUI: " + string.Join(", ", achievements.Where(a => a.Value >= 100).Select(a => a.Key)));
+			callback(achievements.Select(a => (IAchievement)new PlayerAchievement()).ToArray());
 		}
 	}
 }

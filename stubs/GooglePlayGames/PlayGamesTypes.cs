@@ -40,14 +40,6 @@ namespace GooglePlayGames
 
 	internal class PlayerAchievement : IAchievement
 	{
-		public PlayerAchievement(string id, double percentCompleted)
-		{
-			this.id = id;
-			this.percentCompleted = percentCompleted;
-		}
-
-		public string id { get; private set; }
-		public double percentCompleted { get; private set; }
 	}
 }
 

@@ -1,13 +1,11 @@
-// Stand-in for the Opsive Third Person Controller: the character's list of abilities and the punch ability, which only records that it was started.
+// Stand-in for the Opsive Third Person Controller: the character's list of abilities and the punch ability, whose start does nothing here.
 using UnityEngine;
 
 namespace Opsive.ThirdPersonController
 {
     public class Ability : MonoBehaviour
     {
-        public bool IsActive { get; private set; }
-
-        public void StartAbility() { IsActive = true; }
+        public void StartAbility() { }
     }
 
     public class RigidbodyCharacterController : MonoBehaviour

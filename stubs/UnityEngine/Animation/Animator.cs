@@ -1,4 +1,4 @@
-// Stand-in for the engine (UnityEngine): Animator as a plain holder of its parameters and the state it was told to play
+// Stand-in for the engine (UnityEngine): Animator as a plain holder of its parameters
 using System;
 using System.Collections.Generic;
 
@@ -9,7 +9,6 @@ namespace UnityEngine
         public float speed = 1f;
         public bool applyRootMotion;
         [NonSerialized] Dictionary<string, object> parameters;
-        [NonSerialized] string state;
 
         Dictionary<string, object> Parameters { get { return parameters ?? (parameters = new Dictionary<string, object>()); } }
         public void SetBool(string name, bool value) { Parameters[name] = value; }
@@ -19,7 +18,7 @@ namespace UnityEngine
         public void SetTrigger(string name) { Parameters[name] = true; }
         public bool GetBool(string name) { return Get(name, false); }
         public float GetFloat(string name) { return Get(name, 0f); }
-        public void Play(string stateName) { state = stateName; }
+        public void Play(string stateName) { }
         // the host's view (`show`): the parameters as the scripts last set them
         public string parameterValues
         {

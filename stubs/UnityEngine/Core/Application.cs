@@ -1,17 +1,15 @@
 // Stand-in for the engine (UnityEngine): Application (level loading through the host's scene builder, quit,
-// URLs logged) and SceneManager.
+// URLs logged) and the SceneManagement namespace.
 using System;
 using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, Android = 11 }
 
     public static class Application
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
         public static string persistentDataPath
         {
@@ -32,20 +30,5 @@ namespace UnityEngine
     }
 }
 
-namespace UnityEngine.SceneManagement
-{
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
-
-    public struct Scene
-    {
-        public string name { get; internal set; }
-        public int buildIndex { get { return Engine.SceneNames.IndexOf(name); } }
-    }
-
-    public static class SceneManager
-    {
-        public static void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
-        public static void LoadScene(int sceneBuildIndex) { Application.LoadLevel(sceneBuildIndex); }
-        public static Scene GetActiveScene() { return new Scene { name = Engine.CurrentScene }; }
-    }
-}
+// The scripts only name it in a `using`; a namespace exists only with a type in it.
+namespace UnityEngine.SceneManagement { internal static class NamespaceMarker { } }

@@ -4,25 +4,18 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+    public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
-
         static void Write(LogType type, object message)
         {
             string text = message == null ? "Null" : message.ToString();
             if (Engine.LogSink != null) Engine.LogSink(type, text);
         }
         public static void Log(object message) { Write(LogType.Log, message); }
-        public static void Log(object message, Object context) { Write(LogType.Log, message); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
         public static void LogError(object message) { Write(LogType.Error, message); }
-        public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
 
         // As the engine prints a script's exception: its type and message, then where it was thrown.
         public static void LogException(Exception exception)
@@ -30,14 +23,9 @@ namespace UnityEngine
             string where = string.Join("\n", (exception.StackTrace ?? "").Split('\n').Select(l => l.TrimEnd()).Where(l => l.Length > 0 && !l.Contains(" System.Reflection.")).Take(4));
             Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + (where.Length > 0 ? "\n" + where : ""));
         }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
 
         public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void Break() { }
     }
 }

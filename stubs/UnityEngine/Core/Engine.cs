@@ -12,7 +12,7 @@ namespace UnityEngine
         internal sealed class Invocation
         {
             internal string method;
-            internal float due, repeat;
+            internal float due;
         }
 
         public const float FrameTime = 1f / 30f;
@@ -106,9 +106,9 @@ namespace UnityEngine
             Messages.Call(mb, mb.enabledFlag ? "OnEnable" : "OnDisable");
         }
 
-        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour mb, string method, float time)
         {
-            mb.invocations.Add(new Invocation { method = method, due = Time.time + time, repeat = repeat });
+            mb.invocations.Add(new Invocation { method = method, due = Time.time + time });
         }
 
         // ---- destruction ----
@@ -265,7 +265,7 @@ namespace UnityEngine
                 foreach (Invocation inv in mb.invocations.ToArray())
                 {
                     if (inv.due > Time.time || !mb.invocations.Contains(inv)) continue;
-                    if (inv.repeat > 0f) inv.due += inv.repeat; else mb.invocations.Remove(inv);
+                    mb.invocations.Remove(inv);
                     Messages.CallByName(mb, inv.method);
                     if (mb.destroyed) break;
                 }

@@ -27,8 +27,6 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool Has(MonoBehaviour mb, string name) { return Methods(mb.GetType(), name).Any(m => m.GetParameters().Length == 0); }
-
         // An engine message (Awake, Start, Update, ...): called if the script declares it; an IEnumerator result runs as a coroutine.
         internal static void Call(MonoBehaviour mb, string name, params object[] args)
         {
@@ -95,7 +93,7 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + name + " has no receiver!");
         }
 
-        // Invoke / InvokeRepeating targets.
+        // Invoke targets.
         internal static void CallByName(MonoBehaviour mb, string name)
         {
             MethodInfo m = Methods(mb.GetType(), name).FirstOrDefault(x => x.GetParameters().Length == 0);

@@ -11,8 +11,6 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         [NonSerialized] internal readonly List<Engine.Invocation> invocations = new List<Engine.Invocation>();
 
-        public bool useGUILayout { get; set; }
-
         public static void print(object message) { Debug.Log(message); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine, null); }
@@ -22,18 +20,13 @@ namespace UnityEngine
             IEnumerator routine = Messages.CallForEnumerator(this, methodName, value);
             return routine == null ? null : Coroutines.Start(this, routine, methodName);
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
         public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, c => c.root == routine); }
         public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, c => c == routine); }
         public void StopCoroutine(string methodName) { Coroutines.Stop(this, c => c.methodName == methodName); }
         public void StopAllCoroutines() { Coroutines.Stop(this, c => true); }
 
-        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { invocations.Clear(); }
+        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
         public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.method == methodName); }
-        public bool IsInvoking() { return invocations.Count > 0; }
-        public bool IsInvoking(string methodName) { return invocations.Exists(i => i.method == methodName); }
     }
 }

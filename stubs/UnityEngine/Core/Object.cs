@@ -7,7 +7,7 @@ using System.Linq;
 namespace UnityEngine
 {
     [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { None = 0, HideInHierarchy = 1, HideAndDontSave = 61 }
 
     public class Object
     {
@@ -19,7 +19,6 @@ namespace UnityEngine
 
         public virtual string name { get { return objectName; } set { objectName = value ?? ""; } }
 
-        public int GetInstanceID() { return instanceId; }
         public override int GetHashCode() { return instanceId; }
         public override bool Equals(object other) { return ReferenceEquals(this, other); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -42,8 +41,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj) Engine.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
-        public static void DestroyObject(Object obj) { Destroy(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {

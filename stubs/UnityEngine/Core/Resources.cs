@@ -11,7 +11,6 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type systemTypeInstance)
         {
             string key = systemTypeInstance.FullName + ":" + path;
@@ -32,7 +31,5 @@ namespace UnityEngine
             asset.name = name;
             return asset;
         }
-
-        public static void UnloadUnusedAssets() { }
     }
 }

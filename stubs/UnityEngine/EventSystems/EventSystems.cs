@@ -4,16 +4,10 @@ using System;
 
 namespace UnityEngine.EventSystems
 {
-    public class EventSystem : MonoBehaviour { }
-
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { }
-    }
+    public class BaseEventData { }
 
     public class PointerEventData : BaseEventData
     {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public int pointerId { get; set; }
         public Vector2 position { get; set; }
         public Camera pressEventCamera { get; set; }

@@ -19,7 +19,6 @@ namespace UnityEngine
     {
         static string clicked;
 
-        public static bool Button(Rect position, string text) { return Pressed(text); }
         public static bool Button(Rect position, string text, GUIStyle style) { return Pressed(text); }
         public static void Box(Rect position, string text) { }
         public static string TextArea(Rect position, string text) { return text; }

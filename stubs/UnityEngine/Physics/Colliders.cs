@@ -44,8 +44,6 @@ namespace UnityEngine
         internal override float Radius { get { return Math.Max(radius, height / 2f); } }
     }
 
-    public class MeshCollider : Collider { }
-
     public class TerrainCollider : Collider { }
 
     public class WheelCollider : Collider

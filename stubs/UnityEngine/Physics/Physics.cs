@@ -9,10 +9,8 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public Vector3 normal;
         public float distance;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public struct ContactPoint
@@ -25,21 +23,13 @@ namespace UnityEngine
     {
         public Collider collider;
         public ContactPoint[] contacts;
-        public Vector3 relativeVelocity;
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public class ControllerColliderHit
     {
-        public CharacterController controller;
         public Collider collider;
-        public Vector3 point;
-        public Vector3 normal;
         public Vector3 moveDirection;
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics
@@ -137,12 +127,10 @@ namespace UnityEngine
             Sphere(self, out cs, out rs);
             Sphere(other, out co, out ro);
             Vector3 normal = (cs - co).normalized;
-            Rigidbody bs = self.attachedRigidbody, bo = other.attachedRigidbody;
             return new Collision
             {
                 collider = other,
-                contacts = new[] { new ContactPoint { point = co + normal * ro, normal = normal } },
-                relativeVelocity = (bo == null ? Vector3.zero : bo.velocity) - (bs == null ? Vector3.zero : bs.velocity)
+                contacts = new[] { new ContactPoint { point = co + normal * ro, normal = normal } }
             };
         }
 
@@ -153,8 +141,7 @@ namespace UnityEngine
             Collision seen = Touching(self, other);
             self.gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit
             {
-                controller = controller, collider = other, point = seen.contacts[0].point, normal = seen.contacts[0].normal,
-                moveDirection = -seen.contacts[0].normal
+                collider = other, moveDirection = -seen.contacts[0].normal
             }, SendMessageOptions.DontRequireReceiver);
         }
 
@@ -200,7 +187,7 @@ namespace UnityEngine
             float t = -b - (float)Math.Sqrt(disc);
             if (t > maxDistance) return false;
             Vector3 normal = (origin + d * t - centre).normalized;
-            hit.collider = c; hit.distance = t; hit.normal = normal; hit.point = centre + normal * r;
+            hit.collider = c; hit.distance = t; hit.point = centre + normal * r;
             return true;
         }
     }
