@@ -48,6 +48,7 @@ public class EnemyCommandoScript : EnemyScript_old
     {
         Constants.killBonus += Methods.getRandomNumber(8, 12);
         Constants.kill_count_rocket++;
+        StopCoroutine("moveHead");
         if ( animScript != null )
         {
 

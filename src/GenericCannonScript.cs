@@ -47,6 +47,9 @@ public class GenericCannonScript : MonoBehaviour
 	{
 		player = Methods.getPlayer().GetComponent<PlayerScript_old>();
 		MuzzleScale = Muzzle.transform.localScale;
+		// Records the authored burst size once, so resetCannon can restore it after
+		// planeMgRoutine has counted it down.
+		startShots = planeMgShots;
 	}
 
 	public void resetCannon()
@@ -56,9 +59,6 @@ public class GenericCannonScript : MonoBehaviour
 
 	void OnEnable()
 	{
-		// Records the burst size on each enable, so resetCannon can restore it after
-		// planeMgRoutine has counted it down.
-		startShots = planeMgShots;
 		GenericMovementScript.OnStartFiring += HandleOnStartFiring;
 	}
 

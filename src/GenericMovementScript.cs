@@ -306,7 +306,6 @@ public class GenericMovementScript : MonoBehaviour {
         customLookAt();
 
         currentDistance = 9999.0f;
-        copterStopDistance = 9999.0f;
     }
 
     public void resetWrapSettings()
@@ -314,7 +313,6 @@ public class GenericMovementScript : MonoBehaviour {
         rotationTimer = 0;
         hasRotated = false;
         currentDistance = 9999.0f;
-        copterStopDistance = 9999.0f;
 
         if (Movement != MovementType.Helicopter_Circle && Movement != MovementType.PlaneRotate)
         {

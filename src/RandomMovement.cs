@@ -88,6 +88,7 @@ public class RandomMovement : MonoBehaviour
 				else
 				{
 					gameObject.SendMessage("AnimationEnded");
+					isOnPath=false;
 				}
 
 			}

@@ -48,11 +48,13 @@ public class Zombie : MonoBehaviour {
 	IEnumerator HitAnimationWithRecover()
 	{
 		// The state is captured before playAnimation overwrites currAnim with Hit, so the restore
-		// at the end returns to walk or attack.
+		// at the end returns to walk or attack. A hit during another hit captures Hit and leaves
+		// the restore to the first one.
 		ZombieAnimationHandler.AnimState prevAnim = this.animHandler.currAnim;
 		this.animHandler.playAnimation(ZombieAnimationHandler.AnimState.Hit);
 		yield return new WaitForSeconds(0.5f);
-		this.animHandler.playAnimation(prevAnim);
+		if(prevAnim != ZombieAnimationHandler.AnimState.Hit)
+			this.animHandler.playAnimation(prevAnim);
 	}
 
 }

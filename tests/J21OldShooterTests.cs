@@ -87,24 +87,30 @@ namespace Tests
         }
 
         [Fact]
-        public void AircraftFlyTheirPatterns_APlaneFiresItsBurst_AHelicopterCirclesAndFiresUntilThePlayerDies()
+        public void AircraftFlyTheirPatterns_APlaneFiresItsBurst_AHelicopterCirclesAndFiresUntilThePlayerDies_AReusedPlaneGetsItsBurstBack_APathEndsOnce()
         {
             using (var run = new GameRun())
             {
+                // the plane as its pool holds it, inactive until spawned; the helicopter reset before it starts, as a pool would
                 string output = run.Play("OldShooter",
-                    "add Jet GenericMovementScript GenericCannonScript; set Jet Transform.position 0,0,200; set Jet GenericMovementScript.Movement Straight; "
-                    + "set Jet GenericMovementScript.movementSpeed 20; set Jet GenericCannonScript.planeMgShots 3; set Jet GenericCannonScript.fireRate 0.5; send Jet startMovement; "
+                    "add Planes; set Planes GameObject.active false; add Planes/Jet GenericMovementScript GenericCannonScript; set Jet GenericMovementScript.cannon Jet; "
+                    + "set Jet Transform.position 0,0,200; set Jet GenericMovementScript.Movement Straight; set Jet GenericMovementScript.movementSpeed 20; set Jet GenericCannonScript.planeMgShots 3; "
+                    + "set Jet GenericCannonScript.fireRate 0.5; set Planes GameObject.active true; send Jet startMovement; "
                     + "add Heli GenericMovementScript GenericCannonScript AudioSource; set Heli GenericMovementScript.cannon Heli; set Heli GenericCannonScript.fireSound Heli; "
                     + "set Heli Transform.position 50,20,50; set Heli GenericMovementScript.Movement Helicopter_Circle; set Heli GenericMovementScript.movementSpeed 10; "
-                    + "set Heli GenericMovementScript.copterStopDistance 20; set Heli GenericMovementScript.circleSpeed 30; set Heli GenericCannonScript.fireRate 0.5; send Heli startMovement; "
+                    + "set Heli GenericMovementScript.copterStopDistance 20; set Heli GenericMovementScript.circleSpeed 30; set Heli GenericCannonScript.fireRate 0.5; "
+                    + "send Heli resetMovement; send Heli startMovement; "
                     + "add Route; add Route/P0; add Route/P1; set Route/P1 Transform.position 10,10,40; add Balloon RandomMovement; set Balloon RandomMovement.source Route; "
                     + "set Balloon RandomMovement.time 1; set Balloon RandomMovement.loop true; "
-                    + "wait 2.5; show Jet; show Balloon; wait 7.5; show Jet; show Heli; send Player gameoverFunctionality; wait 2; show Heli");
+                    + "add Kite RandomMovement; set Kite RandomMovement.source Route; set Kite RandomMovement.useSourceAsPath true; set Kite RandomMovement.time 1; "
+                    + "wait 2.5; show Jet; show Balloon; wait 7.5; show Jet; show Heli; set Planes GameObject.active false; set Planes GameObject.active true; send Jet resetCannon; show Jet; "
+                    + "send Player gameoverFunctionality; wait 2; show Heli");
                 Assert.DoesNotContain("[Exception]", output);
-                Assert.Contains("planeMgShots=3", output);
-                Assert.Contains("planeMgShots=0", output);
+                string[] shots = Regex.Matches(output, @"Jet active=[^\n]*\n[^\n]*\n[^\n]*planeMgShots=(\d+)").Select(m => m.Groups[1].Value).ToArray();
+                Assert.Equal(new[] { "3", "0", "3" }, shots);
                 Assert.True(Z(output, "Jet") < 40f);
                 Assert.Contains("Balloon active=True tag=Untagged position=(10.0, 10.0, 40.0)", output);
+                Assert.Single(Regex.Matches(output, "AnimationEnded"));
                 string heli = output.Substring(output.IndexOf("Heli active"));
                 Assert.Contains("clip=Heli, pitch=1, mute=False, loop=False, volume=1, isPlaying=True", heli);
                 Assert.Contains("isPlaying=False", output.Substring(output.LastIndexOf("Heli active")));
@@ -115,13 +121,13 @@ namespace Tests
         }
 
         [Fact]
-        public void AZombieChasesTheTank_AttacksWithinReach_IsHitAndRecovers_AndFollowsWhenTheTankMoves()
+        public void AZombieChasesTheTank_AttacksWithinReach_IsHitTwiceAndRecovers_AndFollowsWhenTheTankMoves()
         {
             using (var run = new GameRun())
             {
                 string output = run.Play("Zombies", "add Zombie Zombie ZombieAnimationHandler NavMeshAgent Animation; set Zombie Transform.position 0,0,20; "
                     + "set Zombie Zombie.navAgent Zombie; set Zombie NavMeshAgent.speed 2; wait 1; show Zombie; wait 9; show Zombie; "
-                    + "send Zombie OnHit; wait 0.2; show Zombie; wait 0.5; show Zombie; set Tank Transform.position 0,0,-30; wait 1; show Zombie");
+                    + "send Zombie OnHit; wait 0.2; send Zombie OnHit; show Zombie; wait 0.6; show Zombie; set Tank Transform.position 0,0,-30; wait 1; show Zombie");
                 Assert.DoesNotContain("[Exception]", output);
                 string[] states = Regex.Matches(output, @"currAnim=(\w+)").Select(m => m.Groups[1].Value).ToArray();
                 Assert.Equal(new[] { "Walk", "Attack", "Hit", "Attack", "Walk" }, states);
