@@ -246,7 +246,8 @@ namespace Host
                 "CriticalShot: critical_shot",
                 "TapToExplode: SphereCollider, ClickOrTapToExplode",
                 "EnvColor: TempEnvColor",
-                "Footsteps: AdvFootstepSystem",
+                "Footsteps: AudioSource, AdvFootstepSystem",
+                "FootstepsGround: BoxCollider, MeshRenderer",
                 "set BackGroundMusic AudioSource.loop true",
                 "set CFXRotateCamera Transform.position 0,0,10",
                 "set Billboard Transform.position 5,0,0",
@@ -279,6 +280,11 @@ namespace Host
                 "set Popup animatepopup.interval 0.5",
                 "set Pointer Tank3DTutorialPointerAnimation.IsScaleAnimation true",
                 "set Pointer Tank3DTutorialPointerAnimation.ScaleFactor 2",
+                "set Footsteps Transform.position 20,0,0", "set FootstepsGround Transform.position 20,-0.5,0",
+                "set Footsteps AdvFootstepSystem.mapStrideToTextureGroups.0.maxStrideSpeed 2",
+                "set Footsteps AdvFootstepSystem.mapStrideToTextureGroups.0.strideLength 100",
+                "set Footsteps AdvFootstepSystem.mapStrideToTextureGroups.1.maxStrideSpeed 8",
+                "set Footsteps AdvFootstepSystem.mapStrideToTextureGroups.1.strideLength 0.5",
             } },
         };
     }

@@ -326,14 +326,13 @@ using UnityEngine;
 			// to know when to play
 			if (mapStrideToTextureGroups.Length > 0)
 			{
-				// Stops at the first i where curVelocity lies in (band i-1 max, band i max] and
-				// uses band i-1. Example with maxStrideSpeed 2, 5, 8 at speed 4: i=1 matches, so
-				// strideIndex is 0. Speed 1 matches nothing, i ends at 3, and strideIndex is 2.
+				// Stops at the first i where curVelocity is at most band i's max and uses band i-1.
+				// Example with maxStrideSpeed 2, 5, 8 at speed 4 or at speed 1: i=1 matches, so
+				// strideIndex is 0. Speed 9 matches nothing, i ends at 3, and strideIndex is 2.
 				// With a single band, strideIndex is 0.
 				for (i=1; i < mapStrideToTextureGroups.Length; i++)
 				{
-					if ( mapStrideToTextureGroups[i-1].maxStrideSpeed < curVelocity 
-					    && curVelocity <= mapStrideToTextureGroups[i].maxStrideSpeed)
+					if (curVelocity <= mapStrideToTextureGroups[i].maxStrideSpeed)
 						break;
 				}
 				

@@ -88,16 +88,16 @@ public class DayNightCycle : MonoBehaviour
     {
         Color finalColor = Color.black;
         // At 0.5 or less, the color blends from start toward peak. Above 0.5 it blends from peak
-        // toward end, using the same fraction as t, so 0.75 lands three quarters of the way from
-        // peak to end.
+        // toward end; each half is stretched to a 0 to 1 t, so 0.5 is the peak and 0.75 lands
+        // halfway from peak to end.
         if(_dayNightValue <=0.5f)
         {
-            finalColor = Color.Lerp(colValues.colorStartValue, colValues.colorPeakValue, _dayNightValue);
+            finalColor = Color.Lerp(colValues.colorStartValue, colValues.colorPeakValue, _dayNightValue * 2);
         }
          
         else
         {                  
-            finalColor = Color.Lerp(colValues.colorPeakValue, colValues.colorEndValue, _dayNightValue);
+            finalColor = Color.Lerp(colValues.colorPeakValue, colValues.colorEndValue, (_dayNightValue - 0.5f) * 2);
         }
 
         return finalColor;

@@ -99,7 +99,8 @@ public abstract class TouchHandler : MonoBehaviour {
 	public GameObject[] GetTouchedGameObjs(Vector3 tapPosition){
 		
 		if(cam != null){
-			RaycastHit[] hitInfos = Physics.RaycastAll(tapPosition, Vector3.forward, cam.far);
+			Ray ray = cam.ScreenPointToRay(tapPosition);
+			RaycastHit[] hitInfos = Physics.RaycastAll(ray.origin, ray.direction, cam.far);
 			if(hitInfos.Length > 0){
 				GameObject[] touchedObjs = new GameObject[hitInfos.Length];
 				

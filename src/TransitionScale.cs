@@ -61,7 +61,7 @@ public class TransitionScale : BaseTween
 				break;
 				
 			case TweenType.Loop:
-				t_ = 0;
+				t_ = dir_ == 1 ? 0 : currentParam_.duration;
 				transform_.localScale = dir_ == 1 ? from : to;
 				completeAction.Invoke();
 				break;

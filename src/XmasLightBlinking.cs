@@ -14,7 +14,7 @@ public class XmasLightBlinking : MonoBehaviour {
     public bool random;
 
     /// <summary>
-    /// Fixed at 11 entries, so Start throws when Lights holds more than 11 objects.
+    /// One entry a light; Start sizes it to Lights.
     /// </summary>
     private bool[] LightActive = new bool[11];
     
@@ -25,6 +25,7 @@ public class XmasLightBlinking : MonoBehaviour {
     private bool Switch = true;
 	// Use this for initialization
 	void Start () {
+        LightActive = new bool[Lights.Length];
         for (i = 0; i < Lights.Length; i++)
         {
             LightActive[i] = false;
@@ -62,9 +63,8 @@ public class XmasLightBlinking : MonoBehaviour {
         while (true)
         {
             temp = Random.Range(0, 100);
-            // Values 31 to 99 pass, about a 69% chance. Because every flag flips together each
-            // step, lights can turn on only on even steps, so with 4 lights, indexes 1 and 3
-            // always end up off.
+            // Values 31 to 99 pass, about a 69% chance. Each light's flag flips on its own step,
+            // so a light may turn on at every other visit and turns off at the next.
             if (temp > 30 && !LightActive[i % Lights.Length])
             {
                 Lights[i % Lights.Length].SetActive(true);
@@ -73,10 +73,7 @@ public class XmasLightBlinking : MonoBehaviour {
             {
                 Lights[i % Lights.Length].SetActive(false);
             }
-            for (int j = 0; j < LightActive.Length; j++)
-            {
-                LightActive[j] = !LightActive[j];
-            }
+            LightActive[i % Lights.Length] = !LightActive[i % Lights.Length];
 
             i++;
 

@@ -1,4 +1,7 @@
 // J22: sound, the sound switch, and the cosmetic scripts (the Effects scene holds one object a script).
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests
@@ -40,6 +43,33 @@ namespace Tests
                 Assert.DoesNotContain("emissionRate=10,", Shown(output, "snow"));
                 Assert.DoesNotContain("1.000)", Shown(output, "Glow"));
                 Assert.DoesNotContain("scale=(1.0, 1.0, 1.0)", Shown(output, "ScaleAnimation"));
+            }
+        }
+
+        [Fact]
+        public void LoopTransitionsPlayedBackwardAnimate_TwelveRandomLightsAllFlicker_SlowStepsKeepTheSlowBand()
+        {
+            using (var run = new GameRun())
+            {
+                string lights = string.Join(" ", Enumerable.Range(0, 12).Select(k => "Flicker/L" + k));
+                string output = run.Play("Effects", "add LoopMove RectTransform TransitionMove; set LoopMove TransitionMove.to 100,50; set LoopMove TransitionMove.type Loop; "
+                    + "set LoopMove TransitionMove.oneTime false; set LoopMove TransitionMove.runOnStart false; send LoopMove playReverse; "
+                    + "add LoopScale RectTransform TransitionScale; set LoopScale TransitionScale.from 1,1,1; set LoopScale TransitionScale.to 3,3,3; set LoopScale TransitionScale.type Loop; "
+                    + "set LoopScale TransitionScale.oneTime false; set LoopScale TransitionScale.runOnStart false; send LoopScale playReverse; "
+                    + "add Flicker XmasLightBlinking; add " + lights.Replace(" ", "; add ") + "; set Flicker XmasLightBlinking.Lights " + lights + "; "
+                    + "set Flicker XmasLightBlinking.random true; set Flicker XmasLightBlinking.WaitValue 0.01; "
+                    + "wait 1.5; show LoopMove; show LoopScale; set Footsteps Transform.position 20.05,0,0; wait 0.2; show Footsteps; "
+                    + "set Footsteps Transform.position 20.5,0,0; wait 0.2; show Footsteps"
+                    + string.Concat(Enumerable.Repeat("; wait 0.5; show Flicker/L1; show Flicker/L3; show Flicker/L5", 10)));
+                Assert.DoesNotContain("[Exception]", output);
+                // a second into its backward loop, half way back again
+                Assert.InRange(float.Parse(Regex.Match(output, @"LoopMove active=True[^\n]*position=\((\S+),").Groups[1].Value, CultureInfo.InvariantCulture), 10f, 90f);
+                Assert.InRange(float.Parse(Regex.Match(output, @"LoopScale active=True[^\n]*scale=\((\S+),").Groups[1].Value, CultureInfo.InvariantCulture), 1.2f, 2.8f);
+                Assert.Contains("L1 active=False", output);
+                Assert.Matches(@"(?m)^L[135] active=True", output);
+                // a slow step (under the slowest band's speed) takes that band's long stride; a fast one the fastest band's
+                Assert.Contains("clip=Footsteps,", Shown(output, "Footsteps"));
+                Assert.Contains("clip=defaultMoveClips0,", output);
             }
         }
 
