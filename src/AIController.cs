@@ -618,7 +618,7 @@ public class AIController : MonoBehaviour
                             if (Physics.Raycast(RayCastPositions[0].transform.position, fwd + new Vector3(0, 1, 0), out hit, RaycastSightDistance)||this.shouldattack)
                             {
 
-                                GameObject raycastCollider = hit.collider.gameObject;
+                                GameObject raycastCollider = hit.collider != null ? hit.collider.gameObject : player;
                                 if (raycastCollider.tag.Equals(Constants.TANK3D_TAG_PLAYER) && this.isHumanFearingAnimal && !this.isattackedByHuman && !this.isRunningAway)
                                 {
                                     isRunningAway = true;
@@ -720,7 +720,7 @@ public class AIController : MonoBehaviour
                                 if (Physics.Raycast(RayCastPositions[0].transform.position, fwd + new Vector3(0, 1, 0), out hit, RaycastSightDistance) || this.shouldattack)
                                 {
 
-                                    GameObject raycastCollider = hit.collider.gameObject;
+                                    GameObject raycastCollider = hit.collider != null ? hit.collider.gameObject : player;
                                     if (raycastCollider.tag.Equals(Constants.TANK3D_TAG_PLAYER) && this.isHumanFearingAnimal && !this.isattackedByHuman && !this.isRunningAway)
                                     {
                                         enemyPetrolController.CollideToPlayer = false;

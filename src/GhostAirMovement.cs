@@ -41,6 +41,7 @@ public class GhostAirMovement : MonoBehaviour {
 					ghostAgent.baseOffset = 2.5f;
 					allowToMove = false;
 					yield return null;
+					break;
 				}
 				// The offset moves 0.02 per frame, so rising from 0 to 1 takes 50 frames.
 				ghostAgent.baseOffset += 0.02f;
@@ -55,6 +56,7 @@ public class GhostAirMovement : MonoBehaviour {
 					ghostAgent.baseOffset = 2.5f;
 					allowToMove = false;
 					yield return null;
+					break;
 				}
 				ghostAgent.baseOffset -= 0.02f;
 				yield return new WaitForEndOfFrame();

@@ -87,6 +87,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AFearfulGuardThatIsHitKeepsAfterThePlayerOutOfItsSight_AFiringOneToo()
+        {
+            const string Hit = "set Guard EnemiesType.isHumanFearingAnimal true; set Guard EnemyPetrol.points Guard; " + Continue + "wait 0.5; send Hud kick; "
+                + "touch Leg Guard; send player_character endKickingE; set player_character Transform.position 0,0,-30; wait 2; show Guard";
+            Assert.Contains("enemyAlert=True", Shows(Play(Hit))[0]);
+
+            using (var run = new GameRun())
+            {
+                string firing = run.Play("GhostTownEscape", "add FireSound#EnemyFireSound AudioSource; " + Guard.Replace("CapsuleCollider;", "CapsuleCollider EnemyGunFire;")
+                    + "add Guard/Rifle EnemyShooting ParticleSystem Light; set Guard EnemiesType.is_firing true; " + Hit);
+                Assert.DoesNotContain("[Exception]", firing);
+                Assert.Contains("enemyAlert=True", Shows(firing)[0]);
+            }
+        }
+
+        [Fact]
         public void ADeadGuardDropsItsBonus_MoreWhenKilledUnseen_ThePlayerPicksItUp_TheBodyGoes()
         {
             string output = Play("set Guard HealthController.canGiveBonus true; set Guard HealthController.dropType CASH; set Guard HealthController.dropValue 20; "
