@@ -766,8 +766,8 @@ public class AttackAnimationEventReciever : MonoBehaviour
 
 	private void OnWeaponAttackStart() {
         Constants.AttackEnabled = false;
-        StopCoroutine(EnableAttackOnException());
-        StartCoroutine(EnableAttackOnException());
+        StopCoroutine("EnableAttackOnException");
+        StartCoroutine("EnableAttackOnException");
 
         if (weapon != null) {
 			weapon.enableCollider();
@@ -793,8 +793,8 @@ public class AttackAnimationEventReciever : MonoBehaviour
 
 	private void OnPunch2AttackStart() {
         Constants.AttackEnabled = false;
-        StopCoroutine(EnableAttackOnException());
-        StartCoroutine(EnableAttackOnException());
+        StopCoroutine("EnableAttackOnException");
+        StartCoroutine("EnableAttackOnException");
 
         if (punch2Weapon != null) {
 			punch2Weapon.enableCollider();

@@ -97,11 +97,11 @@ public class KillBonusManager : MonoBehaviour
                 case HealthController.ObjectType.FURNITURE://if Prpo is Furniture 
                     if (Random.Range(0.0f, 1.0f) > 0.5f)
                     {
-                        if (Random.Range(0.0f, 1.0f) == 0.6f)
+                        if (Random.Range(0.0f, 1.0f) <= 0.6f)
                         {
                             
                            Instantiate(healthBonus, position, GO.transform.rotation); }
-                        if (Random.Range(0.0f, 1.0f) == 0.6f)
+                        if (Random.Range(0.0f, 1.0f) <= 0.6f)
                         {
                             
                             Instantiate(TimeBonus, position, GO.transform.rotation);
@@ -200,12 +200,12 @@ public class KillBonusManager : MonoBehaviour
             case HealthController.ObjectType.FURNITURE://if Prpo is Furniture 
                 if (Random.Range(0.0f, 1.0f) > 0.5f)
                 {
-                    if (Random.Range(0.0f, 1.0f) == 0.6f)
+                    if (Random.Range(0.0f, 1.0f) <= 0.6f)
                     {
 
                         Instantiate(healthBonus, position, GO.transform.rotation);
                     }
-                    if (Random.Range(0.0f, 1.0f) == 0.6f)
+                    if (Random.Range(0.0f, 1.0f) <= 0.6f)
                     {
 
                         Instantiate(TimeBonus, position, GO.transform.rotation);

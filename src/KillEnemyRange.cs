@@ -36,10 +36,10 @@ public class KillEnemyRange : MonoBehaviour
     /// <param name="other">Other.</param>
     void OnTriggerStay(Collider other)
     {
-        if (other.gameObject.tag == Constants.TANK3D_TAG_ENEMY)
+        if (other.gameObject.tag == Constants.TANK3D_TAG_ENEMY && this.EnemyInKillRange == null)
         {
-            // Overwritten on every stay call, so with several enemies inside, the last one
-            // reported wins.
+            // Set only while empty, so with several enemies inside, the one reported first is kept
+            // until an enemy leaves.
             this.EnemyInKillRange = other.gameObject;
         }
     }
@@ -92,11 +92,12 @@ public class KillEnemyRange : MonoBehaviour
 
     IEnumerator EnemyDeath()
     {
+        GameObject enemy = this.EnemyInKillRange;
         yield return new WaitForSeconds(2.0f);
-        // This is null if the enemy left the trigger meanwhile, and then no damage is dealt.
-        if (this.EnemyInKillRange != null)
+        // This is null or another enemy if the enemy left the trigger meanwhile, and then no damage is dealt.
+        if (this.EnemyInKillRange == enemy)
         {
-            this.EnemyInKillRange.GetComponent<HealthController>().getHitWithDamage(500, 2, true);
+            enemy.GetComponent<HealthController>().getHitWithDamage(500, 2, true);
         }
         this.EnemyInKillRange = null;
     }

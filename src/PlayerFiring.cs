@@ -1,5 +1,5 @@
 /*
- * On a new tap, read in FixedUpdate and only while the game is not paused, casts a ray from the
+ * On a new tap, read in Update and only while the game is not paused, casts a ray from the
  * main camera up to 100 units. It then gathers all colliders within 0.2 units of the hit point.
  * Colliders tagged as enemy or OfficeWorker go to whichever of GunFire or FlameThrow is enabled on
  * this object, with GunFire checked first.
@@ -23,7 +23,7 @@ public class PlayerFiring : MonoBehaviour {
 
 	}
 
-	void FixedUpdate() {
+	void Update() {
 
 		if (Input.GetMouseButtonDown (0) && Constants.IsGamePause == false) {
 
@@ -97,7 +97,7 @@ public class PlayerFiring : MonoBehaviour {
 			}	
 		} else {
 			
-			// Runs on every fixed step without a new tap, so StopFlame calls keep being scheduled.
+			// Runs on every frame without a new tap, so StopFlame calls keep being scheduled.
 			// A tap cancels the pending ones, so the flame ends about 2 s after tapping stops.
 			Invoke ("StopFlame", 2.0f);
 		}

@@ -74,6 +74,16 @@ namespace Tests
         }
 
         [Fact]
+        public void TheStrangleKillsTheEnemyItSeized_NotOneThatStepsIntoRangeMeanwhile()
+        {
+            string output = Play(J10EnemiesTests.Guard.Replace("Guard", "Rival") + "set Rival EnemyPetrol.points Rival; set Rival Transform.position 2,0,8; "
+                + J10EnemiesTests.Continue + "wait 0.5; touch KillRange Guard; wait 0.1; send player_character OnStrangleAtackStart; wait 1; "
+                + "touch KillRange Rival; wait 1.5; show Guard; show Rival");
+            Assert.Equal(new[] { "0" }, Health(output));
+            Assert.Matches(@"\nRival active=[^\n]*\n[^\n]*\n  HealthController: [^\n]*? health=100,", output);
+        }
+
+        [Fact]
         public void AnEnemyThatRelivesFallsByItsDeathAnimation_AndRisesWithFullHealth()
         {
             string output = Play("set Guard HealthController.is_relive_enemy true; " + J10EnemiesTests.Continue + "wait 0.5; touch KillRange Guard; wait 0.1; "
