@@ -35,7 +35,8 @@ public class DonkeyBuyer : MonoBehaviour {
 		
 		buyerAnim.SetBool("is_walking",true);
 		buyerAgent.SetDestination(target.transform.position);
-		StartCoroutine(StayIdle());
+		if(loopControll<1)
+			StartCoroutine(StayIdle());
 	}
 	
 	IEnumerator StayIdle(){
@@ -45,7 +46,7 @@ public class DonkeyBuyer : MonoBehaviour {
 		{
 			yield return new WaitForSeconds(1f);
 			
-			if(buyerAgent.remainingDistance < 2 && buyerAgent.remainingDistance>0.1f)
+			if(buyerAgent.remainingDistance < 2)
 			{
 				buyerAnim.SetBool("is_walking",false);
 				buyer.transform.LookAt(	GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_PLAYER).gameObject.transform.position);
@@ -62,7 +63,7 @@ public class DonkeyBuyer : MonoBehaviour {
 			
 			yield return new WaitForSeconds(1f);
 			
-			if(buyerAgent.remainingDistance < 2 && buyerAgent.remainingDistance>0.1f)
+			if(buyerAgent.remainingDistance < 2)
 			{
 				buyerAnim.SetBool("is_walking",false);
 				

@@ -49,7 +49,7 @@ public class civillanCinematics : MonoBehaviour {
     {       
         // Keeps the rigidbody awake every frame so it does not fall asleep while standing still.
         GetComponent<Rigidbody>().WakeUp();
-        if (startedFollowing == true)
+        if (startedFollowing == true && killed == true)
         {
             self.enabled = true;
 
@@ -113,6 +113,7 @@ public class civillanCinematics : MonoBehaviour {
                     GameObject.FindGameObjectWithTag("Hud")
                               .GetComponent<HudScript_old>().gameOver();
                     ismovingPartnerLevel = false;
+                    self.enabled = false;
                 }
             }
             else

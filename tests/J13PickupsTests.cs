@@ -103,9 +103,14 @@ namespace Tests
         public void AHitOnTheWoundedPartnerEndsTheGame()
         {
             string output = Play("add Partner civillanCinematics NavMeshAgent Rigidbody Animator AudioSource CapsuleCollider; set Partner civillanCinematics.anim Partner; "
-                + "set Partner civillanCinematics.health 1; wait 0.1; touch Partner #EnemyWeapon; show Partner; wait 1; show LevelWinFail; "
-                + "touch Partner #EnemyWeapon; wait 6; show Partner; show LevelWinFail");
+                + "set Partner civillanCinematics.self Partner; set Partner civillanCinematics.target player_character; set Partner Transform.position 0,0,10; "
+                + "set Partner civillanCinematics.health 1; send Partner EnableFollowing; wait 0.1; touch Partner #EnemyWeapon; show Partner; wait 1; show LevelWinFail; "
+                + "touch Partner #EnemyWeapon; show Partner; wait 6; show Partner; show LevelWinFail");
             GameRun.InOrder(output, "health=0", "LevelWinFail active=False", "State=2", "LevelWinFail active=True");
+            // following, she falls where the last hit found her and lies there
+            string[] shows = output.Split("\nPartner active=");
+            Assert.Equal(shows[2].Substring(0, shows[2].IndexOf(" rotation")), shows[3].Substring(0, shows[3].IndexOf(" rotation")));
+            Assert.Contains("State=2", shows[3]);
         }
 
         [Fact]
@@ -168,9 +173,9 @@ namespace Tests
         [Fact]
         public void TheDonkeyBuyerComesAndGoes_AKidFollowsAndCoughs_TheBribeSendsTheGuardAway_TunnelAndFloors()
         {
-            string output = Play("set Hud Constants.Selected_Level 100; add Buyer#donkeyBuyer NavMeshAgent Animator; set Buyer Transform.position 0,0,15; add Stall; "
+            string output = Play("set Hud Constants.Selected_Level 100; add Buyer#donkeyBuyer NavMeshAgent Animator; set Buyer Transform.position 0,0,16; add Stall; "
                 + "set Stall Transform.position 0,0,10; add Road; set Road Transform.position 0,0,-5; add Market DonkeyBuyer; set Market DonkeyBuyer.t1 Stall; "
-                + "set Market DonkeyBuyer.t2 Road; wait 2.1; set Market PantDonkey.MOVE_BUYER true; wait 1.5; show Buyer; wait 8; show Buyer; "
+                + "set Market DonkeyBuyer.t2 Road; wait 2.1; set Market PantDonkey.MOVE_BUYER true; wait 2.1; show Buyer; wait 9; show Buyer; "
                 + "add Kid follow_player NavMeshAgent Animator CapsuleCollider; set Kid follow_player.is_follow_player true; set Kid follow_player.target none; "
                 + "set Kid follow_player.agent Kid; set Kid Transform.position 0,0,10; wait 3; show Kid; touch Kid #Smoke; wait 2.1; show Kid; "
                 + "add Soldier#EnemyTank EnemyPetrol MoveToIdlePosition NavMeshAgent AIController Animator HealthController AttackAnimationEventReciever; "
@@ -184,8 +189,9 @@ namespace Tests
                 + "set Steps ObjectsOffOn.onSteps Stair1; set Steps ObjectsOffOn.offSteps Rubble; wait 0.1; touch player_character Tunnel; show PlayerPosition; "
                 + "show Tunnel/Dark; wait 0.5; show player_character; touch player_character Up; touch player_character Steps; show Floor2; show Stair1; show Rubble; "
                 + "wait 11; show Tunnel/Dark");
-            // the buyer walks to the stall and waves, then walks on down the road
-            GameRun.InOrder(output, "Buyer active=True tag=donkeyBuyer position=(0.0, 0.0, 10.0)", "waving=True", "Buyer active=True tag=donkeyBuyer position=(0.0, 0.0, -5.0)");
+            // the buyer walks to the stall and waves, then walks on down the road and stops there
+            GameRun.InOrder(output, "Buyer active=True tag=donkeyBuyer position=(0.0, 0.0, 10.0)", "waving=True", "Buyer active=True tag=donkeyBuyer position=(0.0, 0.0, -5.0)",
+                "parameterValues=\"is_walking=False, waving=True\"");
             // the kid walks up to the player and stops near him; in smoke it coughs
             GameRun.InOrder(output, "Kid active=True tag=Untagged position=(0.0, 0.0, 4.1)", "is_walking=True", "Kid active=True tag=Untagged position=(0.0, 0.0, 0.7)",
                 "is_walking=False, isCoughing=True");
