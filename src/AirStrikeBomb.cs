@@ -44,16 +44,17 @@ public class AirStrikeBomb : MonoBehaviour
     }
 
     /// <summary>
-    /// The gap is measured before each move at 30 units per second, and the bomb explodes once that
-    /// gap is 0.5 or less. For example, a bomb released 10 units above the player explodes after
-    /// about (10 - 0.5) / 30 ≈ 0.32 s.
+    /// The height above the player is measured before each move at 30 units per second, and the bomb
+    /// explodes once that height is 0.5 or less, even when a long frame has carried it below the
+    /// player. For example, a bomb released 10 units above the player explodes after about
+    /// (10 - 0.5) / 30 ≈ 0.32 s.
     /// </summary>
     IEnumerator drop()
     {
         while (true)
         {
             yield return new WaitForEndOfFrame();
-            diff = Mathf.Abs(transform.position.y - playerY);
+            diff = transform.position.y - playerY;
             transform.Translate(0, -(speed * Time.deltaTime), 0);
             if (diff <= 0.5f)
             {

@@ -64,10 +64,10 @@ public class AirStrikeScript : MonoBehaviour
         { 
             yield return new WaitForEndOfFrame();
             // Only the z separation is checked, so the drop triggers as the jet crosses the
-            // player's z plane, whatever the x offset. bombsDropped makes sure the drop happens
-            // once per strike.
+            // player's z plane, whatever the x offset; within half a frame's flight of it, so a
+            // fast jet cannot step over it. bombsDropped makes sure the drop happens once per strike.
             distance = jet.transform.position.z - player.transform.position.z;
-            if (Mathf.Abs(distance) < DROP_BOMB_DISTANCE && !bombsDropped)
+            if (Mathf.Abs(distance) < Mathf.Max(DROP_BOMB_DISTANCE, SPEED * Time.deltaTime / 2) && !bombsDropped)
             {
                 Methods.playSound(launchSound);
                 bombsDropped = true;

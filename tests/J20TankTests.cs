@@ -96,7 +96,7 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                string output = run.Play(Scene, "wait 0.2; send Mines deployMines; send Mines deployMines; wait 0.1; list; send AirStrike launchStrike; wait 1.2; list; wait 5; show Jet");
+                string output = run.Play(Scene, "wait 0.2; send Mines deployMines; send Mines deployMines; wait 0.1; list; set AirStrike AirStrikeScript.SPEED 90; send AirStrike launchStrike; wait 1.2; list; wait 5; show Jet");
                 string[] lists = output.Split("Main Camera #MainCamera");
                 Assert.Equal(15, Lines(lists[1], "Mine: MineItemScript"));
                 Assert.Equal(10, Lines(lists[2], "Bomb(Clone): AirStrikeBomb"));

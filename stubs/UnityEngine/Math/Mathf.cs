@@ -23,6 +23,7 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
         public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
+        public static float Max(float a, float b) { return a > b ? a : b; }
 
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
@@ -33,6 +34,12 @@ namespace UnityEngine
             float delta = Repeat(b - a, 360f);
             if (delta > 180f) delta -= 360f;
             return a + delta * Clamp01(t);
+        }
+
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = Repeat(target - current, 360f);
+            return delta > 180f ? delta - 360f : delta;
         }
     }
 }
