@@ -60,7 +60,7 @@ public class Canon : MonoBehaviour
         BulletTransform = posTransform;
 
         if (isFiredByPlayer)
-            StartCoroutine("Fire", startDelay);
+            Invoke("Fire", startDelay);
         else
             StartCoroutine("continuousFire", startDelay);
     }
@@ -90,8 +90,9 @@ public class Canon : MonoBehaviour
             isFiring = false;
     }
 
-    IEnumerator continuousFire()
+    IEnumerator continuousFire(float delay)
     {
+        yield return new WaitForSeconds(delay);
         while (true)
         {
             Fire();

@@ -156,7 +156,7 @@ public class SingleJoyStickController : MonoBehaviour {
 							continue;
 						}
 						if (myFingerId == touch.fingerId) {
-							if (touch.phase == TouchPhase.Ended) {
+							if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 								isMouseDown = false;
 								myFingerId = -1;
 								break;

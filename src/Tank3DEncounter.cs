@@ -30,7 +30,7 @@ public class Tank3DEncounter : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.CompareTag("PlayerTank"))
+        if (other.CompareTag("PlayerTank") && enabled)
         {
             if (OnTankEncounter != null)
             {

@@ -5,13 +5,20 @@ public class touchController : MonoBehaviour {
 	public ShipController Tank;
 	private Vector2 initialPositionLeft;
 	private Vector2 initialPositionRight;
-	private int leftTouchIndex = -1;
-	private int rightTouchIndex = -1;
+	private int leftFingerId = -1;
+	private int rightFingerId = -1;
 
 
-	private float turretFactor = Screen.width / 20;
-	private float moveFactor = Screen.height / 16;
-	private float turnFactor = Screen.width / 20;
+	private float turretFactor;
+	private float moveFactor;
+	private float turnFactor;
+
+	void Awake()
+	{
+		turretFactor = Screen.width / 20;
+		moveFactor = Screen.height / 16;
+		turnFactor = Screen.width / 20;
+	}
 
 	void LateUpdate()
 	{
@@ -21,26 +28,32 @@ public class touchController : MonoBehaviour {
 
 	private void touchInput()
 	{
+		int leftTouchIndex = -1;
+		int rightTouchIndex = -1;
 		for (int i = 0; i < Input.touchCount; i++) {
 	
 			Touch tUsed = Input.GetTouch (i);
 			if (tUsed.phase == TouchPhase.Began) {
 				// user has touched the left part of the screen
 				if (Input.GetTouch (i).position.x < (Screen.width / 2)) {
-					leftTouchIndex = i;
+					leftFingerId = tUsed.fingerId;
 					initialPositionLeft = Input.GetTouch (i).position;
 				} else if (Input.GetTouch (i).position.x > (Screen.width / 2)) {
 					// user has touched the right part of the screen
-					rightTouchIndex = i;
+					rightFingerId = tUsed.fingerId;
 					initialPositionRight = Input.GetTouch (i).position;
 				}
 			}
 			if (Input.GetTouch (i).phase == TouchPhase.Ended) {
-				if (i == leftTouchIndex)
-					leftTouchIndex = -1;
-				else if (i == rightTouchIndex)
-					rightTouchIndex = -1;
+				if (tUsed.fingerId == leftFingerId)
+					leftFingerId = -1;
+				else if (tUsed.fingerId == rightFingerId)
+					rightFingerId = -1;
 			}
+			if (tUsed.fingerId == leftFingerId)
+				leftTouchIndex = i;
+			else if (tUsed.fingerId == rightFingerId)
+				rightTouchIndex = i;
 		}
 
 		// has to turn the turret?
