@@ -54,7 +54,7 @@ public class CameraRotationScript : MonoBehaviour
                 RotationVector = new Vector3(RotationVector.x, Mathf.LerpAngle(RotationVector.y, angle, time), RotationVector.z);
                 cam.transform.localEulerAngles = RotationVector;
 
-                if (cam.transform.localEulerAngles.y >= angle - 1 && cam.transform.localEulerAngles.y <= angle + 1)
+                if (Mathf.Abs(Mathf.DeltaAngle(cam.transform.localEulerAngles.y, angle)) <= 1)
                 {
                     lerpCoBool = false;
 

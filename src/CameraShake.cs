@@ -24,7 +24,7 @@ public class CameraShake : MonoBehaviour {
 		if (shake > 0)
 		{
 			Vector2 offset = Random.insideUnitCircle;
-			camTransform.localPosition = originalPos+ new Vector3(offset.x,offset.y,originalPos.z) * shakeAmount;
+			camTransform.localPosition = originalPos+ new Vector3(offset.x,offset.y,0) * shakeAmount;
 
 			shake -= Time.deltaTime * decreaseFactor;
 		}

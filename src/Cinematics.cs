@@ -26,9 +26,9 @@ public class Cinematics : MonoBehaviour {
 
     public void loadGamePlayScene()
     {
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("SplashStartCineMatics" + Constants.Return_Game_Mode() + "Mission" + Constants.Selected_Level);
         Constants.SelectedGameMode = Constants.GAME_MODE.ESCAPE;
         Constants.Selected_Level = PreferenceManager.getEscapeLevel();
+        SingeltonBase<GAManager>.Instance.LogDesignEvent("SplashStartCineMatics" + Constants.Return_Game_Mode() + "Mission" + Constants.Selected_Level);
         if (sceneSwitch)
         {
             Constants.Current_Scene = Constants.Android_Scene.GAMEPLAY;

@@ -129,13 +129,14 @@ namespace Tests
         }
 
         [Fact]
-        public void FollowAndLookCameras_FollowThePlayerAndTheMouse_TheShakeSettles()
+        public void FollowAndLookCameras_FollowThePlayerAndTheMouse_TheShakeKeepsItsDepthAndSettles_TheJetFliesItsPath()
         {
             using (var run = new GameRun())
             {
                 string output = run.Play("GhostTownEscape", "add FollowCam follow_new; set FollowCam follow_new.target player_character; add LookCam CameraLookAt; "
                     + "set LookCam Transform.position 0,10,-10; set LookCam CameraLookAt.target player_character; set LookCam CameraLookAt.startLookAt true; "
                     + "add LookAround MouseLook; add Turret SimpleSmoothMouseLook; add Shaker CameraShake; set Shaker CameraShake.camTransform Shaker; "
+                    + "set Shaker GameObject.active false; set Shaker Transform.position 0,0,-10; set Shaker GameObject.active true; "
                     + "set PlayerPosition Transform.position 10,0,0; wait 1; show \"Main Camera\"; show FollowCam; show LookCam; "
                     + "set Shaker CameraShake.shake 1; axis \"Mouse X\" 1; wait 0.5; axis \"Mouse X\" 0; show LookAround; show Turret; show Shaker; "
                     + "click 100 100; wait 1; show Shaker; list");
@@ -143,8 +144,12 @@ namespace Tests
                 GameRun.InOrder(output, "Main Camera active=True tag=MainCamera position=(7.", "FollowCam active=True tag=Untagged position=(7.", ", 2.0, -9.",
                     "LookCam active=True tag=Untagged position=(0.0, 10.0, -10.0) rotation=(35.3, 45.0, 0.0)",
                     "LookAround active=True tag=Untagged position=(0.0, 0.0, 0.0) rotation=(-0.0, 225.0, 0.0)", "Turret active=True", "rotation=(-0.0, 78.0",
-                    "Shaker active=True", "Shaker active=True tag=Untagged position=(0.0, 0.0, 0.0)", "bulletPrefab(Clone): Bullet");
-                Assert.DoesNotContain("position=(0.0, 0.0, 0.0)", Regex.Match(output, "Shaker active=[^\n]*").Value);
+                    "Shaker active=True", "Shaker active=True tag=Untagged position=(0.0, 0.0, -10.0)", "bulletPrefab(Clone): Bullet");
+                Assert.DoesNotContain("position=(0.0, 0.0, -10.0)", Regex.Match(output, "Shaker active=[^\n]*").Value);
+                Assert.Contains(", -10.0) rotation", Regex.Match(output, "Shaker active=[^\n]*").Value);
+
+                string jet = run.Play("Effects", "wait 1; show F22; wait 5; show F22");
+                GameRun.InOrder(jet, "F22 active=True tag=Untagged position=(0.0, 0.0, 6.0)", "F22 active=True tag=Untagged position=(0.0, 0.0, 30.0)");
             }
         }
 
