@@ -191,6 +191,9 @@ namespace Host
             "set SpikeBall SphereCollider.isTrigger true",
             "set DragonHead BoxCollider.isTrigger true",
             "set DropTile BoxCollider.isTrigger true",
+            // the invisible laser that a level definition's markers place (StickManSpawnManager.InvisibleLaserFence)
+            "asset InvisibleLaser: MeshRenderer, BoxCollider, DoneLaserBlinking",
+            "set InvisibleLaser BoxCollider.isTrigger true", "set SpawnManager StickManSpawnManager.InvisibleLaserFence InvisibleLaser",
             // the result screen's Retry and Next ask the level's scene of it; the tutorial steers the player
             "SceneSpawnManager: SceneSpawnManager",
             "set Tutorial tutorialScripts.Player player_character",

@@ -247,7 +247,7 @@ public class HudScript : MonoBehaviour
 			TimeToComplete_Timer--;
 			yield return new WaitForSeconds(1f);
 		}
-		if (Constants.isGameOver) {
+		if (Constants.isGameOver && !levelOver) {
 			gameOver();
 		}
 	}

@@ -96,7 +96,7 @@ public class HudScript_old : MonoBehaviour
     public GameObject cam;
     public GameObject camTarget;
     public GameObject camReset;
-    GameObject fireButtons;
+    public GameObject fireButtons;
     bool lerpCoBool = true;
     bool lockBool = true;
     #region public methods
@@ -244,7 +244,7 @@ public class HudScript_old : MonoBehaviour
             yield return new WaitForSeconds(1);
         }
 
-        if (Constants.isGameOver)
+        if (Constants.isGameOver && !player.GetComponent<Controller3DExample>().isDead)
             gameOver();
     }
 
@@ -401,6 +401,7 @@ public class HudScript_old : MonoBehaviour
     public void gameOver()
     {
         Methods.resumeGame();
+        StopCoroutine("startTimer");
         
         playerLoose.Play();
         Invoke("ResumeBgMusic", 5);
@@ -616,13 +617,14 @@ public class HudScript_old : MonoBehaviour
            
                 if (clampInbetween.y >= 189)
                 {
-                    if (cam.transform.eulerAngles.y <= 190)
+                    if (cam.transform.eulerAngles.y <= 191)
                     {
                         lerpCoBool = false;
                     }
                 }
                yield return new WaitForEndOfFrame();
             }
+        lerpCoBool = true;
         yield return new WaitForSeconds(1);
         MissionStart();
         

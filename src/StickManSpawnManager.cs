@@ -518,7 +518,7 @@ public class StickManSpawnManager : MonoBehaviour
 				Fence.transform.localScale = new Vector3 (def.InvisibleLaserPositions [i].localScale.x,
 					def.InvisibleLaserPositions [i].localScale.y,
 					def.InvisibleLaserPositions [i].localScale.z);
-				if (Fence.GetComponent<DoneLaserBlinking> () != null) {
+				if (Fence.GetComponent<DoneLaserBlinking> () != null && def.InvisibleLaserPositions [i].GetComponent<DoneLaserBlinking> () != null) {
 					Fence.GetComponent<DoneLaserBlinking> ().offTime = def.InvisibleLaserPositions [i].GetComponent<DoneLaserBlinking> ().offTime;
 					Fence.GetComponent<DoneLaserBlinking> ().onTime = def.InvisibleLaserPositions [i].GetComponent<DoneLaserBlinking> ().onTime;
 				}
