@@ -389,7 +389,7 @@ public class LevelWinFail : MonoBehaviour {
 			Constants.shoulShowSuggestionScreen = false;
 	
 			if (PreferenceManager.getLevelNumber() != 31 && Constants.Selected_Level == PreferenceManager.getLevelNumber() && Constants.Selected_Level > 0) {
-				PreferenceManager.setLevelNumber(Constants.Selected_Level);
+				PreferenceManager.setLevelNumber(Constants.Selected_Level + 1);
 			} else if (Constants.Selected_Level < 0) {
 				PreferenceManager.setRandomLevelNumber(PreferenceManager.getRandomLevelNumber() + 1);
 			} else if (Constants.IsSpecialHunt && PreferenceManager.getSpecialLevelNumber() != 11 && Constants.Special_Selected_Level == PreferenceManager.getSpecialLevelNumber()) {
@@ -434,9 +434,10 @@ public class LevelWinFail : MonoBehaviour {
 		yield return new WaitForSeconds (.25f);
 		yield return new WaitForSeconds (.25f);
 
-		Convert.ToInt32(TotalReward.text);
+		int total = Convert.ToInt32(TotalReward.text);
 		TotalReward.text = "0";
 		TotalReward.gameObject.SetActive(true);
+		Constants.AnimateText (this, TotalReward, 0, total, .2f);
 	}
 
 	void SetValuesToPreference(int cashToGive, int goldToGive, int killPointsToGive, int xpToGive, bool won) {

@@ -19,16 +19,18 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                // a fresh save: Play starts level 1; the level's scripts earned two stars, a coin is picked on the way
+                // a fresh save: Play starts level 1; the level's scripts earned two stars and counted three soldiers (30 cash), a coin
+                // is picked on the way
                 string output = run.Play("Menu", "wait 1; send BottomBar onPlay; wait 5; " + Continue + "set Hud Constants.StarsEarned 2; "
-                    + "add Coin Bonus FruitEnergy SphereCollider; set Coin Bonus.bonusType CASH; set Coin Bonus.value 25; set Coin SphereCollider.isTrigger true; "
-                    + "wait 0.1; touch player_character Coin; " + Escape + "show WinTitle; show LoseTitle; prefs; send LevelWinFail OnNext; wait 4");
+                    + "set Hud Constants.kill_count_soldier 3; add Coin Bonus FruitEnergy SphereCollider; set Coin Bonus.bonusType CASH; set Coin Bonus.value 25; "
+                    + "set Coin SphereCollider.isTrigger true; wait 0.1; touch player_character Coin; " + Escape + "wait 2; show WinTitle; show LoseTitle; "
+                    + "show TotalReward; prefs; send LevelWinFail OnNext; wait 4");
                 Assert.DoesNotContain("[Exception]", output);
-                GameRun.InOrder(output, "Mission1:Success", "WinTitle active=True", "LoseTitle active=False", "EscapeLevel = 2",
-                    "LevelStars1_1 = 1", "LevelStars1_2 = 1", "SERVER_CASH_AMOUNT = 1975", "SERVER_GOLD_AMOUNT = 40", "Mission2:Start");
+                GameRun.InOrder(output, "Mission1:Success", "WinTitle active=True", "LoseTitle active=False", "TotalReward active=True", "text=\"30\"",
+                    "EscapeLevel = 2", "LevelNumber = 2", "LevelStars1_1 = 1", "LevelStars1_2 = 1", "SERVER_CASH_AMOUNT = 2005", "SERVER_GOLD_AMOUNT = 40", "Mission2:Start");
                 Assert.DoesNotContain("LevelStars1_3", output);
                 string menu = run.Play("Menu", "wait 1; show Cash; show 1/Star2; show 1/Star3; show 2/SelectedState; show 3/lockedState");
-                GameRun.InOrder(menu, "text=\"1975\"", "Star2 active=True", "Star3 active=False", "SelectedState active=True", "lockedState active=True");
+                GameRun.InOrder(menu, "text=\"2005\"", "Star2 active=True", "Star3 active=False", "SelectedState active=True", "lockedState active=True");
             }
         }
 
