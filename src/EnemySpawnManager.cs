@@ -379,7 +379,7 @@ public class EnemySpawnManager : MonoBehaviour
             wife.GetComponent<civillanCinematics>().isEscapeLevel = def.isEscapeLevel;
 
             safeArea.transform.position = def.SafeArea.position;
-            safeArea.transform.rotation = def.transform.rotation;
+            safeArea.transform.rotation = def.SafeArea.rotation;
 
             wife.GetComponent<civillanCinematics>().safeArea = safeArea;
         }

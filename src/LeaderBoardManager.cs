@@ -120,9 +120,12 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
                         user.id = uid;
                         users.Add(user);
                     }
-                    player.score = (int)data.PlayerScore.value;
-                    player.rank = data.PlayerScore.rank;
-                    player.id = data.PlayerScore.userID;
+                    if (data.PlayerScore != null)
+                    {
+                        player.score = (int)data.PlayerScore.value;
+                        player.rank = data.PlayerScore.rank;
+                        player.id = data.PlayerScore.userID;
+                    }
                       
                     getUserNames();  
                         }

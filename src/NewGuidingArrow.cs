@@ -65,7 +65,7 @@ public class NewGuidingArrow : MonoBehaviour
 
 				#region GoTillDoor
 				PathToTarget = agent.path; //path is a property of current nav mesh agent a new instnace of NACmesh is created so we dont alter the basepath of current obj 
-				if (agent.enabled) {
+				if (agent.enabled && targetObj) {
 						
 					agent.CalculatePath (targetObj.transform.position, PathToTarget);
 					// corners[0] is the path start at the agent, so corners[1] is the first point

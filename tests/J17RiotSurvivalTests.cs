@@ -43,6 +43,16 @@ namespace Tests
                 string restart = run.Play("Menu", "wait 1; show RiotLevelScreen/2/lockedState; show RiotLevelScreen/3/lockedState");
                 GameRun.InOrder(restart, "lockedState active=False", "lockedState active=True");
             }
+            using (var run = new GameRun())
+            {
+                // a level that is no escape level (its definition says so, the level loaded again) has no escape point: past its
+                // hints the arrow has nothing more to point at
+                string output = run.Play("hintMode", "set Lvl4 StickManSpawnDef.isEscapeLevel false; load hintMode; wait 1; " + Continue + "wait 1; "
+                    + "touch player_character Hint1; wait 0.2; send player_character ResumeGame; touch player_character Hint2; wait 0.2; "
+                    + "touch player_character Hint3; wait 1; show GuidingArrow; show EscapeCheckPoint");
+                Assert.DoesNotContain("[Exception]", output);
+                GameRun.InOrder(output, "Mission4:CheckPoint3", "targetObj=null, CurrentHint=Hint3", "HintsCompleted=True", "EscapeCheckPoint active=False");
+            }
         }
 
         static int Guards(string list) { return Regex.Matches(list, @"SurvivalGuard\(Clone\) #EnemyTank").Count; }
