@@ -49,6 +49,7 @@ namespace Host
                 "set Store NewStoreScript.LevelModes GameModes", "set Store NewStoreScript.LevelScreen LevelsEpisode",
                 "set Store NewStoreScript.IAPScreen IAPScreen",
                 "GetMoreEnergy/Message: Text", "IAPScreen/Back: BoxCollider",
+                "GetMoreEnergy/Minutes: Text", "set GetMoreEnergy GetMoreEnergyScript.energyTime Minutes",
                 "asset EpisodePanel: EpisodePanelData, RectTransform, Button",
                 "GameModes/Content: RectTransform",
                 "set GameModes GameModes.ContentPanel Content", "set GameModes GameModes.EpisodePanelPrefab EpisodePanel",
@@ -93,6 +94,8 @@ namespace Host
                 "set MainMenu3D MainMenu.RiotLevelScreen RiotLevelScreen", "set MainMenu3D MainMenu.RateUs RateUs3D",
                 "set MainMenu3D MainMenu.LevelUp LevelUp3D", "set MainMenu3D MainMenu.IAPScreen IAPScreen",
                 "set MainMenu3D MainMenu.StorePrefab Store",
+                "MainMenu3D/PlayButton3D:", "set MainMenu3D MainMenu.PlayButton PlayButton3D",
+                "Energy3D/Minutes3D: TextMesh", "set MainMenu3D MainMenu.energyTime Minutes3D",
             }).Concat(Enumerable.Range(1, 30).SelectMany(n => new[] {
                 "LevelsMain/" + n + ": LevelButtonController",
                 n + "/activeState:", n + "/lockedState:", n + "/SelectedState:", n + "/Star1:", n + "/Star2:", n + "/Star3:",

@@ -131,11 +131,11 @@ public class EnergyManager : MonoBehaviour {
 	}
 
 	void incEnergyLocal(){
-		float curE = PreferenceManager.getEnergyValue() * 10;
+		float curE = energyValue * maxEnergy;
 
 		if(curE + 1 <= maxEnergy){
 			curE+= 1;
-			curE/= 10;
+			curE/= maxEnergy;
 			energyValue = curE;
 			secondsPlayed = maxSecToRefillEnergy * energyValue;
 			PreferenceManager.setEnergyValue(energyValue);

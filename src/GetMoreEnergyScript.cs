@@ -23,7 +23,7 @@ public class GetMoreEnergyScript : MonoBehaviour {
 	public void UpdateEnergyStats()
 	{
 		Debug.Log("!! GetMoreEnergyScript UpdateEnergyStats =========");
-		int energyTimeMinutes = (int)(EnergyManager.RemainingSeconds/600f) +1;
+		int energyTimeMinutes = (int)(EnergyManager.RemainingSeconds/60f) +1;
 		energyTime.text = energyTimeMinutes.ToString();
 
 		energyFillButton.SetActive( EnergyManager.EnergyValue < 10f);

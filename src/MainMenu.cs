@@ -445,6 +445,7 @@ public class MainMenu : MonoBehaviour
         {
             isEnergyView = false;
             Energy.MoveToPostion(1, false, 0f);
+            PlayButton.SetActive(currentView == View.START);
             return;
         }
 
@@ -478,7 +479,7 @@ public class MainMenu : MonoBehaviour
         Debug.Log("!! MainMenu OnEnergyPressed ==========");
         hideTapdaqAd();
         isEnergyView = true;
-        int min = (int)((EnergyManager.RemainingSeconds / 600f));
+        int min = (int)((EnergyManager.RemainingSeconds / 60f));
         min = min + 1;
         energyTime.text = min.ToString();
         energyFillButton.SetActive(EnergyManager.EnergyValue < 10);

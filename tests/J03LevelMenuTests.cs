@@ -46,6 +46,21 @@ namespace Tests
         }
 
         [Fact]
+        public void PlayWithTooLittleEnergyShowsTheMinutesToRefill_BackBringsPlayBack()
+        {
+            using (var run = new GameRun())
+            {
+                // after the tutorials, the first Play starts a level: with a twentieth of the energy, 570 s of ten minutes are left
+                run.Save(TutorialsDone[0], TutorialsDone[1], TutorialsDone[2], TutorialsDone[3], TutorialsDone[4], "EnergyValue=0.05");
+                string output = run.Play("Menu", "wait 1; send MainMenu3D OnPlayButtonPressed; wait 1; show PlayButton3D; show Minutes3D; "
+                    + "send MainMenu3D OnBackButtonPressed; wait 1; show Energy3D; show PlayButton3D");
+                Assert.DoesNotContain("[Exception]", output);
+                GameRun.InOrder(output, "PlayButton3D active=False", "text=\"10\"",
+                    "Energy3D active=True tag=Untagged position=(0.0, -1000.0, 0.0)", "PlayButton3D active=True");
+            }
+        }
+
+        [Fact]
         public void ChapterFollowsTheSavedLevel()
         {
             using (var run = new GameRun())

@@ -29,8 +29,10 @@ namespace Tests
             using (var run = new GameRun())
             {
                 run.Save("EnergyValue=0.05");
-                string output = run.Play("Menu", "send MainMenuManager OnPlayNew; wait 1.5; show GetMoreEnergy; send GetMoreEnergy OnEnergyRefillPressed; wait 1; show EnergyBar");
+                string output = run.Play("Menu", "send MainMenuManager OnPlayNew; wait 1.5; show GetMoreEnergy; show Minutes; send GetMoreEnergy OnEnergyRefillPressed; wait 1; show EnergyBar");
                 Assert.Contains("GetMoreEnergy active=True tag=Untagged position=(0.0, 0.0, 0.0)", output);
+                // 570 s left of the ten minutes a full refill takes
+                Assert.Contains("text=\"10\"", output);
                 Assert.DoesNotContain("!! startLevel", output);
                 Assert.Contains("[GoogleIAB] purchase of sdeeg.energy not paid", output);
                 Assert.Contains("fillAmount=0.05", output);
