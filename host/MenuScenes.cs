@@ -18,6 +18,11 @@ namespace Host
                 "SceneSpawnManager: SceneSpawnManager",
                 "LeaderBoardManager: LeaderBoardManager",
                 "NORRELIATapdaqHandler: NORRELIATapdaqHandler",
+                // its cross-promotion panels, kept with it and hidden until an ad is shown
+                "NORRELIATapdaqHandler/MainMenuAd:", "NORRELIATapdaqHandler/LevelEndAd:",
+                "set MainMenuAd GameObject.active false", "set LevelEndAd GameObject.active false",
+                "set NORRELIATapdaqHandler NORRELIATapdaqHandler.mainMenuCPObject MainMenuAd",
+                "set NORRELIATapdaqHandler NORRELIATapdaqHandler.levelEndCPObject LevelEndAd",
                 // The menu: kept from scene to scene under MainMenuManager, which testScriptUI wakes.
                 "testScriptUI: testScriptUI",
                 "MainMenuManager: MainMenuManager",

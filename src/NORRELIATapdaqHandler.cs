@@ -75,7 +75,7 @@ public class NORRELIATapdaqHandler : SingeltonBase<NORRELIATapdaqHandler>
         if (!isMenuAdHidden)
         {
             UnityEngine.Debug.Log("NORRELIATapdaqHandler: showOverall MainMenu");
-            mainMenuCPObject.SetActive(false);
+            mainMenuCPObject.SetActive(true);
             isMainMenuAd = false;
         }
     }
@@ -96,13 +96,13 @@ public class NORRELIATapdaqHandler : SingeltonBase<NORRELIATapdaqHandler>
     void ShowOverallLevelEnd()
     {
         UnityEngine.Debug.Log("NORRELIATapdaqHandler: Show Overall LevelEnd");
-        levelEndCPObject.SetActive(false);
+        levelEndCPObject.SetActive(true);
     }
 
     void ShowCategoryLevelEnd()
     {
         UnityEngine.Debug.Log("NORRELIATapdaqHandler: Show Category LevelEnd");
-        levelEndCPObject.SetActive(false);
+        levelEndCPObject.SetActive(true);
     }
 
     public void RequestLevelEndAd(int currentLevel)

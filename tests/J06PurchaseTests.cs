@@ -30,6 +30,24 @@ namespace Tests
         }
 
         [Fact]
+        public void TheLevelEndShowsTheCrossPromotionOfItsLevel()
+        {
+            // level 3 shows the category promotion, level 6 the overall one, each on the menu's kept ad panel
+            foreach (var level in new[] { "3 Category", "6 Overall" })
+            {
+                using (var run = new GameRun())
+                {
+                    string n = level.Split(' ')[0];
+                    run.Save("MovementTutorial=1", "FightTutorial=1", "FireExtinguisherTutorial=1", "CartTutorial=1", "SuperMoveTutorial=1", "FirstLaunch=0", "EscapeLevel=" + n);
+                    string output = run.Play("Menu", "wait 1; show LevelEndAd; send MainMenu3D OnPlayButtonPressed; wait 1; send " + n + " OnPlayPressed; wait 5.5; "
+                        + "send BeginScreen onMissionContinuePressed; send Hud onMissionContinuePressed; wait 1; touch player_character EscapeCheckPoint; wait 4; show LevelEndAd");
+                    Assert.DoesNotContain("[Exception]", output);
+                    GameRun.InOrder(output, "LevelEndAd active=False", "Mission" + n + ":Success", "Show " + level.Split(' ')[1] + " LevelEnd", "LevelEndAd active=True");
+                }
+            }
+        }
+
+        [Fact]
         public void PaidPurchasesAreVerifiedAndCreditTheirCurrency_RemovedAdsAreNotAskedFor()
         {
             using (var run = new GameRun(paid: true))
