@@ -30,6 +30,7 @@ public class PromoScreenScript : MonoBehaviour
     /// countdown coroutine can start.
     /// </summary>
     int promoTimer = 12 * 60 * 60;
+    System.Action onInAppCanceled;
     void Start()
     {
         // Once the promo weapon is owned, Start exits here, so neither the dialogue nor the
@@ -262,11 +263,18 @@ public class PromoScreenScript : MonoBehaviour
         }
 
         // openInapp runs only when InAppHandler raises InAppCanceled, after the offer has already
-        // been preselected above.
-        InAppHandler.InAppCanceled += () =>
+        // been preselected above; a buy pressed again replaces the waiting one.
+        InAppHandler.InAppCanceled -= onInAppCanceled;
+        onInAppCanceled = () =>
          {
              openInapp();
          };
+        InAppHandler.InAppCanceled += onInAppCanceled;
 
+    }
+
+    void OnDestroy()
+    {
+        InAppHandler.InAppCanceled -= onInAppCanceled;
     }
 }

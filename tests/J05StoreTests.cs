@@ -74,6 +74,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ThePromoBuyWithTooFewCoinsPressedTwiceOpensTheIAPScreenOnce()
+        {
+            using (var run = new GameRun())
+            {
+                string output = run.Play("Menu", "wait 1; send PromoScreen OnBuyPressed_Old; send PromoScreen OnBuyPressed_Old; wait 2; show CoinsPanel");
+                Assert.DoesNotContain("[Exception]", output);
+                Assert.Single(Regex.Matches(output, "NewDesignEvent IAPScreen\n"));
+                Assert.Contains("CoinsPanel active=True tag=Untagged position=(0.0, 0.0, 0.0)", output);
+            }
+        }
+
+        [Fact]
         public void ThePromoOfferCountsDownToItsStoredEndThenHides()
         {
             using (var run = new GameRun())
