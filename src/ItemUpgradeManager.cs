@@ -3,7 +3,7 @@ using System;
 
 public class ItemUpgradeManager
 {
-	public static string KEY_IS_UPGRADE_PENDING;
+	public static string KEY_IS_UPGRADE_PENDING = "IsUpgradePending";
 	
 	public static string backUp = "bkp";
 	

@@ -27,7 +27,7 @@ public class Methods {
 	}
 	
 	public static float getIncrementValue (float min, float max, float current, float step) {
-		float precentageIncrement = Mathf.Pow((min/max),(1/step));
+		float precentageIncrement = Mathf.Pow((max/min),(1/step));
 		/***
 		*  MATH PROOF:
 		* 	4 = 2 * 2 ^ 1;
@@ -278,7 +278,7 @@ public class Methods {
 	
 	public static LevelData loadAndGetLevelData (int epi, int lvl)
 	{
-		var objj = Resources.Load ("Assets/GWLevelFiles/EP" + epi + "LVL" + lvl + ".asset") as LevelData;
+		var objj = Resources.Load ("GWLevelFiles/EP" + epi + "LVL" + lvl) as LevelData;
 		return objj;
 	}
 	

@@ -21,7 +21,7 @@ public class SingeltonBase_old<T> : MonoBehaviour where T : Component {
 
 	    if(_instance == null) {
 		    _instance = this as T;
-	    } else {
+	    } else if (_instance != this) {
 		    Destroy( gameObject );
 	    }
     }
