@@ -18,6 +18,11 @@ namespace Host
                 "SceneSpawnManager: SceneSpawnManager",
                 "LeaderBoardManager: LeaderBoardManager",
                 "NORRELIATapdaqHandler: NORRELIATapdaqHandler",
+                // its cross-promotion panels, kept with it and hidden until an ad is shown
+                "NORRELIATapdaqHandler/MainMenuAd:", "NORRELIATapdaqHandler/LevelEndAd:",
+                "set MainMenuAd GameObject.active false", "set LevelEndAd GameObject.active false",
+                "set NORRELIATapdaqHandler NORRELIATapdaqHandler.mainMenuCPObject MainMenuAd",
+                "set NORRELIATapdaqHandler NORRELIATapdaqHandler.levelEndCPObject LevelEndAd",
                 // The menu: kept from scene to scene under MainMenuManager, which testScriptUI wakes.
                 "testScriptUI: testScriptUI",
                 "MainMenuManager: MainMenuManager",
@@ -49,6 +54,7 @@ namespace Host
                 "set Store NewStoreScript.LevelModes GameModes", "set Store NewStoreScript.LevelScreen LevelsEpisode",
                 "set Store NewStoreScript.IAPScreen IAPScreen",
                 "GetMoreEnergy/Message: Text", "IAPScreen/Back: BoxCollider",
+                "GetMoreEnergy/Minutes: Text", "set GetMoreEnergy GetMoreEnergyScript.energyTime Minutes",
                 "asset EpisodePanel: EpisodePanelData, RectTransform, Button",
                 "GameModes/Content: RectTransform",
                 "set GameModes GameModes.ContentPanel Content", "set GameModes GameModes.EpisodePanelPrefab EpisodePanel",
@@ -93,6 +99,8 @@ namespace Host
                 "set MainMenu3D MainMenu.RiotLevelScreen RiotLevelScreen", "set MainMenu3D MainMenu.RateUs RateUs3D",
                 "set MainMenu3D MainMenu.LevelUp LevelUp3D", "set MainMenu3D MainMenu.IAPScreen IAPScreen",
                 "set MainMenu3D MainMenu.StorePrefab Store",
+                "MainMenu3D/PlayButton3D:", "set MainMenu3D MainMenu.PlayButton PlayButton3D",
+                "Energy3D/Minutes3D: TextMesh", "set MainMenu3D MainMenu.energyTime Minutes3D",
             }).Concat(Enumerable.Range(1, 30).SelectMany(n => new[] {
                 "LevelsMain/" + n + ": LevelButtonController",
                 n + "/activeState:", n + "/lockedState:", n + "/SelectedState:", n + "/Star1:", n + "/Star2:", n + "/Star3:",
