@@ -60,7 +60,7 @@ public class DoneLaserBlinking : MonoBehaviour{
                 isAlive = false;
 
                 GetComponent<DoneLaserBlinking>().enabled = false;
-                GetComponent<Renderer>().enabled = !GetComponent<Renderer>().enabled;
+                GetComponent<Renderer>().enabled = true;
                 GetComponent<Collider>().enabled = true;
                 yield return null;
             }else if(Constants.playerDieFromLaserFirstTimeTutorial == 1 && dis < 3)

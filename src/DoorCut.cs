@@ -32,12 +32,12 @@ public class DoorCut : MonoBehaviour
                 {
                     FileCutSound.Play(); // plays sound of file cut
                     is_sound_played = true;
-                    Constants.FileCutRemains--; // Decreases file remains
                 }
 
                 // checks whether door hinge is attached
                 if (gameObject.GetComponent<HingeJoint>())
                 {
+                    Constants.FileCutRemains--; // Decreases file remains
                     Destroy(gameObject.GetComponent<HingeJoint>()); // Destroys hinge
                     StartCoroutine(unFreezeAllConstrains(col.gameObject));
                 }

@@ -1,7 +1,7 @@
 /*
  * One second after start, compares the selected level with each entry in levels. A match freezes
- * the door's rigidbody. Any entry that doesn't match disables every trigger BoxCollider here, even
- * if another entry matches. An empty levels array changes nothing.
+ * the door's rigidbody. When no entry matches, every trigger BoxCollider here is disabled. An empty
+ * levels array changes nothing.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -20,7 +20,7 @@ public class DoorUnlock : MonoBehaviour
             {
                 GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
             }
-            else
+            else if (System.Array.IndexOf(levels, Constants.Selected_Level) < 0)
             {
                 BoxCollider[] triggers= GetComponents<BoxCollider>();
                 foreach ( BoxCollider trigger in triggers) { 

@@ -41,6 +41,7 @@ public class EnterLockerCode : MonoBehaviour
 
     public void EnterCode(string number)
     {
+        if (enterNum == 0 && codeTemp != null) return; // a wrong code is still blinking
         enterCode[enterNum].text = number;
         enterNum++;
         codeTemp += number;
@@ -78,7 +79,7 @@ public class EnterLockerCode : MonoBehaviour
             else
             {
                 // Resetting at once restarts the digit count; the text and the string are cleared
-                // later in WrongEnter.
+                // later in WrongEnter, and until then EnterCode takes no digits.
                 enterNum = 0;
                 wrongCode.Play();
                 StartCoroutine(WrongEnter());

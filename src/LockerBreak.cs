@@ -34,7 +34,7 @@ public class LockerBreak : MonoBehaviour {
     }
 
     void OnCollisionEnter(Collision col) {
-        if (Locker_Strenght == 0)
+        if (Locker_Strenght == 0 && enabled)
         {
             lock_break_sound2.Play();
 

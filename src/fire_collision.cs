@@ -4,7 +4,7 @@
  * second and lowers the sparkles and Glow emission in proportion. At zero or below it destroys the
  * fire and sets Constants.isFire. While the player overlaps, another coroutine applies set_damage
  * every two seconds. The enter flags stop a repeat overlap from starting a duplicate coroutine,
- * and clearing them on exit ends the loops.
+ * and an exit clears them and stops the loops.
  */
 using UnityEngine;
 using System.Collections;
@@ -32,12 +32,12 @@ public class fire_collision : MonoBehaviour {
         if (other.CompareTag("waterSpray") && !is_water)
         {
             is_water = true;
-            StartCoroutine(decrease_emmission());
+            StartCoroutine("decrease_emmission");
         }
         if (other.CompareTag(Constants.TANK3D_TAG_PLAYER) && !is_player_enter)
         {
             is_player_enter = true;
-            StartCoroutine(decrease_player_health(other.gameObject));
+            StartCoroutine("decrease_player_health", other.gameObject);
         }
     }
 
@@ -56,10 +56,12 @@ public class fire_collision : MonoBehaviour {
         if (other.CompareTag("waterSpray") && is_water)
         {
             is_water = false;
+            StopCoroutine("decrease_emmission");
         }
         if (other.CompareTag(Constants.TANK3D_TAG_PLAYER))
         { 
             is_player_enter = false;
+            StopCoroutine("decrease_player_health");
         }
     }
 

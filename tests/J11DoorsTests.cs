@@ -122,8 +122,9 @@ namespace Tests
                 + "touch WoodDoor #HammerProp; show WoodDoor; touch WoodDoor #HammerProp; show WoodDoor; "
                 + "touch Pane #HammerProp; show Pane/Crack1; touch Pane #HammerProp; show Pane/Crack2; show Pane; touch Pane #HammerProp; show Pane; "
                 + "touch Wall Swing; touch Wall Bar; touch Wall Swing; show Wall; touch Wall Swing; show Wall; "
-                + "touch Safe Swing; touch Safe Bar; touch Safe Swing; touch Safe Swing; touch Safe Blade; list; touch Safe Swing; touch Safe Bar; wait 0.1; list; "
-                + "touch Bars Blade; show Bars; wait 2.1; show Bars; touch Grill Blade; wait 2.1; show Grill; show Blade");
+                + "touch Safe Swing; touch Safe Bar; touch Safe Swing; touch Safe Swing; touch Safe Blade; list; touch Safe Swing; touch Safe Blade; touch Safe Bar; wait 0.1; list; "
+                + "touch Bars Blade; show Bars; wait 2.1; show Bars; touch Bars Blade; wait 2.1; touch Bars Blade; touch Grill Blade; wait 2.1; "
+                + "show Grill; show Blade; set Hud Constants.InDoorCollider true; send player_character OnFile; show player_character");
             // the hammer door: a hit, then open; the glass: cracks at two and one hits left, then gone
             Assert.Contains("parameterValues=\"\"", Shown(output, "WoodDoor"));
             Assert.Contains("constraints=FreezeAll", Shown(output, "WoodDoor"));
@@ -134,16 +135,18 @@ namespace Tests
             Assert.Contains("isKinematic=True", Shown(output, "Wall"));
             Assert.Contains("Wallbreak (disabled)", Shown(output, "Wall", 1));
             Assert.Contains("isKinematic=False", Shown(output, "Wall", 1));
-            // the safe: a file doesn't count, five hammer or rod hits, then the next blow spills the gems
+            // the safe: a file doesn't count, five hammer or rod hits, then the next blow spills the gems, once
             string[] lists = output.Split("\nscene GhostTownEscape");
             Assert.DoesNotContain("Gems(Clone)", lists[1]);
-            Assert.Contains("\nGems(Clone):", lists[2]);
+            Assert.Single(lists[2].Split("\nGems(Clone):")[1..]);
             // the file cuts the hinge; the bars are freed two seconds later, the grill's file is used up
             Assert.Contains("HingeJoint", Shown(output, "Bars"));
             Assert.DoesNotContain("HingeJoint", Shown(output, "Bars", 1));
             Assert.Contains("constraints=None", Shown(output, "Bars", 1));
             Assert.DoesNotContain("HingeJoint", Shown(output, "Grill"));
             Assert.Contains("Blade active=False", output);
+            // each door took one of the level's three file cuts, however often the file touched it: one is left
+            Assert.Contains("File=True", Shown(output, "player_character"));
         }
 
         [Fact]
@@ -171,7 +174,7 @@ namespace Tests
         {
             string output = Play("GhostTownEscape", Begin + "add Gate Door Rigidbody BoxCollider; set Gate Rigidbody.constraints FreezeAll; "
                 + "add Guard#EnemyTank BoxCollider HealthController; add Cell DoorUnlock Rigidbody BoxCollider; set Cell BoxCollider.isTrigger true; "
-                + "set Cell DoorUnlock.levels 4; add Cage DoorUnlock Rigidbody BoxCollider; set Cage BoxCollider.isTrigger true; set Cage DoorUnlock.levels 3; "
+                + "set Cell DoorUnlock.levels 3 4; add Cage DoorUnlock Rigidbody BoxCollider; set Cage BoxCollider.isTrigger true; set Cage DoorUnlock.levels 3; "
                 + "add Slide doorslidingscript; set Slide Transform.position 0,0,10; add Bin rotate_lid BoxCollider; add Bin/Lid; set Bin rotate_lid.pivot Bin/Lid; "
                 + "set Bin rotate_lid.angle 90; set Bin rotate_lid.time 1; set Bin BoxCollider.isTrigger true; add Hint#LockedDoor keyPopup BoxCollider; "
                 + "add Hint/Note TextMesh; add Hint/Icon; add Hint/Hand; set Hint keyPopup.keymsg Hint/Note; set Hint keyPopup.keyicon Hint/Icon; "
@@ -185,7 +188,7 @@ namespace Tests
             // the lid opens as the player steps in and shuts as he leaves
             GameRun.InOrder(output, "Lid active=True tag=Untagged position=(0.0, 0.0, 0.0) rotation=(-0.0, 90.0, 0.0)",
                 "Lid active=True tag=Untagged position=(0.0, 0.0, 0.0) rotation=(-0.0, 0.0, 0.0)");
-            // on its own level the cell door is held shut; elsewhere its triggers go
+            // on its own level (one of its list) the cell door is held shut; elsewhere its triggers go
             Assert.Contains("constraints=FreezeAll", Shown(output, "Cell"));
             Assert.Contains("enabled=True, isTrigger=True", Shown(output, "Cell"));
             Assert.Contains("enabled=False, isTrigger=True", Shown(output, "Cage"));

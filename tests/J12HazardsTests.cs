@@ -62,25 +62,26 @@ namespace Tests
         {
             string output = Play("Menu", FromMenu(Hurdle(0, "prefabID=2 spikes_ball_angle=30 spikes_ball_speed=2 Damage_cost=20")
                 + Hurdle(1, "prefabID=5 is_floating_tile=true Tile_movement=4 floating_speed=1") + Hurdle(2, "prefabID=7 tile_drop_time=1 tile_destroy_time=2")
-                + Hurdle(3, "prefabID=0 Damage_cost=7 fire_emmission_rate=5") + Hurdle(4, "prefabID=3 flame_out_time=1 flame_in_time=3 Damage_cost=5"))
+                + Hurdle(3, "prefabID=0 Damage_cost=7 fire_emmission_rate=2") + Hurdle(4, "prefabID=3 flame_out_time=1 flame_in_time=3 Damage_cost=5"))
                 + "wait 0.5; show SpikeBall(Clone); show MovingTile(Clone); wait 1; show SpikeBall(Clone); show MovingTile(Clone); "
-                + "touch player_character SpikeBall(Clone); touch player_character DropTile(Clone); touch player_character FireHurdle(Clone); wait 2.1; "
-                + "leave player_character FireHurdle(Clone); wait 3; show player_character; list; touch FireHurdle(Clone) #waterSpray; wait 0.5; "
-                + "show FireHurdle(Clone); wait 1; list; show DragonHead(Clone)/flame; touch player_character DragonHead(Clone); show player_character; "
+                + "touch player_character SpikeBall(Clone); touch player_character DropTile(Clone); touch player_character FireHurdle(Clone); wait 0.5; "
+                + "leave player_character FireHurdle(Clone); touch player_character FireHurdle(Clone); wait 2.1; leave player_character FireHurdle(Clone); wait 3; "
+                + "show player_character; list; touch FireHurdle(Clone) #waterSpray; wait 0.5; leave FireHurdle(Clone) #waterSpray; touch FireHurdle(Clone) #waterSpray; "
+                + "wait 1.2; show FireHurdle(Clone); wait 3; list; show DragonHead(Clone)/flame; touch player_character DragonHead(Clone); show player_character; "
                 + "wait 3; show player_character");
             // the spike ball swings on its axis, the tile floats along its axis
             GameRun.InOrder(output, "SpikeBall(Clone) active=True tag=Untagged position=(0.0, 0.0, 0.0) rotation=(-0.0, 0.0, 14.4)",
                 "MovingTile(Clone) active=True tag=Untagged position=(0.0, 0.0, 0.1)", "rotation=(-0.0, 0.0, 17.9)", "position=(0.0, 0.0, 1.4)");
-            // the ball hurts 20, the fire 7 at once and 7 two seconds on, then nothing once left
+            // the ball hurts 20, the fire 7 at once, 7 on coming back and 7 two seconds on, then nothing once left
             string[] lists = output.Split("\nscene ");
             Assert.DoesNotContain("DropTile(Clone)", lists[1]);
             Assert.Contains("FireHurdle(Clone)", lists[1]);
-            // water spray halves the fire a second, then puts it out
-            Assert.Contains("emissionRate=5", output);
+            // water spray lowers the fire (10) by 2 at once and each second, coming back included, then puts it out
+            Assert.Contains("emissionRate=4,", output);
             Assert.DoesNotContain("FireHurdle(Clone)", lists[2]);
             // the dragon between flames hurts nothing; its next flame hurts the player inside
             Assert.Contains("flame active=False", output);
-            Assert.Equal(new[] { "66", "66", "61" }, Health(output));
+            Assert.Equal(new[] { "59", "59", "54" }, Health(output));
         }
 
         [Fact]
@@ -103,7 +104,7 @@ namespace Tests
         }
 
         [Fact]
-        public void LavaWakesOnItsLevel_TheMustDieLevelsLaserStaysOnUnseenNearThePlayer_ThenGoesForGood()
+        public void LavaWakesOnItsLevel_TheMustDieLevelsLaserStaysOnNearThePlayer_ThenGoesForGood()
         {
             string output = Play("GhostTownEscape", Begin + "add Lava lavaActivatn BoxCollider; set Lava lavaActivatn.level 4; set Lava BoxCollider.enabled false; "
                 + "add Magma lavaActivatn BoxCollider; set Magma lavaActivatn.level 5; set Magma BoxCollider.enabled false; "
@@ -112,9 +113,9 @@ namespace Tests
                 + "touch player_character Beam; show player_character; add Beam2#LaserFence DoneLaserBlinking MeshRenderer BoxCollider Light; wait 0.2; show Beam2; prefs");
             Assert.Contains("enabled=True, isTrigger=False", output.Substring(output.IndexOf("\nLava active=")));
             Assert.Contains("enabled=False, isTrigger=False", output.Substring(output.IndexOf("\nMagma active=")));
-            // level 4 near the player: the beam hides but its collider stays on, and it kills; a beam near him after that goes
-            GameRun.InOrder(output, "Beam active=True", "MeshRenderer: enabled=False", "enabled=True, isTrigger=True",
-                "Beam active=True", "MeshRenderer: enabled=False", "enabled=True, isTrigger=True", "Beam2 active=False", "MustDie = 1");
+            // level 4 near the player: the beam stays on, seen, and it kills; a beam near him after that goes
+            GameRun.InOrder(output, "Beam active=True", "MeshRenderer: enabled=True", "enabled=True, isTrigger=True",
+                "Beam active=True", "MeshRenderer: enabled=True", "enabled=True, isTrigger=True", "Beam2 active=False", "MustDie = 1");
             Assert.Equal(new[] { "0" }, Health(output));
         }
     }
