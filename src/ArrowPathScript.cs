@@ -1,6 +1,6 @@
 /*
- * Lights the arrows one at a time, 0.1 seconds apart, then switches them all off at once and
- * starts over, so the path flashes in sequence forever.
+ * Lights the arrows one at a time, 0.1 seconds apart, keeps the last one lit for 0.1 seconds too,
+ * then switches them all off at once and starts over, so the path flashes in sequence forever.
  */
 using UnityEngine;
 using System.Collections;
@@ -29,12 +29,14 @@ public class ArrowPathScript : MonoBehaviour {
             arrows[i].gameObject.SetActive( true );
         }
 
+        yield return new WaitForSeconds( 0.1f );
+
         for( int i = 0; i < arrows.Length; i++ )
         {
             arrows[i].gameObject.SetActive( false );
         }
 
-        // With 5 arrows one pass takes about 0.5 seconds before it restarts itself.
+        // With 5 arrows one pass takes about 0.6 seconds before it restarts itself.
         StartCoroutine( ShowPath() );
     }
 }

@@ -541,6 +541,7 @@ public class Controller3DExample : MonoBehaviour
             do
             {
 
+                lookDir = Quaternion.LookRotation(direction);
                 if (ifSneakMode == false && is_firing == true)
                 {
 						lookDir.eulerAngles = new Vector3 (lookDir.eulerAngles.x, lookDir.eulerAngles.y + Rotation_offset, lookDir.eulerAngles.z);
@@ -1072,6 +1073,10 @@ public class Controller3DExample : MonoBehaviour
 				Vector3 val = focusObj.transform.eulerAngles;
 				val = new Vector3(val.x,Mathf.LerpAngle(val.y,120f,Time.deltaTime),val.z);
 				focusObj.transform.eulerAngles = val;
+				if(val.y >= 119f && val.y <= 121f)
+				{
+					lerpCoBool = false;
+				}
 				yield return new WaitForEndOfFrame();
 			}
 			lerpCoBool = true;

@@ -84,7 +84,10 @@ public class EnableButton : MonoBehaviour
         // recording completion through PreferenceManager while the hammer sequence is still
         // playing.
         StartCoroutine(StartHammer());
-        AxeTutorialColliders.SetActive(false);
+        if(AxeTutorialColliders != null)
+        {
+            AxeTutorialColliders.SetActive(false);
+        }
         for (int i = 0; i < AxeTutorialDisableButtonList.Length; i++)
         {
             AxeTutorialDisableButtonList[i].SetActive(true);

@@ -276,6 +276,7 @@ public class TutorialScript : MonoBehaviour {
 	public void onShootAgainPressed()
 	{
 		ShootAgainDialogue.SetActive (false);
+		hud.OnResumePressed ();
 	}
 
 	public void OnLevel3WarningPressed()

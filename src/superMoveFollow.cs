@@ -34,7 +34,7 @@ public class superMoveFollow : MonoBehaviour
         {
             waitInc++;
 
-            if (agent.enabled)
+            if (agent)
             {
                 agent.enabled = true;
 				if (enemyType.isScientist) {

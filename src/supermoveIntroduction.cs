@@ -103,6 +103,7 @@ public class supermoveintroduction : MonoBehaviour
 						ep.movementSpeed = 0.55f;
                     }
                 }
+                if (enemies[i] == null) continue;
                 AIController enemyAI = enemies[i].GetComponent<AIController>();
 				if (enemyAI) {
 					enemyAI.enabled = false;

@@ -1,4 +1,4 @@
-// J08: the player's movement and actions (Controller3DExample on the CN Controls axes, jump, climbing through
+// J08: the player's movement and actions (Controller3DExample on the CN Controls axes, jump, the camera pivot, climbing through
 // EnableClimbButton/AttackAnimationEventReciever/LadderCentre/DetectClimbPlayer, PushObjects, Disassamble_Sink,
 // SneakMode, TrySelection).
 using Xunit;
@@ -40,6 +40,22 @@ namespace Tests
             Assert.Contains("rotation=(0.0, 180.0, 0.0)", output.Substring(turned, jammed - turned));
             Assert.Contains("rotation=(0.0, 180.0, 0.0)", output.Substring(jammed));
             Assert.Contains("Translate=0", output.Substring(jammed));
+        }
+
+        [Fact]
+        public void TheJoysticksOffsetTurnHoldsThroughAnAttack_AndTheCameraTurnedBehindThePlayerIsLetGoThere()
+        {
+            string output = Play("set player_character Controller3DExample.joyStickOffset 30; axis Horizontal 1; wait 0.5; send player_character OnKickAtackStart; "
+                + "wait 0.3; show player_character; wait 0.3; show player_character; send player_character MoveCamBehindPlayer; wait 8; show CameraPivot; "
+                + "set CameraPivot Transform.eulerAngles 0,10,0; wait 1; show CameraPivot");
+            // the kick stops the joystick's updates; the player keeps facing the joystick's way plus the offset
+            string[] shows = output.Split("player_character active=True");
+            Assert.Contains("isAttacking=True", shows[1]);
+            Assert.Contains("rotation=(-0.0, 120.0, 0.0)", shows[1]);
+            Assert.Contains("rotation=(-0.0, 120.0, 0.0)", shows[2]);
+            // the pivot turns to 120 degrees, then another turn of it stays
+            GameRun.InOrder(output, "CameraPivot active=True tag=CameraPivot position=(0.0, 0.0, 0.0) rotation=(-0.0, 119",
+                "CameraPivot active=True tag=CameraPivot position=(0.0, 0.0, 0.0) rotation=(-0.0, 10.0, 0.0)");
         }
 
         [Fact]

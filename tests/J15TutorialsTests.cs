@@ -1,5 +1,5 @@
 // J15: the tutorials (tutorialScripts, tutorialEnemyCatch, FireTutorial, supermoveintroduction with superMoveFollow,
-// EnableButton, Sniper3DMenuTutorialManager, GunBuyStoreTutorial): each steps on the player's moves, taps and contacts,
+// EnableButton, ArrowPathScript, TutorialScript, Sniper3DMenuTutorialManager, GunBuyStoreTutorial): each steps on the player's moves, taps and contacts,
 // shows its messages and saves its flag when done, so the 3D menu's Play goes on to the next tutorial level.
 using Xunit;
 
@@ -89,9 +89,11 @@ namespace Tests
             using (var run = new GameRun())
             {
                 string output = run.Play("GhostTownEscape", "set Hud Constants.Selected_Level 3; " + Guard("Guard1") + Guard1 + Intro + Strong
-                    + "add TutorialColliders#supermoveColliders; " + Hint(1) + Continue + "wait 1; show TutorialMsg; touch player_character Hint1; wait 3; "
+                    + "add TutorialColliders#supermoveColliders; " + Hint(1) + Continue + "wait 1; show TutorialMsg; set Guard1 NavMeshAgent.enabled false; "
+                    + "touch player_character Hint1; wait 3; "
                     + "show Guard1; show TutorialMsg; show player_character; prefs; " + Punch + "wait 1; show player_character; prefs");
                 Assert.DoesNotContain("[Exception]", output);
+                // the guard waits with his agent off, as his tutorial holds him; the follow turns it on and brings him to his spot
                 GameRun.InOrder(output, "text=\"拿起枪。\"", "Mission3:CheckPoint1", "Guard1 active=True tag=EnemyTank position=(0.0, 0.0, 0.0)",
                     "text=\"旋转射击操纵杆。\"", "JamJoystick=True", "JamJoystick=False", "SuperMoveTutorial = 1");
                 Assert.DoesNotContain("SuperMoveTutorial", output.Substring(0, output.IndexOf("JamJoystick=False")));
@@ -114,13 +116,32 @@ namespace Tests
             using (var run = new GameRun())
             {
                 string output = run.Play("GhostTownEscape", Continue + "set Hud Constants.Selected_Level 6; add AxeTutorial EnableButton; "
-                    + "set AxeTutorial EnableButton.goForAxeTutorial true; add Tree; set Tree Transform.position 5,0,0; set AxeTutorial EnableButton.TutorialTree Tree; set AxeTutorialHand GameObject.active false; "
+                    + "set AxeTutorial EnableButton.goForAxeTutorial true; set AxeTutorial EnableButton.AxeTutorialColliders none; add Tree; set Tree Transform.position 5,0,0; set AxeTutorial EnableButton.TutorialTree Tree; set AxeTutorialHand GameObject.active false; "
                     + Hint(1) + Hint(2) + Hint(3) + "wait 3; touch player_character Hint1; wait 1.5; show AxeTutorialHand; touch player_character Hint2; wait 2; "
                     + "show AxeTutorialHand; show player_character; prefs; touch player_character Hint3; wait 5; show AxeTutorialHand; show spear; prefs");
                 Assert.DoesNotContain("[Exception]", output);
                 GameRun.InOrder(output, "AxeTutorialHand active=False", "AxeTutorialHand active=True", "rotation=(-0.0, 90.0, 0.0)", "JamJoystick=True",
                     "AxeTutorialHand active=False", "spear active=True", "AxeTutorial = 1");
                 Assert.Equal(output.LastIndexOf("AxeTutorial = 1"), output.IndexOf("AxeTutorial = 1"));
+            }
+        }
+
+        [Fact]
+        public void TheArrowPathLightsEveryArrowInTurn_AndTheShootAgainDialogueResumesTheGameAsItCloses()
+        {
+            string arrows = string.Concat(System.Linq.Enumerable.Repeat("wait 0.05; show Path/A2; ", 8));
+            using (var run = new GameRun())
+            {
+                string output = run.Play("GhostTownEscape", Continue + "add Path ArrowPathScript; add Path/A1; add Path/A2; set Path/A1 GameObject.active false; "
+                    + "set Path/A2 GameObject.active false; set Path ArrowPathScript.arrows Path/A1 Path/A2; " + arrows
+                    + "add Tutorial2 TutorialScript; add Tutorial2/ShootAgain; set Tutorial2 TutorialScript.hud Hud; set Tutorial2 TutorialScript.ShootAgainDialogue Tutorial2/ShootAgain; "
+                    + "set Tutorial2 GameObject.active true; send Tutorial2 ShowFireAgainDialogue; wait 1; show HudItems; show LevelTimer; "
+                    + "send Tutorial2 onShootAgainPressed; wait 2; show ShootAgain; show HudItems; show LevelTimer");
+                Assert.DoesNotContain("[Exception]", output);
+                // the last arrow lights too before the path goes dark
+                GameRun.InOrder(output, "A2 active=True", "A2 active=False");
+                // the dialogue pauses the game and hides the HUD; closing it brings both back
+                GameRun.InOrder(output, "HudItems active=False", "text=\"00:58\"", "ShootAgain active=False", "HudItems active=True", "text=\"00:56\"");
             }
         }
 
