@@ -10,15 +10,7 @@ namespace Tests
     {
         const string Continue = "send BeginScreen onMissionContinuePressed; send Hud onMissionContinuePressed; ";
         // a guard as a level holds it, who fails the level when he sees the player (his sight cone's contact brings his ray)
-        const string Guard = "add Guard#EnemyTank AIController HealthController EnemiesType EnemyPetrol EnemyController NavMeshAgent Animator AudioSource "
-            + "AttackAnimationEventReciever bloodSpillScript CapsuleCollider; add Guard/Eyes; add Guard/Sky001; add Guard/tutorialCollider; add Guard/Gun BoxCollider; "
-            + "add Guard/Sight enemySightDetection tk2dSprite SphereCollider; add Guard/Sword WeaponCollisionCheck BoxCollider; set Guard Transform.position 0,0,8; "
-            + "set Guard/Eyes Transform.localPosition 0,1.5,0; set Guard/Sight SphereCollider.isTrigger true; set Guard/Sight enemySightDetection.petrol Guard; "
-            + "set Guard HealthController.gun Guard/Gun; set Guard AIController.RayCastPositions Guard/Eyes; set Guard AIController.lineofsight Guard/Sight; "
-            + "set Guard AIController.Anim Guard; set Guard AIController.enemyType Guard; set Guard AIController.type sword; set Guard AIController.RaycastSightDistance 12; "
-            + "set Guard AIController.isEnabled true; set Guard EnemyPetrol.points Guard; set Guard AttackAnimationEventReciever.isPlayer false; "
-            + "set Guard AttackAnimationEventReciever.weapon Guard/Sword; set Guard AttackAnimationEventReciever.LegWeapon Guard/Sword; "
-            + "set Guard AIController.OnPlayerDetectedLevelFail true; ";
+        const string Guard = J10EnemiesTests.Guard + "set Guard EnemyPetrol.points Guard; set Guard AIController.OnPlayerDetectedLevelFail true; ";
 
         static string Timer(string output, int nth)
         {
