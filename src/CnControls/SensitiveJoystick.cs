@@ -9,8 +9,8 @@ namespace CnControls
     using UnityEngine.EventSystems;
 
     /// <summary>
-    /// Virtual joysitk with sensitivity curves.
-    /// /// </summary>
+    /// Virtual joystick with sensitivity curves.
+    /// </summary>
     public class SensitiveJoystick : SimpleJoystick
     {
         /// <summary>
