@@ -137,7 +137,7 @@ namespace OBDEZA
 				{		   
 					// Objects that Spawn left unparented are attached under this action's own
 					// object instead.
-					Misc.AddChild(base.transform, inst, false);
+					Misc.AddChild(transform, inst, false);
 				}
 			}
 		}		
