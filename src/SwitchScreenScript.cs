@@ -12,7 +12,7 @@ public class SwitchScreenScript : MonoBehaviour {
 
 		if (Target == "Menu") {
 			GameObject backgroundMusic=GameObject.FindGameObjectWithTag("BackGroundMusic");
-			AudioSource bgSound=backgroundMusic.GetComponent<AudioSource>() as AudioSource;
+			AudioSource bgSound=backgroundMusic.GetComponent<AudioSource>();
 			if(!bgSound.isPlaying){
 				bgSound.Play();
 			}
