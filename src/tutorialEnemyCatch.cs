@@ -4,7 +4,7 @@ public class tutorialEnemyCatch : MonoBehaviour {
     private bool local_Lock = false;
     // Use this for initialization
     void Start () {
-        if ((Constants.Selected_Level == 2) && (PreferenceManager.getFighttutorial() != 1))
+        if ((Constants.Selected_Level == Constants.fightTutorialLevel) && (PreferenceManager.getFighttutorial() != 1))
         {
             Collider[] cols = gameObject.GetComponents<Collider>();
             foreach (Collider col in cols)
@@ -16,7 +16,7 @@ public class tutorialEnemyCatch : MonoBehaviour {
 
     private void OnEnable()
     {
-        if ((Constants.Selected_Level == 2) && (PreferenceManager.getFighttutorial() != 1))
+        if ((Constants.Selected_Level == Constants.fightTutorialLevel) && (PreferenceManager.getFighttutorial() != 1))
         {
             Collider[] cols = gameObject.GetComponents<Collider>();
             foreach (Collider col in cols)
@@ -28,7 +28,7 @@ public class tutorialEnemyCatch : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.CompareTag(Constants.TANK3D_TAG_PLAYER) && (Constants.Selected_Level == 2) && (PreferenceManager.getFighttutorial() != 1) && !local_Lock)
+        if (other.CompareTag(Constants.TANK3D_TAG_PLAYER) && (Constants.Selected_Level == Constants.fightTutorialLevel) && (PreferenceManager.getFighttutorial() != 1) && !local_Lock)
         {
             local_Lock = true;
             Constants.tutorialIncremental++;
