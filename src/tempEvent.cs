@@ -40,10 +40,10 @@ public class tempEvent : MonoBehaviour
 		reloadBar.fillAmount = 0.0f;
 		// Every tagged object must carry a ShipController, because GetComponent otherwise returns
 		// null and the call throws.
-		GameObject[] tt = GameObject.FindGameObjectsWithTag("PlayerTank");
-		foreach(GameObject ttt in tt)
+		GameObject[] playerTanks = GameObject.FindGameObjectsWithTag("PlayerTank");
+		foreach(GameObject playerTank in playerTanks)
 		{
-			ttt.GetComponent<ShipController>().fireRocket();			
+			playerTank.GetComponent<ShipController>().fireRocket();			
 		}
 		
 	}
@@ -57,10 +57,10 @@ public class tempEvent : MonoBehaviour
 		canFireGuided = false;
 		reloadTimeGuided = 0.0f; 
 		reloadBar.fillAmount = 0.0f;
-		GameObject[] tt = GameObject.FindGameObjectsWithTag("PlayerTank");
-		foreach(GameObject ttt in tt)
+		GameObject[] playerTanks = GameObject.FindGameObjectsWithTag("PlayerTank");
+		foreach(GameObject playerTank in playerTanks)
 		{
-			ttt.GetComponent<ShipController>().fireGuidedRocket();			
+			playerTank.GetComponent<ShipController>().fireGuidedRocket();			
 		}
 		OnGuidedFire();
 	}
