@@ -59,12 +59,12 @@ public class Tank3DSoundManager : MonoBehaviour {
 	}
 
 
-	IEnumerator DelayedPlay(AudioSource clip, float time, float time2)
+	IEnumerator DelayedPlay(AudioSource source, float firstDelay, float secondDelay)
 	{
-		yield return new WaitForSeconds(time);
-		clip.PlayOneShot (clip.clip);
-		yield return new WaitForSeconds (time2);
-		clip.PlayOneShot(clip.clip);
+		yield return new WaitForSeconds(firstDelay);
+		source.PlayOneShot (source.clip);
+		yield return new WaitForSeconds (secondDelay);
+		source.PlayOneShot(source.clip);
 	}
 
 	public void Stop(Sound sound)
