@@ -19,7 +19,7 @@ public class XmasLightBlinking : MonoBehaviour {
     private bool[] LightActive = new bool[11];
     
     
-    private int temp;
+    private int randomRoll;
     private int i;
 
     private bool Switch = true;
@@ -62,10 +62,10 @@ public class XmasLightBlinking : MonoBehaviour {
     {
         while (true)
         {
-            temp = Random.Range(0, 100);
+            randomRoll = Random.Range(0, 100);
             // Values 31 to 99 pass, about a 69% chance. Each light's flag flips on its own step,
             // so a light may turn on at every other visit and turns off at the next.
-            if (temp > 30 && !LightActive[i % Lights.Length])
+            if (randomRoll > 30 && !LightActive[i % Lights.Length])
             {
                 Lights[i % Lights.Length].SetActive(true);
             }
