@@ -156,7 +156,7 @@ public class TutorialScript : MonoBehaviour {
 
 	void OnDisable()
 	{
-		HudScript_old.OnRefillBtnPressed -= new System.Action(OnRefillPressed);
+		HudScript_old.OnRefillBtnPressed -= OnRefillPressed;
 	}
 	#endregion
 
@@ -434,9 +434,9 @@ public class TutorialScript : MonoBehaviour {
 		enableCollider (btnPowerUp, true);
 	}
 
-	void enableCollider(GameObject btn,bool flag)
+	void enableCollider(GameObject btn,bool enable)
 	{
-		btn.GetComponent<Collider> ().enabled = flag;
+		btn.GetComponent<Collider> ().enabled = enable;
 	}
 	#endregion
 
