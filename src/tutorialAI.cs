@@ -509,16 +509,16 @@ public class tutorialAI : MonoBehaviour
                 }
                 else if (type == animationType.random)
                 {
-                    int j = Random.Range(0, 3);
-                    if (j == 0)
+                    int attackChoice = Random.Range(0, 3);
+                    if (attackChoice == 0)
                     {
                         Anim.SetTrigger("TriggerAttack");
                     }
-                    else if (j == 1)
+                    else if (attackChoice == 1)
                     {
                         Anim.SetTrigger("TriggerAttack1");
                     }
-                    else if (j == 2)
+                    else if (attackChoice == 2)
                     {
                         Anim.SetTrigger("TriggerAttack2");
                     }
@@ -531,8 +531,7 @@ public class tutorialAI : MonoBehaviour
             }
             attackID = 0;
             // Float range, so the wait between attack checks is anywhere from 0 to 3 seconds.
-            float time = Random.Range(0, 3f);
-            yield return new WaitForSeconds(time);
+            yield return new WaitForSeconds(Random.Range(0, 3f));
         }
     }
 
