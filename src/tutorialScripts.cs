@@ -210,11 +210,11 @@ public class tutorialScripts : MonoBehaviour
 	IEnumerator FirmhandOnEnemy()
 	{
 		EnemyPointer.SetActive (true);
-		float tm = 0;
-		while (tm < 1f) 
+		float elapsed = 0;
+		while (elapsed < 1f) 
 		{
 			EnemyPointer.transform.localPosition=new Vector3(LastEnemy.transform.localPosition.x-100,LastEnemy.transform.localPosition.y,EnemyPointer.transform.localPosition.z);
-			tm = tm + Time.deltaTime;
+			elapsed = elapsed + Time.deltaTime;
 			yield return new WaitForEndOfFrame ();
 		}
 	}
