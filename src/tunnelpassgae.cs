@@ -8,7 +8,7 @@ public class tunnelpassgae : MonoBehaviour
     public Vector3 end_position_offset;
     public GameObject fadeIn;
     AudioSource fadeInSound;
-    Vector3 playertransform;
+    Vector3 playerLocalPosition;
 
     // Use this for initialization
     void Start()
@@ -27,7 +27,7 @@ public class tunnelpassgae : MonoBehaviour
     {
         if (other.gameObject.tag == Constants.TANK3D_TAG_PLAYER)
         {
-            playertransform = other.gameObject.transform.localPosition;
+            playerLocalPosition = other.gameObject.transform.localPosition;
             fadeIn.SetActive(true);
             other.gameObject.GetComponent<NavMeshAgent>().enabled = false;
             fadeInSound.Play();
@@ -39,11 +39,11 @@ public class tunnelpassgae : MonoBehaviour
         }
     }
 
-    IEnumerator EnableNavMesh(Collider obj)
+    IEnumerator EnableNavMesh(Collider player)
     {
         yield return new WaitForSeconds(0.3f);
-        obj.gameObject.transform.localPosition = playertransform;
-        obj.gameObject.GetComponent<NavMeshAgent>().enabled = true;
+        player.gameObject.transform.localPosition = playerLocalPosition;
+        player.gameObject.GetComponent<NavMeshAgent>().enabled = true;
 
     }
 
