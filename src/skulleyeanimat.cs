@@ -6,7 +6,7 @@ public class skulleyeanimat : MonoBehaviour {
 
 	public float waittime;
 	public GameObject eye;
-	bool flag;
+	bool eyeShown;
 	// Use this for initialization
 	void Start () {
 		StartCoroutine (eyeAnimation ());
@@ -19,8 +19,8 @@ public class skulleyeanimat : MonoBehaviour {
 
 	IEnumerator eyeAnimation() {
 		while (true) {
-			eye.SetActive (!flag);
-			flag = !flag;
+			eye.SetActive (!eyeShown);
+			eyeShown = !eyeShown;
 			yield return new WaitForSeconds (waittime);
 		}
 	}
