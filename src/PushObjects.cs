@@ -2,7 +2,7 @@
  * Lets the player push or pull this object while standing in its trigger with the matching button
  * held. Either action plays a shared sound found by tag and frees X and Z movement, while rotation
  * and height stay locked. After 2 s, FreezeObject locks the position again, restores the trigger
- * and sets flag.
+ * and sets canMove.
  */
 using UnityEngine;
 
@@ -11,10 +11,10 @@ public class PushObjects : MonoBehaviour
 	private AudioSource pull_push_sound;
 	float pull_thrust=10f;//Control how far you can pull
 	/// <summary>
-	/// flag stays false from the start of a move until FreezeObject runs, so each move lasts 2 s
+	/// canMove stays false from the start of a move until FreezeObject runs, so each move lasts 2 s
 	/// and a held button cannot restart it midway.
 	/// </summary>
-	bool flag=true;
+	bool canMove=true;
 	void Start()
 	{
 		pull_push_sound = GameObject.FindGameObjectWithTag ("PullPushSound").GetComponent<AudioSource> ();
@@ -35,7 +35,7 @@ public class PushObjects : MonoBehaviour
 	void OnTriggerStay (Collider col)
 	{
 		//pushing
-		if (col.gameObject.tag == Constants.TANK3D_TAG_PLAYER && Constants.PushButtonPressed && flag==true) {
+		if (col.gameObject.tag == Constants.TANK3D_TAG_PLAYER && Constants.PushButtonPressed && canMove==true) {
 			pull_push_sound.Play ();
 			gameObject.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
 			gameObject.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionY;
@@ -43,10 +43,10 @@ public class PushObjects : MonoBehaviour
 			// keeps the trigger and applies an impulse instead.
 			gameObject.GetComponent<Collider> ().isTrigger = false;
 
-			flag = false;
+			canMove = false;
 			Invoke ("FreezeObject", 2.0f);
 
-		} else if (col.gameObject.tag == Constants.TANK3D_TAG_PLAYER && Constants.PullButtonPressed && flag==true) 
+		} else if (col.gameObject.tag == Constants.TANK3D_TAG_PLAYER && Constants.PullButtonPressed && canMove==true) 
 		{//pulling
 			pull_push_sound.Play ();
 			gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
@@ -56,7 +56,7 @@ public class PushObjects : MonoBehaviour
 			gameObject.GetComponent<Rigidbody> ().AddForce ((col.gameObject.transform.position - gameObject.transform.position) * pull_thrust, ForceMode.Impulse);
 
 
-			flag = false;
+			canMove = false;
 			Invoke ("FreezeObject", 2.0f);
 
 		} 	
@@ -68,7 +68,7 @@ public class PushObjects : MonoBehaviour
 	{
 		gameObject.GetComponent<Rigidbody> ().constraints =  RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionY|RigidbodyConstraints.FreezePositionX| RigidbodyConstraints.FreezePositionZ;
 		gameObject.GetComponent<Collider> ().isTrigger = true;
-		flag = true;
+		canMove = true;
 
 	}
 }
