@@ -6,34 +6,34 @@ using UnityEngine;
 
 public class ScaleAnimation : MonoBehaviour 
 {
-	private float sc;
-	private float offset = -1;
+	private float scale;
+	private float direction = -1;
 	public float intensity = 1;
 	public float limit = 1;
 	
 	void Start () 
 	{
-		sc = transform.localScale.x;
+		scale = transform.localScale.x;
 	}
 	
 	void Update () 
 	{
-		sc = sc + offset * intensity * Time.deltaTime;
+		scale = scale + direction * intensity * Time.deltaTime;
 		
 		// Clamps the scale and reverses direction at each bound. For example, limit 0.2 keeps the
 		// scale within 0.8 to 1.2.
-		if(sc > 1+limit)
+		if(scale > 1+limit)
 		{
-			sc = 1+limit;
-			offset = -1;
+			scale = 1+limit;
+			direction = -1;
 		} 
-		else if(sc < 1-limit)
+		else if(scale < 1-limit)
 		{
-			sc = 1-limit;
-			offset = 1;
+			scale = 1-limit;
+			direction = 1;
 		}
 		
-		transform.localScale = new Vector3(sc, sc, 1);
+		transform.localScale = new Vector3(scale, scale, 1);
 	}
 	
 	void OnDisable()
