@@ -12,7 +12,7 @@ public class randoCivillianMovement : MonoBehaviour
 	private Transform target;
 	private NavMeshAgent agent;
 	private Animator anim;
-    private GameObject playerPos;
+    private GameObject player;
 	private bool is_panic_situation;
 	public bool is_alive = true;
 
@@ -22,7 +22,7 @@ public class randoCivillianMovement : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        playerPos = GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_PLAYER);
+        player = GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_PLAYER);
         anim = GetComponent<Animator>();
 		agent = GetComponent<NavMeshAgent>();
 		// Random.Range(0,195)%20 always gives 0–19, e.g. 187 % 20 = 7, so the waypoint array needs
@@ -48,7 +48,7 @@ public class randoCivillianMovement : MonoBehaviour
     {
         // While the player stays near, start_panic runs every physics step and resends the agent
         // to the current waypoint.
-        if (is_alive && Vector3.Distance(transform.position, playerPos.transform.position) < 5f)
+        if (is_alive && Vector3.Distance(transform.position, player.transform.position) < 5f)
         {
             start_panic();
         }
