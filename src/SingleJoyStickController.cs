@@ -87,7 +87,7 @@ public class SingleJoyStickController : MonoBehaviour {
 		OnEnable ();
 	}
 	private Tank3DSoundManager soundManager;
-	private float lastVal;
+	private float lastDragY;
 
 	void OnMove(Vector3 dragVector)
 	{
@@ -106,13 +106,13 @@ public class SingleJoyStickController : MonoBehaviour {
 	{
 		Tank.ControlChanged(DragVector);
 
-		if (lastVal == DragVector.y && lastVal < touchForce && lastVal > -0.1f) {
+		if (lastDragY == DragVector.y && lastDragY < touchForce && lastDragY > -0.1f) {
 			soundManager.Stop (Tank3DSoundManager.Sound.TankMove);
 		} else {
 			soundManager.Play (Tank3DSoundManager.Sound.TankMove);
 		}
 
-		lastVal = DragVector.y;
+		lastDragY = DragVector.y;
 		
 		DragVector = Vector3.zero;
 
@@ -164,9 +164,9 @@ public class SingleJoyStickController : MonoBehaviour {
 						}
 					}
 					if (myFingerId != -1) {
-						Vector3 currentTouchPosistion = Input.GetTouch (FindMyFingerId ()).position;
-						currentMotion = currentTouchPosistion - lastTouchPosition;
-						lastTouchPosition = currentTouchPosistion;
+						Vector3 currentTouchPosition = Input.GetTouch (FindMyFingerId ()).position;
+						currentMotion = currentTouchPosition - lastTouchPosition;
+						lastTouchPosition = currentTouchPosition;
 					}
 				}
 			} else {
