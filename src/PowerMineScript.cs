@@ -9,7 +9,7 @@ using System.Collections.Generic;
 
 public class PowerMineScript : MonoBehaviour
 {
-    private float MINE_RADIUS = 10;
+    private float mineRadius = 10;
     private const int TOTAL_MINES = 15;
     private const float MINE_DEFAULT_RADIUS = 10;
     private const float MINE_POS_STEP = 3;
@@ -52,7 +52,7 @@ public class PowerMineScript : MonoBehaviour
         float angle = 0;
         Vector3 myPos = player.transform.position;
         float rad = 0f;
-        MINE_RADIUS = MINE_DEFAULT_RADIUS;
+        mineRadius = MINE_DEFAULT_RADIUS;
         float damage = BASE_MINE_DAMAGE;
 
         for (int row = 0; row < rows; row++)
@@ -63,10 +63,10 @@ public class PowerMineScript : MonoBehaviour
                 {
                     minesStatus[row, col] = true;
 
-                    rad = angle * 0.017453292f;
+                    rad = angle * Mathf.Deg2Rad;
 
-                    mpX = (myPos.x + (MINE_RADIUS * Mathf.Cos(rad)));
-                    mpZ = (myPos.z + (MINE_RADIUS * Mathf.Sin(rad)));
+                    mpX = (myPos.x + (mineRadius * Mathf.Cos(rad)));
+                    mpZ = (myPos.z + (mineRadius * Mathf.Sin(rad)));
 
                     Vector3 pos = new Vector3(mpX, myPos.y, mpZ);
                     MineItemScript mineItem = ObjectPool.Spawn<MineItemScript>(minePrefab);
@@ -82,7 +82,7 @@ public class PowerMineScript : MonoBehaviour
             // sits at radius 10 with base damage 12, ring 1 at radius 13 starting 12 degrees later
             // with 18, ring 2 at 16 with 24, each plus the mine level.
             angle += angleStep / 2;
-            MINE_RADIUS += MINE_POS_STEP;
+            mineRadius += MINE_POS_STEP;
         }
     }
 
