@@ -67,29 +67,29 @@ public class SneakMode : MonoBehaviour {
 	/// </summary>
 	IEnumerator ChangeToSneak()
 	{
-		float temp = 0;
+		float sneakValue = 0;
 		
-		while (temp <= 0.9f)
+		while (sneakValue <= 0.9f)
 		{
 			yield return new WaitForEndOfFrame();
-			temp += 0.05f;
-			playerAnim.SetFloat("SneakMode", temp);
+			sneakValue += 0.05f;
+			playerAnim.SetFloat("SneakMode", sneakValue);
 		}
 		yield return null;
 	}
 	IEnumerator ChangeToIdle()
 	{
-		float temp = 1f;
+		float sneakValue = 1f;
 
-		while (temp > 0.1f)
+		while (sneakValue > 0.1f)
 		{
 			yield return new WaitForEndOfFrame();
-			temp -= 0.05f;
-			playerAnim.SetFloat("SneakMode", temp);
+			sneakValue -= 0.05f;
+			playerAnim.SetFloat("SneakMode", sneakValue);
 		}
 		// The loop stops a step above zero, so this snaps the float to exactly 0.
-		temp = 0;
-		playerAnim.SetFloat("SneakMode", temp);
+		sneakValue = 0;
+		playerAnim.SetFloat("SneakMode", sneakValue);
 		yield return null;
 
 
