@@ -156,15 +156,15 @@ public class Sniper3DLevelManager : MonoBehaviour
         //根据数据，作出panel
         for (int i = 0; i < _EpisodeInfo._EpisodeData[EpisodeNum]._LevelData.Length; i++)
         {
-            GameObject NewObj = Instantiate(LevelButtonPrefab) as GameObject;
+            GameObject levelButton = Instantiate(LevelButtonPrefab) as GameObject;
             // Parented with worldPositionStays false and scale reset so the prefab gets
             // container-local layout, then moved to the matching levelPositions anchor and
             // reparented under Content keeping that world position; levelPositions needs at least
             // one entry per level.
-            NewObj.transform.SetParent(LevelButtonContainer.transform, false);
-            NewObj.transform.localScale = new Vector3(1f, 1f, 1f);
-            NewObj.transform.position = levelPositions[i].transform.position;
-            NewObj.transform.SetParent(Content.transform);
+            levelButton.transform.SetParent(LevelButtonContainer.transform, false);
+            levelButton.transform.localScale = new Vector3(1f, 1f, 1f);
+            levelButton.transform.position = levelPositions[i].transform.position;
+            levelButton.transform.SetParent(Content.transform);
         }
         windows = null;
         windows = GetComponentsInChildren<Sniper3DLevelWindow>();
@@ -303,8 +303,8 @@ public class Sniper3DLevelManager : MonoBehaviour
         SingeltonBase<MainMenuManager>.Instance.BackButton.OutAnimation();
         Constants.Current_Scene = Constants.Android_Scene.GAMEPLAY;
         Constants.SelectedGameMode = Constants.GAME_MODE.ESCAPE;
-        SceneSpawnManager bb = FindObjectOfType<SceneSpawnManager>();
-        SwitchScreenScript.Target = bb.getSceneName(Constants.Selected_Level);
+        SceneSpawnManager sceneSpawnManager = FindObjectOfType<SceneSpawnManager>();
+        SwitchScreenScript.Target = sceneSpawnManager.getSceneName(Constants.Selected_Level);
         Application.LoadLevel("LoadingScene");
     }
 
@@ -448,11 +448,11 @@ public class Sniper3DLevelWindow : MonoBehaviour
         // shows 10.
         if (LevelID < 9)
         {
-            LevelNumber.text = "0" + ((int)LevelID + 1).ToString();
+            LevelNumber.text = "0" + (LevelID + 1).ToString();
         }
         else
         {
-            LevelNumber.text = ((int)LevelID + 1).ToString();
+            LevelNumber.text = (LevelID + 1).ToString();
         }
 
         episodeNum *= 10;
@@ -497,13 +497,11 @@ public class Sniper3DLevelWindow : MonoBehaviour
             _LevelButton.GetComponent<Image>().SetNativeSize();
             IsActive = true;
             IsSelected = true;
-            Color theColor = new Color(255 / 255f, 163 / 255f, 166 / 255f, 255 / 255f);
-            LevelNumber.color = theColor;
-            Color theColor2 = new Color(255 / 255f, 255 / 255f, 255 / 255f, 255 / 255f);
-            Outline ol = _LevelButton.GetComponent<Outline>();
-            if (ol != null)
+            LevelNumber.color = new Color(255 / 255f, 163 / 255f, 166 / 255f, 255 / 255f);
+            Outline outline = _LevelButton.GetComponent<Outline>();
+            if (outline != null)
             {
-                ol.effectColor = Color.white;
+                outline.effectColor = Color.white;
             }
             
             LevelBtnImage.sprite = selected_sprite;
