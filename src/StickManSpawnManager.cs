@@ -364,9 +364,9 @@ public class StickManSpawnManager : MonoBehaviour
 															
 			}
 			if (def.DiamondPosition != null) {
-				GameObject DiamondPos = Instantiate (Diamond) as GameObject;
-				DiamondPos.transform.position = def.DiamondPosition.position + new Vector3 (0, 1.2f, 0);
-				DiamondPos.transform.rotation = def.DiamondPosition.rotation;
+				GameObject diamond = Instantiate (Diamond) as GameObject;
+				diamond.transform.position = def.DiamondPosition.position + new Vector3 (0, 1.2f, 0);
+				diamond.transform.rotation = def.DiamondPosition.rotation;
 			}
 		}
 	}
@@ -421,8 +421,8 @@ public class StickManSpawnManager : MonoBehaviour
 	void setCCTVCameras ()
 	{
 		if (def.CameraPositions != null && CCTVCamera != null) {
-			foreach (Transform Camera in def.CameraPositions) {
-				Instantiate (CCTVCamera, Camera.position, Camera.rotation);
+			foreach (Transform cameraPosition in def.CameraPositions) {
+				Instantiate (CCTVCamera, cameraPosition.position, cameraPosition.rotation);
 			}
 		}
 	}
@@ -430,8 +430,8 @@ public class StickManSpawnManager : MonoBehaviour
 	void setSnipers ()
 	{
 		if (def.SniperPositions != null && Sniper != null) {
-			foreach (Transform Camera in def.SniperPositions) {
-				Instantiate (Sniper, Camera.position, Camera.rotation);
+			foreach (Transform sniperPosition in def.SniperPositions) {
+				Instantiate (Sniper, sniperPosition.position, sniperPosition.rotation);
 			}
 		}
 	}
@@ -439,8 +439,8 @@ public class StickManSpawnManager : MonoBehaviour
 	void setSearchLights ()
 	{
 		if (def.SearchLightPositions != null && SearchLight != null) {
-			foreach (Transform Camera in def.SearchLightPositions) {
-				Instantiate (SearchLight, Camera.position, Camera.rotation);
+			foreach (Transform lightPosition in def.SearchLightPositions) {
+				Instantiate (SearchLight, lightPosition.position, lightPosition.rotation);
 			}
 		}
 	}
@@ -450,7 +450,7 @@ public class StickManSpawnManager : MonoBehaviour
 		if (def.FencePositions != null) {
 			for (int i = 0; i < def.FencePositions.Length; i++) {
 
-				GameObject Fence = Instantiate ((Object)SimpleFence, 
+				GameObject Fence = Instantiate (SimpleFence, 
 					                   def.FencePositions [i].transform.position, 
 					                   def.FencePositions [i].transform.rotation) as GameObject;
 				Fence.transform.localScale = new Vector3 (def.FencePositions [i].transform.localScale.x,
@@ -467,7 +467,7 @@ public class StickManSpawnManager : MonoBehaviour
 	{
 		if (def.SpiderWebPositions != null) {
 			for (int i = 0; i < def.SpiderWebPositions.Length; i++) {
-				GameObject web = Instantiate ((Object)SpiderWeb, def.SpiderWebPositions [i].transform.position, def.SpiderWebPositions [i].transform.rotation) as GameObject;
+				GameObject web = Instantiate (SpiderWeb, def.SpiderWebPositions [i].transform.position, def.SpiderWebPositions [i].transform.rotation) as GameObject;
 				if (def.SpiderWebPositions [i].GetComponent<DoneLaserBlinking> () != null) {
 
 					web.transform.localScale = new Vector3 (def.SpiderWebPositions [i].transform.localScale.x,
@@ -489,7 +489,7 @@ public class StickManSpawnManager : MonoBehaviour
 		if (def.LaserPositions != null) {
 			for (int i = 0; i < def.LaserPositions.Length; i++) {
 
-				GameObject Fence = Instantiate ((Object)LaserFence, def.LaserPositions [i].transform.position, def.LaserPositions [i].transform.rotation) as GameObject;
+				GameObject Fence = Instantiate (LaserFence, def.LaserPositions [i].transform.position, def.LaserPositions [i].transform.rotation) as GameObject;
 
 				if (def.LaserPositions [i].GetComponent<DoneLaserBlinking> () != null) {
 
@@ -512,7 +512,7 @@ public class StickManSpawnManager : MonoBehaviour
 		if (def.InvisibleLaserPositions != null) {
 			for (int i = 0; i < def.InvisibleLaserPositions.Length; i++) {
 
-				GameObject Fence = Instantiate ((Object)InvisibleLaserFence, def.InvisibleLaserPositions [i].position, 
+				GameObject Fence = Instantiate (InvisibleLaserFence, def.InvisibleLaserPositions [i].position, 
 					                   def.InvisibleLaserPositions [i].rotation) as GameObject;
 
 				Fence.transform.localScale = new Vector3 (def.InvisibleLaserPositions [i].localScale.x,
@@ -615,9 +615,9 @@ public class StickManSpawnManager : MonoBehaviour
 				alert.shouldReportGuard = def.positions [i].canReportToGuards;
 				alert.targetCellposition = def.positions [i].targetCellposition;
 			}
-			AIController tempAIEnable = enemy.GetComponent<AIController> ();
-			if (tempAIEnable != null) {
-				tempAIEnable.ActivateAfter = def.positions [i].ActivateAfter;
+			AIController aiController = enemy.GetComponent<AIController> ();
+			if (aiController != null) {
+				aiController.ActivateAfter = def.positions [i].ActivateAfter;
 			}
 
 			if (def.positions [i].type == LevelPositionData.PositionType.STANDINGANGRY) {
@@ -637,7 +637,7 @@ public class StickManSpawnManager : MonoBehaviour
 
 			if (def.LevelFailOnPlayerDetection) {
 
-				tempAIEnable.OnPlayerDetectedLevelFail = true;
+				aiController.OnPlayerDetectedLevelFail = true;
 			}
 			enemyObjects.Add (enemy);
 		}
@@ -790,7 +790,7 @@ public class StickManSpawnManager : MonoBehaviour
 			enemy.GetComponent<AIController> ().enabled = enemy.GetComponent<AIController> ().isEnabled = true;
 		}
 		for (int i=0; i<enemyObjects.Count; i++) {
-			GameObject enemyObj = enemyObjects [i] as GameObject;
+			GameObject enemyObj = enemyObjects [i];
 			AIController aic = enemyObj.GetComponent<AIController> ();
 			if (aic) {
 				aic.ActivateAfter = def.positions [i].ActivateAfter;
@@ -800,10 +800,10 @@ public class StickManSpawnManager : MonoBehaviour
 					aic.lineofsight.SetActive (false);
 				}
 			}
-			EnemyDefualtAnimation temp = enemyObj.GetComponent<EnemyDefualtAnimation> ();
+			EnemyDefualtAnimation enemyAnimation = enemyObj.GetComponent<EnemyDefualtAnimation> ();
 
-			if (temp) {
-				temp.setAnimation ();
+			if (enemyAnimation) {
+				enemyAnimation.setAnimation ();
 			}
 
 		}
