@@ -192,21 +192,21 @@ public class StickManEscape : MonoBehaviour
 
     public IEnumerator WinCamera()
     {
-        var actualCamera = GameObject.FindGameObjectWithTag("CameraPivot");
+        var cameraPivot = GameObject.FindGameObjectWithTag("CameraPivot");
 
         yield return new WaitForEndOfFrame();
 
         while (isWinCam)
         {
-            Vector3 newRot = actualCamera.transform.eulerAngles;
+            Vector3 newRot = cameraPivot.transform.eulerAngles;
             newRot = new Vector3(newRot.x, Mathf.LerpAngle(newRot.y, 180, Time.deltaTime), newRot.z);
-            actualCamera.transform.eulerAngles = newRot;
+            cameraPivot.transform.eulerAngles = newRot;
 
-            var euler = actualCamera.transform.eulerAngles;
+            var euler = cameraPivot.transform.eulerAngles;
 
             if (euler.y >= 179)
             {
-                if (actualCamera.transform.eulerAngles.y <= 181)
+                if (cameraPivot.transform.eulerAngles.y <= 181)
                 {
                     isWinCam = false;
                 }
