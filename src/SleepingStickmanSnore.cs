@@ -20,8 +20,7 @@ public class SleepingStickmanSnore : MonoBehaviour {
 
 	public void StartSnore()
 	{
-		int x = UnityEngine.Random.Range (0, 10);
-        if (x < 5)
+        if (UnityEngine.Random.Range (0, 10) < 5)
             StartCoroutine(PlaySnore());
 	}
 
@@ -30,12 +29,10 @@ public class SleepingStickmanSnore : MonoBehaviour {
        
         while (true)
         {
-            float TimeDef=Random.Range(0.5f, 1.5f);
-            yield return new WaitForSeconds(TimeDef);
+            yield return new WaitForSeconds(Random.Range(0.5f, 1.5f));
            
             audioSource.Play();
-            float TimeDel=Random.Range(0.5f, 1.0f);
-            yield return new WaitForSeconds(audioSource.clip.length+TimeDel);
+            yield return new WaitForSeconds(audioSource.clip.length+Random.Range(0.5f, 1.0f));
 
         }
     }
