@@ -21,8 +21,7 @@ public class PrincipleBasketOnHead : MonoBehaviour {
            while(true)
            {
                helpSFX.Play();
-               float TimeDel=Random.Range(0.9f, 1.9f);
-               yield return new WaitForSeconds(helpSFX.clip.length+TimeDel);
+               yield return new WaitForSeconds(helpSFX.clip.length+Random.Range(0.9f, 1.9f));
 
            }
 
