@@ -21,8 +21,7 @@ public class PoolHandler : MonoBehaviour {
 
 
 	public FireEffectParticleScript getFireEffect(Vector3 position){
-		FireEffectParticleScript fire = ObjectPool.Spawn<FireEffectParticleScript> (fireEffectPrefab, position);
-		return fire;
+		return ObjectPool.Spawn<FireEffectParticleScript> (fireEffectPrefab, position);
 	}
 
 	public void showSplat (Vector3 pos) {
@@ -31,8 +30,8 @@ public class PoolHandler : MonoBehaviour {
 	}
 
 	public void spawnShell(Vector3 pos) {
-		DestroyBullet dba = ObjectPool.Spawn<DestroyBullet>(bulletPrefab, pos);
-		dba.playAnim ();
+		DestroyBullet shell = ObjectPool.Spawn<DestroyBullet>(bulletPrefab, pos);
+		shell.playAnim ();
 	}
 
 	public void spawnFireEffect(Vector3 pos, Vector3 angle, int matId) {
