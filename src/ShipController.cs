@@ -60,8 +60,7 @@ public class ShipController : MonoBehaviour {
 	}
 
 	public void followTurret(){
-		var localRotation = transform.rotation;
-		float heading = localRotation.eulerAngles.y;
+		float heading = transform.rotation.eulerAngles.y;
 		heading = (heading + 360) % 360;
 		float turret = toFollow.transform.rotation.eulerAngles.y;
 		turret = (turret + 360) % 360;
