@@ -39,7 +39,7 @@ public class SnowFallRandomize : MonoBehaviour {
         yield return new WaitForSeconds(5.0f);
 
         // generate a random number between two numbers
-        float range = Random.Range(50, 71);
+        float rate = Random.Range(50, 71);
         // The Random.Range call above uses the int overload, so the rate is a whole number from 50
         // to 70. This float overload includes both ends, 0.05 to 0.20.
         float size = Random.Range(0.05f, 0.20f);
@@ -48,7 +48,7 @@ public class SnowFallRandomize : MonoBehaviour {
         snow.startSize = size;
         // startSize and emissionRate are the older ParticleSystem shortcuts, and a new start size
         // applies only to particles emitted afterwards.
-        snow.emissionRate = range;
+        snow.emissionRate = rate;
 
         // call the coroutine again
         StartCoroutine(RandomizeSnow());
@@ -64,10 +64,10 @@ public class SnowFallRandomize : MonoBehaviour {
         yield return new WaitForSeconds(5.0f);
 
         // generate a random number between two numbers
-        float range = Random.Range(1, 8);
+        float rate = Random.Range(1, 8);
 
         // apply the random value to the fog particles
-        fog.emissionRate = range;
+        fog.emissionRate = rate;
 
         // call the coroutine again
         StartCoroutine(RandomizeFog());
