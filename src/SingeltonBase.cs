@@ -14,9 +14,9 @@ public class SingeltonBase<T> : MonoBehaviour where T : Component
 
                 if (_instance == null)
                 {
-                    GameObject obj = new GameObject();
-                    obj.hideFlags = HideFlags.HideAndDontSave;
-                    _instance = obj.AddComponent(typeof(T)) as T;
+                    GameObject instanceObject = new GameObject();
+                    instanceObject.hideFlags = HideFlags.HideAndDontSave;
+                    _instance = instanceObject.AddComponent(typeof(T)) as T;
 
                 }
             }
