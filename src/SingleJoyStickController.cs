@@ -106,7 +106,7 @@ public class SingleJoyStickController : MonoBehaviour {
 	{
 		Tank.ControlChanged(DragVector);
 
-		if (lastDragY == DragVector.y && lastDragY < touchForce && lastDragY > -0.1f) {
+		if (lastDragY == DragVector.y && lastDragY < touchForce && lastDragY > -touchForce) {
 			soundManager.Stop (Tank3DSoundManager.Sound.TankMove);
 		} else {
 			soundManager.Play (Tank3DSoundManager.Sound.TankMove);
