@@ -496,16 +496,16 @@ public class MainMenu : MonoBehaviour
 
     void OnEnergyRefillPressed()
     {
-        if (PreferenceManager.getPlayerCash() >= 23 && EnergyManager.EnergyPercentage < 1)
+        if (PreferenceManager.getPlayerCash() >= Constants.ENERGY_REFILL_COST && EnergyManager.EnergyPercentage < 1)
         {
             EnergyManager.FillEnergy();
-            PreferenceManager.decrementPlayerCash(23);
+            PreferenceManager.decrementPlayerCash(Constants.ENERGY_REFILL_COST);
             reloadCash();
             OnEnergyRefillCanceled();
             Methods.playSound(energyRefillSound);
             mEnergyBar.updateBar(EnergyManager.EnergyValue);
         }
-        else if (PreferenceManager.getPlayerCash() < 23)
+        else if (PreferenceManager.getPlayerCash() < Constants.ENERGY_REFILL_COST)
         {
             StorePrefab.GetComponent<NewStoreScript>().ShowInAppPanel(true);
             OnEnergyRefillCanceled();
