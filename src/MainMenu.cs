@@ -182,7 +182,7 @@ public class MainMenu : MonoBehaviour
     {
         hideTapdaqAd();
         StorePrefab.GetComponent<NewStoreScript>().refreshItems();
-        int i = PreferenceManager.getItemEquipped();
+        int equippedItem = PreferenceManager.getItemEquipped();
 
         currentView = View.STORE;
 
