@@ -90,9 +90,9 @@ public class MainMenu : MonoBehaviour
 
     public static bool IsTutorialAllowed = false;
 
-    public void SetIgnoreInput(bool flag)
+    public void SetIgnoreInput(bool ignore)
     {
-        ignoreInput = flag;
+        ignoreInput = ignore;
     }
 
     void setDefaultLevels()

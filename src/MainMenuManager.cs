@@ -73,9 +73,9 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
     private string LevelsType;
     private int SelectedEpisode;
   
-	public void SetIgnoreInput(bool flag)
+	public void SetIgnoreInput(bool ignore)
 	{
-		ignoreInput = flag;
+		ignoreInput = ignore;
 	}
 
 	void Start()
