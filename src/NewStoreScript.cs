@@ -86,7 +86,7 @@ public class NewStoreScript : MonoBehaviour {
 	private void UpdateGunsStats(int index)
 	{
 		StabilityBar.fillAmount = (float)gundata.GunDataList[index].GunStability / (float)gundata.GunDataList[index].maxGunStability;
-		ZoomBar.fillAmount = (float)gundata.GunDataList[index].GunZoom / (float)gundata.GunDataList[index].maxGunZoom;
+		ZoomBar.fillAmount = gundata.GunDataList[index].GunZoom / (float)gundata.GunDataList[index].maxGunZoom;
 		DamageBar.fillAmount = (float)gundata.GunDataList[index].GunDamage / (float)gundata.GunDataList[index].maxGunDamage;
 		ClipSizeBar.fillAmount = (float)gundata.GunDataList[index].GunClipSize / (float)gundata.GunDataList[index].maxGunClipSize;
 
@@ -143,12 +143,12 @@ public class NewStoreScript : MonoBehaviour {
 	}
 	private float StepCountStability() {
 		int gunID = DelayedGunId;
-		float steps = (float)(STATCONSTANTS.GunMaxStability[gunID] - STATCONSTANTS.GunMinStability[gunID]) / 10.0f;
+		float steps = (STATCONSTANTS.GunMaxStability[gunID] - STATCONSTANTS.GunMinStability[gunID]) / 10.0f;
 		return steps;
 	}
 	private float StepCountZoom() {
 		int gunID = DelayedGunId;
-		float steps = (float)(STATCONSTANTS.GunMaxZoom[gunID] - STATCONSTANTS.GunMinZoom[gunID]) / 10.0f;
+		float steps = (STATCONSTANTS.GunMaxZoom[gunID] - STATCONSTANTS.GunMinZoom[gunID]) / 10.0f;
 		return steps;
 	}
 	private int StepCountClipSize() {
@@ -352,9 +352,9 @@ public class NewStoreScript : MonoBehaviour {
 	private string getGunSelectGAEventString() {
 		bool cashBought = STATCONSTANTS.gunPurchasePriceType[gunMoveCounter] == 2;
 		if(cashBought) {
-			return "GoldGun"+(int)gundata.GunDataList[gunMoveCounter].price;
+			return "GoldGun"+gundata.GunDataList[gunMoveCounter].price;
 		} else {
-			return "CashGun"+(int)gundata.GunDataList[gunMoveCounter].price;
+			return "CashGun"+gundata.GunDataList[gunMoveCounter].price;
 		}
 	}
 	public void OnBuyGun() {
