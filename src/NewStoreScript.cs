@@ -489,11 +489,11 @@ public class NewStoreScript : MonoBehaviour {
 
 	public void updateCashCoin()
 	{
-		int c= Constants.getPlayerCoins();
-		int ca= Constants.getPlayerCash();
-		if(c<0)
+		int coins= Constants.getPlayerCoins();
+		int cash= Constants.getPlayerCash();
+		if(coins<0)
 			Constants.setPlayerCoins(0);
-		if(ca<0)
+		if(cash<0)
 			Constants.setPlayerCash(0);
 		Constants.AnimateText(this, txtPlayerCoins, Convert.ToInt32(txtPlayerCoins.text), Constants.getPlayerCoins(), 1.0f);
 		Constants.AnimateText(this, txtPlayerCash, Convert.ToInt32(txtPlayerCash.text), Constants.getPlayerCash(), 1.0f);
