@@ -52,8 +52,7 @@ public void refreshLevels()
         {
             if (i < 10)
             {
-                var root = levels[i].gameObject;
-                root.SetActive(true);
+                levels[i].gameObject.SetActive(true);
             }
             else
             {
