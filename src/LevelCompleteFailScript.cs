@@ -107,7 +107,7 @@ public class LevelCompleteFailScript : MonoBehaviour {
 	}
 
 	private void setValues() {
-		spawnManager = (EnemySpawnManager)GameObject.FindGameObjectWithTag("SpawnManager").GetComponent< EnemySpawnManager>();
+		spawnManager = GameObject.FindGameObjectWithTag("SpawnManager").GetComponent< EnemySpawnManager>();
 		int cash = 0;
 		int coins = 0;
 		CashText.text = cash.ToString ();
@@ -167,8 +167,7 @@ public class LevelCompleteFailScript : MonoBehaviour {
         
 		Constants.Current_Scene = Constants.Android_Scene.LOADING;
 
-		var spawnManager = FindObjectOfType<SceneSpawnManager>();
-		SwitchScreenScript.Target = spawnManager.getSceneName(Constants.Selected_Level);
+		SwitchScreenScript.Target = FindObjectOfType<SceneSpawnManager>().getSceneName(Constants.Selected_Level);
 		Application.LoadLevel("LoadingScene");
 	}
 
