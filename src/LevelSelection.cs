@@ -71,8 +71,7 @@ public class LevelSelection : MonoBehaviour {
 		if (Constants.LevelSwitchFromMenu) {
 			// From Menu so Do background loading
 			Constants.Current_Scene = Constants.Android_Scene.LOADING;
-			var spawnManager = FindObjectOfType<SceneSpawnManager>();
-			SwitchScreenScript.Target = spawnManager.getSceneName(Constants.Selected_Level);
+			SwitchScreenScript.Target = FindObjectOfType<SceneSpawnManager>().getSceneName(Constants.Selected_Level);
 			Application.LoadLevel ("LoadingScene");
 		} else {
 			LeanTween.moveLocalY (gameObject, 270.4f, tweenTime).setEase (LeanTweenType.easeOutBack);
