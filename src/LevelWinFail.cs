@@ -346,7 +346,7 @@ public class LevelWinFail : MonoBehaviour {
 			}
 
 			reward = cashToGive;
-			Constants.Level_XP = (int)((float)reward * .005f);
+			Constants.Level_XP = (int)(reward * .005f);
 		} else {
 			//@@@@@@@@@@@@@@@@@@@@@ WIN SCENE @@@@@@@@@@@@@@@@@@@@@@//
 
