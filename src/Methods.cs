@@ -233,8 +233,7 @@ public class Methods {
 			
 			for(int k =0 ; k < allCombs.Count;k++)
 			{
-				string xx = allCombs[k]+cdata[i];
-				newCombs.Add(xx);
+				newCombs.Add(allCombs[k]+cdata[i]);
 				}
 			
 			allCombs.AddRange(newCombs);
@@ -278,8 +277,7 @@ public class Methods {
 	
 	public static LevelData loadAndGetLevelData (int epi, int lvl)
 	{
-		var objj = Resources.Load ("GWLevelFiles/EP" + epi + "LVL" + lvl) as LevelData;
-		return objj;
+		return Resources.Load ("GWLevelFiles/EP" + epi + "LVL" + lvl) as LevelData;
 	}
 	
 }
