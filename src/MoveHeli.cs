@@ -47,7 +47,7 @@ public class MoveHeli : MonoBehaviour {
         // radius of 65 at height 25.
         if (angle < 320)
         {
-            rad = angle * 0.017453292f;
+            rad = angle * Mathf.Deg2Rad;
 
             mpX = (origin.transform.position.x + (65 * Mathf.Cos(rad)));
             mpZ = (origin.transform.position.z + (65 * Mathf.Sin(rad)));
