@@ -92,7 +92,7 @@ public class PlayerEscape : MonoBehaviour {
 			
 			playSound(ComputerOffSound);
 			
-			GameObject Effect  = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,
+			GameObject Effect  = Instantiate(HolyEffect,new Vector3(collision.transform.position.x,
 			                                                              collision.transform.position.y+.5f,collision.transform.position.z), Quaternion.identity);			
 			PasswordPanel.MoveToPostion(0,false,0);
 			ComputerLight.SetActive(false);
@@ -102,7 +102,7 @@ public class PlayerEscape : MonoBehaviour {
 		if(collision.gameObject.tag.Equals("initialCheckPoint")){
 			collision.gameObject.SetActive(false);
 			if(!Constants.CCTVFirstLevel && !Constants.FirstLaserLevel){
-			GameObject Effect  = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,
+			GameObject Effect  = Instantiate(HolyEffect,new Vector3(collision.transform.position.x,
 			                                                              collision.transform.position.y+.5f,collision.transform.position.z), Quaternion.identity);
 			}
 			Constants.initalReached  = true;
@@ -215,7 +215,7 @@ public class PlayerEscape : MonoBehaviour {
 			keyicon.SetActive(true);
 			Constants.NoOfKeys++;
 			collision.gameObject.SetActive(false);
-			GameObject Effect  = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,
+			GameObject Effect  = Instantiate(HolyEffect,new Vector3(collision.transform.position.x,
 			                                                              collision.transform.position.y+.5f,collision.transform.position.z), Quaternion.identity);
 		}
 		
@@ -226,7 +226,7 @@ public class PlayerEscape : MonoBehaviour {
 			Constants.NoOfTimeBombs++;
 			Gernadeicon.SetActive(true);
 			collision.gameObject.SetActive(false);
-			GameObject Effect  = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,
+			GameObject Effect  = Instantiate(HolyEffect,new Vector3(collision.transform.position.x,
 			                                                              collision.transform.position.y+.5f,collision.transform.position.z), Quaternion.identity);
 		}
 		
@@ -237,7 +237,7 @@ public class PlayerEscape : MonoBehaviour {
 			
 			GasCylinderIcon.SetActive(true);
 			Constants.NoOfGasCylinders++;
-			GameObject Effect  = (GameObject)Instantiate(HolyEffect,new Vector3(collision.transform.position.x,
+			GameObject Effect  = Instantiate(HolyEffect,new Vector3(collision.transform.position.x,
 			                                                               collision.transform.position.y+.5f,collision.transform.position.z), Quaternion.identity);
 			collision.gameObject.SetActive(false);
 		}
