@@ -21,7 +21,7 @@ public class level1doorcut : MonoBehaviour {
 	}
 	void OnCollisionEnter(Collision col){
 					if (col.collider.gameObject.tag == Constants.TANK3D_TAG_File) {
-							GameObject clone = Instantiate (Effect) as GameObject;
+							GameObject clone = Instantiate (Effect);
 							clone.transform.position = col.contacts [0].point;
 							if (!is_sound_played) {
 									FileCutSound.Play ();
