@@ -12,7 +12,7 @@ public class medalsBar : FillerBar {
 	}
 	void OnEnable()
 	{
-		float cash = (float)PreferenceManager.getPlayerCash ();
+		float cash = PreferenceManager.getPlayerCash ();
 		updateBar (cash);
 	}
 	void OnDisable(){
