@@ -45,20 +45,20 @@ public class EnemyController : MonoBehaviour {
     public void enableCollider()
     {
         // GetComponents covers only colliders on this object, not on its children.
-        Collider[] c = GetComponents<Collider>();
+        Collider[] colliders = GetComponents<Collider>();
 
-        foreach(Collider temp in c)
+        foreach(Collider collider in colliders)
         {
-            temp.enabled = true;
+            collider.enabled = true;
         }
     }
     public void disableCollider()
     {
-        Collider[] c = GetComponents<Collider>();
+        Collider[] colliders = GetComponents<Collider>();
 
-        foreach (Collider temp in c)
+        foreach (Collider collider in colliders)
         {
-            temp.enabled = false;
+            collider.enabled = false;
         }
     }
 }
