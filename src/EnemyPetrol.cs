@@ -36,13 +36,13 @@ public class EnemyPetrol : MonoBehaviour
         destPoint = (destPoint + 1) % points.Length;
     }
 
-    bool flag = true;
+    bool canTurn = true;
     void Update()
     {
         if (shouldStop)
             return;
 
-        if (points.Length > 0 && flag && agent)
+        if (points.Length > 0 && canTurn && agent)
         {
             if (agent.enabled && agent.remainingDistance < 1.5f)
             {
@@ -56,12 +56,12 @@ public class EnemyPetrol : MonoBehaviour
 
     IEnumerator turn()
     {
-        flag = false;
+        canTurn = false;
         yield return new WaitForSeconds(turningStay);
         GotoNextPoint();
         Anim.SetFloat("Translate", movementSpeed / 2);
         yield return new WaitForSeconds(1.0f);
-        flag = true;
+        canTurn = true;
     }
 
     public void CallOnTriggerEnter(Collider other)
