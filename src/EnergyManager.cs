@@ -16,10 +16,10 @@ public class EnergyManager : MonoBehaviour {
 	private bool isReady=false;
 	private bool waitingForSync = true;
 
-	private static event Action<float> cid;
+	private static event Action<float> energyUpdated;
 	public static event Action<float> onEnergyUpdate {
-		add {cid += value;}
-		remove {cid -= value;}
+		add {energyUpdated += value;}
+		remove {energyUpdated -= value;}
 	}
 
 	public static float EnergyValue{ //Actual Energy
@@ -97,8 +97,8 @@ public class EnergyManager : MonoBehaviour {
 			waitingForSync = true;
 		}
 		energyValue = secondsPlayed / maxSecToRefillEnergy;
-		if(cid != null){
-			cid(energyValue);
+		if(energyUpdated != null){
+			energyUpdated(energyValue);
 		}
 	}
 
@@ -190,8 +190,8 @@ public class EnergyManager : MonoBehaviour {
 	public static void SetEnergyValues(float curE)
 	{
 		instance.SetEnergyLocal(curE);
-		if(cid != null){
-			cid(energyValue);
+		if(energyUpdated != null){
+			energyUpdated(energyValue);
 		}
 	}
 
