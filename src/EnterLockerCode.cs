@@ -12,10 +12,10 @@ using System;
 
 public class EnterLockerCode : MonoBehaviour
 {
-    int originalCode;
+    int enteredCode;
     int enterNum = 0;
     public Text[] enterCode; //hold the 4 number for the logical decision
-    string codeTemp;
+    string enteredDigits;
 
     public Image status;
     public Sprite correctStatus;
@@ -41,13 +41,13 @@ public class EnterLockerCode : MonoBehaviour
 
     public void EnterCode(string number)
     {
-        if (enterNum == 0 && codeTemp != null) return; // a wrong code is still blinking
+        if (enterNum == 0 && enteredDigits != null) return; // a wrong code is still blinking
         enterCode[enterNum].text = number;
         enterNum++;
-        codeTemp += number;
+        enteredDigits += number;
         // Leading zeros are lost in the parse, so the presses 0, 4, 2, 7 give 427, and only a
         // doorCode of 427 matches.
-        originalCode = System.Convert.ToInt32(codeTemp);
+        enteredCode = System.Convert.ToInt32(enteredDigits);
         CheckCode();
     }
 
@@ -57,7 +57,7 @@ public class EnterLockerCode : MonoBehaviour
         enterNum = 0;
         // Clearing the string makes the next entry start fresh instead of appending to the old
         // digits.
-        codeTemp = null;
+        enteredDigits = null;
         for (int i=0; i < 4; i++)
         {
             enterCode[i].text = "0";
@@ -68,7 +68,7 @@ public class EnterLockerCode : MonoBehaviour
     {
         if (enterNum == 4)
         {
-            if (originalCode == Constants.doorCode)
+            if (enteredCode == Constants.doorCode)
             {
                 rightCode.Play();
                 status.sprite = correctStatus;
@@ -131,7 +131,7 @@ public class EnterLockerCode : MonoBehaviour
             enterCode[i].text = "0";
         }
         enterNum = 0;
-        codeTemp = null;
+        enteredDigits = null;
 
         // The tries count is kept in the on-screen text and read back each time. From 3 it drops
         // to 2, but at 1 it stays at 1.
