@@ -15,7 +15,7 @@ public class ConverBeltGift : MonoBehaviour {
 	public Renderer rend;
 	public float scrollSpeed = -0.5f;
 	private float distance;
-	private float distance2;
+	private float distanceToTargetDown;
 	private GameObject rePositionObj;
 
 	// Use this for initialization
@@ -42,8 +42,8 @@ public class ConverBeltGift : MonoBehaviour {
 		yield return new WaitForEndOfFrame();
 		for (int i = 0; i < defaultGifts.Length; i++) {
             distance = Vector3.Distance(defaultGifts[i].transform.position, giftTarget.transform.position);
-            distance2 = Vector3.Distance(defaultGifts[i].transform.position, giftTargetDown.transform.position);
-            if (distance2 < 0.2f)
+            distanceToTargetDown = Vector3.Distance(defaultGifts[i].transform.position, giftTargetDown.transform.position);
+            if (distanceToTargetDown < 0.2f)
             {
                 defaultGifts[i].transform.position = rePosition.transform.position;
             }
