@@ -26,7 +26,7 @@ public class DragonsContractController : MonoBehaviour
 
 
 
-        int spawnedDragons = 0;
+        int totalValue = 0;
         int initialAmount = 0;
         for (int selectedPrefab = 0; selectedPrefab <= maxTypesThisLevel; selectedPrefab++)
         {
@@ -39,15 +39,15 @@ public class DragonsContractController : MonoBehaviour
                     continue;
                 dragons[selectedType].prefabs[i].SetActive(true);
                 initialAmount++;
-                spawnedDragons += (int)dragons[selectedType].value;
+                totalValue += (int)dragons[selectedType].value;
             }
         }
 
         print("Total Spawned " + initialAmount);
         controller.TotalDragonCount = initialAmount;
         Constants.Level_Message = "Kill " + initialAmount + " Dragons.";
-        Constants.CashReward = spawnedDragons;
-        Constants.Level_XP = (int)(spawnedDragons * 0.005f);
+        Constants.CashReward = totalValue;
+        Constants.Level_XP = (int)(totalValue * 0.005f);
     }
 
 
