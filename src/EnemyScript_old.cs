@@ -35,7 +35,7 @@ public class EnemyScript_old : MonoBehaviour {
     private bool isAlive;
 
     private Transform targetTransform;
-    private NavMeshAgent self;
+    private NavMeshAgent agent;
 
     private float distance;
     private RaycastHit hit;
@@ -68,10 +68,10 @@ public class EnemyScript_old : MonoBehaviour {
     public void onSpawn(EnemyDO pData, Transform exitTransform){
         Constants.totalSpawn++;
         myData.copyValues(pData);
-        if (self == null)
+        if (agent == null)
         {
             
-            self = this.gameObject.GetComponent<NavMeshAgent>();
+            agent = this.gameObject.GetComponent<NavMeshAgent>();
 
             target = GameObject.FindGameObjectWithTag("Player");
             targetTransform = target.transform;
@@ -85,9 +85,9 @@ public class EnemyScript_old : MonoBehaviour {
         }  
 
         MAX_HEALTH = myData.health;
-        if (self != null)
+        if (agent != null)
         {
-            self.speed = myData.moveSpeed;
+            agent.speed = myData.moveSpeed;
         }
         isAlive = true;
         isFiring = false;
@@ -106,13 +106,13 @@ public class EnemyScript_old : MonoBehaviour {
             {
                 case LevelData.MissionType.StandAndDeliver:
                     
-                    if (self != null) {
+                    if (agent != null) {
 
-                        self.enabled = true;
-                        self.stoppingDistance = 0;
+                        agent.enabled = true;
+                        agent.stoppingDistance = 0;
                         distanceOffset = Random.Range(MIN_RAND_STOP, MAX_RAND_STOP);
 
-                        self.SetDestination(targetTransform.position);
+                        agent.SetDestination(targetTransform.position);
                         StartCoroutine("SADmoveToTargetNavMesh");
                     }  
                     else{
@@ -124,11 +124,11 @@ public class EnemyScript_old : MonoBehaviour {
 
                     targetTransform = exitTransform;
 
-                    if (self != null)
+                    if (agent != null)
                     {
 
-                        self.enabled = true;
-                        self.stoppingDistance = 0;
+                        agent.enabled = true;
+                        agent.stoppingDistance = 0;
 
                         StartCoroutine("PABmoveToTargetNavMesh");
                     }
@@ -173,14 +173,14 @@ public class EnemyScript_old : MonoBehaviour {
                     {
                         if (!isFiring)
                         {
-                            self.Stop();
+                            agent.Stop();
                             
                             startFiring();
                         }
                     }
                     else
                     {
-                        self.destination = targetTransform.position;
+                        agent.destination = targetTransform.position;
                     }
 
                 }
@@ -194,9 +194,9 @@ public class EnemyScript_old : MonoBehaviour {
                     stopFiring();
 
 
-                    if (this.self != null)
+                    if (this.agent != null)
                     {
-                        self.Stop();
+                        agent.Stop();
                     }
 
 
@@ -221,8 +221,8 @@ public class EnemyScript_old : MonoBehaviour {
 
     // Make sure we got to the location (based on the agent settings)
     protected bool pathComplete() {
-        if (Vector3.Distance(self.destination, self.transform.position) <= self.stoppingDistance) {
-            if (self.hasPath || self.velocity.sqrMagnitude == 0f) {
+        if (Vector3.Distance(agent.destination, agent.transform.position) <= agent.stoppingDistance) {
+            if (agent.hasPath || agent.velocity.sqrMagnitude == 0f) {
                 return true;
             }
         }
@@ -282,7 +282,7 @@ public class EnemyScript_old : MonoBehaviour {
         {
             yield return new WaitForEndOfFrame();
 
-            self.destination = targetTransform.position;
+            agent.destination = targetTransform.position;
 
             if( distanceOld <= EXIT_DISTANCE_OFFSET)
             {
@@ -298,7 +298,7 @@ public class EnemyScript_old : MonoBehaviour {
         }
 
 
-        self.Stop();
+        agent.Stop();
 
         if (animScript != null)
         {
@@ -343,9 +343,9 @@ public class EnemyScript_old : MonoBehaviour {
 
     void stopFiring(){
 
-        if (this.self != null)
+        if (this.agent != null)
         {
-            self.Stop();
+            agent.Stop();
         }
         
 
@@ -383,9 +383,9 @@ public class EnemyScript_old : MonoBehaviour {
        
 
         if( myData.health > 0 ){
-            float p = myData.health / MAX_HEALTH;
-            Vector3 temp = healthBar.transform.localScale;
-            healthBar.transform.localScale = new Vector3(p, temp.y, temp.z);
+            float healthFraction = myData.health / MAX_HEALTH;
+            Vector3 barScale = healthBar.transform.localScale;
+            healthBar.transform.localScale = new Vector3(healthFraction, barScale.y, barScale.z);
         }
         
     }
@@ -418,14 +418,14 @@ public class EnemyScript_old : MonoBehaviour {
                 stopFiring();
                 stopMovement();
 
-                if (this.self != null)
+                if (this.agent != null)
                 {
-                    self.enabled = false;
+                    agent.enabled = false;
                 }
 
                 if (deathAnimFix)
                 {
-                    LeanTween.moveY(base.gameObject, transform.position.y - 0.9f, 1);
+                    LeanTween.moveY(gameObject, transform.position.y - 0.9f, 1);
                 }
                 playDeathAnimation();
 
@@ -452,7 +452,7 @@ public class EnemyScript_old : MonoBehaviour {
         switch (LMC.currentLevelData.missionType)
         {
             case LevelData.MissionType.StandAndDeliver:
-                if (this.self != null)
+                if (this.agent != null)
                 {
                     StopCoroutine("SADmoveToTargetNavMesh"); 
                 }
@@ -462,7 +462,7 @@ public class EnemyScript_old : MonoBehaviour {
                 }
                 break;
             case LevelData.MissionType.PointAtoB:
-                if (this.self != null)
+                if (this.agent != null)
                 {
                     StopCoroutine("PABmoveToTargetNavMesh");
                 }
@@ -536,10 +536,10 @@ public class EnemyScript_old : MonoBehaviour {
     {
         if( !disableFireEffect)
         {
-            Vector3 playerDirection = playerScript.transform.position;
-            Vector3 TestPosition = new Vector3(playerDirection.x, playerScript.transform.position.y, playerScript.transform.position.z);
+            Vector3 playerPosition = playerScript.transform.position;
+            Vector3 lookPosition = new Vector3(playerPosition.x, playerScript.transform.position.y, playerScript.transform.position.z);
 
-            transform.LookAt(TestPosition);
+            transform.LookAt(lookPosition);
 
             if (MuzzleFlash != null)
             {
