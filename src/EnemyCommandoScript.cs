@@ -15,9 +15,9 @@ public class EnemyCommandoScript : EnemyScript_old
 
 
     }
-    public void onRocketSpawnPAB(EnemyDO pData, Transform et)
+    public void onRocketSpawnPAB(EnemyDO pData, Transform exitTransform)
     {
-        onSpawn(pData,et);
+        onSpawn(pData,exitTransform);
 
 
     }

@@ -22,11 +22,11 @@ public class EnemySoldierScript : EnemyScript_old {
 		onSpawn (pData, null);
 	}
 	
-	public void onSoldierSpawnPAB(EnemyDO pData, Transform et)
+	public void onSoldierSpawnPAB(EnemyDO pData, Transform exitTransform)
 	{
 		fireSound.Stop();
 		HeadArea.SetActive (true);
-		onSpawn (pData, et);
+		onSpawn (pData, exitTransform);
 	}
 
 	public override void OnStartingFire() {

@@ -22,9 +22,9 @@ public class EnemyTankScript : EnemyScript_old {
 		particles.emit = false;
 	}
 	
-	public void onTankSpawnPAB(EnemyDO pData, Transform et)
+	public void onTankSpawnPAB(EnemyDO pData, Transform exitTransform)
 	{
-		onSpawn (pData, et);
+		onSpawn (pData, exitTransform);
 		particles.emit = false;
 	}
 
