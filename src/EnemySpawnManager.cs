@@ -466,7 +466,7 @@ public class EnemySpawnManager : MonoBehaviour
     public IEnumerator SurvivalSpawning()
     {
         int enemies = 0;
-        WaitForSeconds wt = new WaitForSeconds(2f);
+        WaitForSeconds spawnDelay = new WaitForSeconds(2f);
         float playerHealth = GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_PLAYER).GetComponent<HealthController>().health;
         while (playerHealth > 0)
         {
@@ -478,34 +478,34 @@ public class EnemySpawnManager : MonoBehaviour
                 playerHealth = GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_PLAYER).GetComponent<HealthController>().health;
 
                 int randomSpawnPointID = Random.Range(0, def.positions.Length);
-                GameObject gO = Instantiate(enemyPrefabs[def.positions[randomSpawnPointID].prefabID]);
-                gO.transform.position = def.positions[randomSpawnPointID].transform.position;
-                gO.transform.rotation = def.positions[randomSpawnPointID].transform.rotation;
-                gO.GetComponent<AttackAnimationEventReciever>().weapon.hitDamage = enemies % 5 + 1;
-                HealthController healthCont = gO.GetComponent<HealthController>();
+                GameObject enemyObject = Instantiate(enemyPrefabs[def.positions[randomSpawnPointID].prefabID]);
+                enemyObject.transform.position = def.positions[randomSpawnPointID].transform.position;
+                enemyObject.transform.rotation = def.positions[randomSpawnPointID].transform.rotation;
+                enemyObject.GetComponent<AttackAnimationEventReciever>().weapon.hitDamage = enemies % 5 + 1;
+                HealthController healthCont = enemyObject.GetComponent<HealthController>();
                 healthCont.health = def.positions[randomSpawnPointID].health;
                 healthCont.dropType = def.positions[randomSpawnPointID].dropType;
                 healthCont.dropValue = def.positions[randomSpawnPointID].dropValue;
 
                 if(def.Target_Tag != string.Empty)
                 {
-                    gO.GetComponent<AIController>().PrimaryTarget_Tag = def.Target_Tag;
+                    enemyObject.GetComponent<AIController>().PrimaryTarget_Tag = def.Target_Tag;
                 }
 
-                gO.GetComponent<AIController>().runThreshold = def.runThreshold;
+                enemyObject.GetComponent<AIController>().runThreshold = def.runThreshold;
 
                 if (def.positions[randomSpawnPointID].type == LevelPositionData.PositionType.STANDINGANGRY)
                 {
-                    gO.GetComponent<Animator>().SetBool("IsAngry", true);
+                    enemyObject.GetComponent<Animator>().SetBool("IsAngry", true);
                 }
 
-                gO.GetComponent<AIController>().isEnabled = true;
+                enemyObject.GetComponent<AIController>().isEnabled = true;
 
-                GameObject.FindGameObjectWithTag(Constants.Kill_BONUS_MANAGER).GetComponent<KillBonusManager>().SurvialOnDeath(gO);
+                GameObject.FindGameObjectWithTag(Constants.Kill_BONUS_MANAGER).GetComponent<KillBonusManager>().SurvialOnDeath(enemyObject);
 
-                enemyObjects.Add(gO);
+                enemyObjects.Add(enemyObject);
             }
-            yield return wt;
+            yield return spawnDelay;
         }
     }
 
