@@ -48,8 +48,8 @@ public class Controller3DExample : MonoBehaviour
 	void MagicPartilce()
 	{
 		freezeOund.Play();
-		GameObject ab = (GameObject)Instantiate (magicParticle, magicParticlePos.position, Quaternion.identity);
-		ab.transform.parent = magicParticlePos.transform;
+		GameObject particle = Instantiate (magicParticle, magicParticlePos.position, Quaternion.identity);
+		particle.transform.parent = magicParticlePos.transform;
 	}
 
 	private void DelayFreeze()
@@ -790,36 +790,35 @@ public class Controller3DExample : MonoBehaviour
 
     }
 
-    IEnumerator DoorUnlocked(GameObject DoorToUnlocK)
+    IEnumerator DoorUnlocked(GameObject door)
     {
         yield return new WaitForSeconds(3f);
         if (Constants.Selected_Level == Constants.KeyTutorialLevel)
         {
             Constants.tutorialIncremental++;
         }
-        DoorToUnlocK.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-        unloack_door_sound = DoorToUnlocK.GetComponent<AudioSource>();
+        door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+        unloack_door_sound = door.GetComponent<AudioSource>();
         Constants.firsttimedoorunlocked = true;
         JamJoystick = false;
         StartCoroutine(OpenLockerDoor(DoorToUnlock));
     }
 
-	IEnumerator OpenLockerDoor(GameObject DoorToUnlocK)
+	IEnumerator OpenLockerDoor(GameObject door)
 	{
 		yield return new WaitForSeconds(1f);
 		
 		if(lockBool)
 		{
-			GameObject obj = DoorToUnlocK;
 			while(lerpCoBool)
 			{
-				Vector3 val = obj.transform.eulerAngles;
+				Vector3 val = door.transform.eulerAngles;
 				val = new Vector3(val.x,Mathf.LerpAngle(val.y,-90f,Time.deltaTime),val.z);
-				obj.transform.eulerAngles = val;
-				Vector3 rot = obj.transform.eulerAngles;
+				door.transform.eulerAngles = val;
+				Vector3 rot = door.transform.eulerAngles;
 				if(rot.y >= 89f)
 				{
-					if(obj.transform.eulerAngles.y <= 91f )
+					if(door.transform.eulerAngles.y <= 91f )
 					{
 						lerpCoBool = false;
 					}
