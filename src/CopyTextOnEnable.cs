@@ -31,8 +31,8 @@ public class CopyTextOnEnable : MonoBehaviour {
 
 	public static void ForceUpdateAll()
 	{
-		CopyTextOnEnable[] temp = FindObjectsOfType<CopyTextOnEnable> ();
-		for (int i = 0; i < temp.Length; i++)
-			temp[i].destination.text = temp[i].source.text;
+		CopyTextOnEnable[] copiers = FindObjectsOfType<CopyTextOnEnable> ();
+		for (int i = 0; i < copiers.Length; i++)
+			copiers[i].destination.text = copiers[i].source.text;
 	}
 }
