@@ -18,11 +18,11 @@ public class enableColliders : MonoBehaviour
         {
             // A saved flag of 1 means the tutorial is finished; any other value keeps the
             // colliders on. An entry counts only when it equals the selected level.
-            if (enableLevels[i] == 1 && Constants.Selected_Level == enableLevels[i] && PreferenceManager.getMovementtutorial() != 1)
+            if (enableLevels[i] == Constants.MovementTutorial && Constants.Selected_Level == enableLevels[i] && PreferenceManager.getMovementtutorial() != 1)
             {
                 colliders.SetActive(true);
             }
-            else if (enableLevels[i] == 2 && Constants.Selected_Level == enableLevels[i] && PreferenceManager.getFighttutorial() != 1)
+            else if (enableLevels[i] == Constants.fightTutorialLevel && Constants.Selected_Level == enableLevels[i] && PreferenceManager.getFighttutorial() != 1)
             {
                 colliders.SetActive(true);
             }
