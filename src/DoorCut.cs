@@ -25,7 +25,7 @@ public class DoorCut : MonoBehaviour
             if (col.collider.gameObject.tag == Constants.TANK3D_TAG_File)
             {
 
-                GameObject FileCutExplosion = (GameObject)Instantiate(Effect);
+                GameObject FileCutExplosion = Instantiate(Effect);
                 FileCutExplosion.transform.position = col.contacts[0].point; // colliding point
 
                 if (!is_sound_played)
