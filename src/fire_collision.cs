@@ -19,8 +19,8 @@ public class fire_collision : MonoBehaviour {
 	void Start () {
         // Scales each child's step to its own rate: sparkles at 20, fire at 10 and a step of 2
         // give 20 × 2 / 10 = 4, so all three reach zero after the same number of steps.
-        sparkles_decrease_rate = sparkles.GetComponent<ParticleSystem>().emissionRate * emmision_decrease_rate / ((float)1.0f * GetComponent<ParticleSystem>().emissionRate);
-        glow_decrease_rate = Glow.GetComponent<ParticleSystem>().emissionRate * emmision_decrease_rate / ((float)1.0f * GetComponent<ParticleSystem>().emissionRate);
+        sparkles_decrease_rate = sparkles.GetComponent<ParticleSystem>().emissionRate * emmision_decrease_rate / (1.0f * GetComponent<ParticleSystem>().emissionRate);
+        glow_decrease_rate = Glow.GetComponent<ParticleSystem>().emissionRate * emmision_decrease_rate / (1.0f * GetComponent<ParticleSystem>().emissionRate);
 	}
 	
 	// Update is called once per frame
