@@ -36,7 +36,6 @@ public class follow_player : MonoBehaviour {
 		if (target != null) {
 			agent.destination = target.position;
 
-			var dd = agent.remainingDistance;
 			if (agent.remainingDistance < 0.8f) {
 				animator.SetBool ("is_walking", false);
 				agent.speed = 0;
