@@ -47,7 +47,7 @@ public class GameModes : MonoBehaviour {
 			episodePanel.GetComponent<EpisodePanelData>().initialize(i);
 		}
 
-		int latestLevelUnlocked = (int)PreferenceManager.getLatestLevel();
+		int latestLevelUnlocked = PreferenceManager.getLatestLevel();
 
 		EpisodePanelData[] episodeData =  GetComponentsInChildren<EpisodePanelData>();
 
