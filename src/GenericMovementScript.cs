@@ -262,8 +262,6 @@ public class GenericMovementScript : MonoBehaviour {
 
             transform.RotateAround(center.position, axis, -rotationSpeed * Time.deltaTime);
 
-            Vector3 vec = transform.localEulerAngles;
-
             float thisAngle = Mathf.Atan2(transform.position.z, transform.position.x) * 180 / Mathf.PI;
 
             transform.localEulerAngles = new Vector3(0.0f, -thisAngle, 0.0f);
