@@ -6,7 +6,7 @@ public class gasCylinderScript : MonoBehaviour {
 	public GameObject CylinderSprite;
 	public GameObject timePanel;
 	public GameObject GasCylinder;
-	private GameObject obj;
+	private GameObject cylinderInstance;
 	public GameObject Player;
 	public int Timer = 10;
 	public AudioClip ClockTick;
@@ -26,7 +26,7 @@ public class gasCylinderScript : MonoBehaviour {
 		CylinderSprite.SetActive(false);
 		timePanel.SetActive (true);
 		StartCoroutine (StartTimer ());
-		obj = (GameObject)Instantiate (GasCylinder, new Vector3 (Player.transform.position.x, Player.transform.position.y + 0.2f, Player.transform.position.z), Quaternion.identity);
+		cylinderInstance = (GameObject)Instantiate (GasCylinder, new Vector3 (Player.transform.position.x, Player.transform.position.y + 0.2f, Player.transform.position.z), Quaternion.identity);
 	}
 	public IEnumerator StartTimer(){
 		while (Timer >= 0)
@@ -38,7 +38,7 @@ public class gasCylinderScript : MonoBehaviour {
 		}
 		KillAllEnimies ();
         timePanel.SetActive (false);
-		obj.SetActive (false);
+		cylinderInstance.SetActive (false);
         gameObject.SetActive (false);
 
     }
