@@ -2,7 +2,7 @@
  * Runs the lever scene when the player enters this trigger. Player input is switched off, the
  * NavMeshAgent walks the player to dest, and Update waits for arrival. On arrival StopPlayer
  * disables the agent and this trigger and plays the lever pull animation. MoveLever then gives
- * control back, tilts the lever and starts the conveyor belt. true_false makes sure StopPlayer
+ * control back, tilts the lever and starts the conveyor belt. isWalkingToLever makes sure StopPlayer
  * starts only once per walk.
  */
 using UnityEngine;
@@ -12,7 +12,7 @@ public class GiftMachine : MonoBehaviour {
 
     public GameObject face;
     GameObject Girl;
-    bool true_false;
+    bool isWalkingToLever;
     public GameObject dest;
     GameObject Player;
     NavMeshAgent Agent;
@@ -29,9 +29,9 @@ public class GiftMachine : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // A remaining distance under 0.2 counts as arrival, and clearing true_false in StopPlayer
+        // A remaining distance under 0.2 counts as arrival, and clearing isWalkingToLever in StopPlayer
         // stops this from firing again.
-        if (Agent && Agent.isActiveAndEnabled && Agent.remainingDistance < 0.2f && true_false)
+        if (Agent && Agent.isActiveAndEnabled && Agent.remainingDistance < 0.2f && isWalkingToLever)
         {
             StartCoroutine(StopPlayer());
             PlayerAnim.SetFloat("Translate", 0.2f);
@@ -46,7 +46,7 @@ public class GiftMachine : MonoBehaviour {
             Agent = Player.GetComponent<NavMeshAgent>();
             PlayerAnim = other.GetComponent<Animator>();
             PlayerAnim.SetFloat("Translate", 2.69f);
-            true_false = true;
+            isWalkingToLever = true;
             Player.transform.LookAt(dest.transform);
             StartCoroutine(turn(dest, .2f));
             // The character controller and input script stay off so only the agent moves the
@@ -74,7 +74,7 @@ public class GiftMachine : MonoBehaviour {
     }
     IEnumerator StopPlayer()
     {
-        true_false = false;
+        isWalkingToLever = false;
         Agent.enabled = false;
         // Disabling the box collider keeps the trigger from starting the scene a second time.
         GetComponent<BoxCollider>().enabled = false;
