@@ -24,18 +24,18 @@ public class InmateController : MonoBehaviour {
         }
 
         int i = 0;
-        int r = 0;
+        int prisonerIndex = 0;
         // Only picks that were inactive are counted, so the loop ends with that many distinct
         // prisoners active.
         while (i < enabledInmates)
         {
-            r = UnityEngine.Random.Range(0, prisoners.Length);
-            if (!prisoners[r].activeInHierarchy)
+            prisonerIndex = UnityEngine.Random.Range(0, prisoners.Length);
+            if (!prisoners[prisonerIndex].activeInHierarchy)
             {
-                prisoners[r].SetActive(true);
+                prisoners[prisonerIndex].SetActive(true);
                 // The inmate's own Start also calls setAnimation, so the state is rolled twice.
-                prisoners[r].GetComponent<Inmates>().setAnimation();
-                prisoners[r].GetComponent<Inmates>().lockDoor();
+                prisoners[prisonerIndex].GetComponent<Inmates>().setAnimation();
+                prisoners[prisonerIndex].GetComponent<Inmates>().lockDoor();
 
                 i++;
             }
