@@ -65,9 +65,9 @@ public class KillBonusManager : MonoBehaviour
     private void giveBonus(GameObject GO, bool isReBirthEnemy)
     {
         Constants.enemieskilledinSession++;
-        HealthController enemyGO = GO.GetComponent<HealthController>();
+        HealthController enemyHealth = GO.GetComponent<HealthController>();
 
-        if (enemyGO.canGiveBonus)
+        if (enemyHealth.canGiveBonus)
         {
             //calculating position of the bonus 
             Vector3 position = new Vector3(GO.transform.position.x, GO.transform.position.y , GO.transform.position.z);
@@ -75,19 +75,19 @@ public class KillBonusManager : MonoBehaviour
             switch (GO.GetComponent<HealthController>().characterType)
             {
                 case HealthController.ObjectType.ENEMY:
-                    switch (enemyGO.dropType)
+                    switch (enemyHealth.dropType)
                     {
                         case Bonus.BonusType.CASH: //if enemy have cash bonus
                             bonus = (GameObject)Instantiate(cashBonus, position, GO.transform.rotation);
-                            bonus.GetComponent<Bonus>().value = enemyGO.dropValue;
+                            bonus.GetComponent<Bonus>().value = enemyHealth.dropValue;
                             break;
                         case Bonus.BonusType.HEALTH://if enemy have HealthBonus
                             bonus = (GameObject)Instantiate(healthBonus, position, GO.transform.rotation);
-                            bonus.GetComponent<Bonus>().value = enemyGO.dropValue;
+                            bonus.GetComponent<Bonus>().value = enemyHealth.dropValue;
                             break;
                         case Bonus.BonusType.TIME:
                             bonus = (GameObject)Instantiate(TimeBonus, position, GO.transform.rotation);
-                            bonus.GetComponent<Bonus>().value = enemyGO.dropValue;
+                            bonus.GetComponent<Bonus>().value = enemyHealth.dropValue;
                             break;
 
                     }
