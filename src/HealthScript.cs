@@ -24,7 +24,7 @@ public class HealthScript : MonoBehaviour {
 		Vector3 pos = Camera.main.WorldToScreenPoint (transform.position);
 		pos.y = Screen.height - pos.y;
 		GUI.DrawTexture (new Rect(pos.x +positionOffset.x ,pos.y + positionOffset.y,width,8),bgTexture,ScaleMode.ScaleAndCrop,true,0.0f);
-		GUI.DrawTexture(new Rect(pos.x+positionOffset.x,pos.y+positionOffset.y + 2,width*health,4),barTexture,ScaleMode.ScaleAndCrop,true,0.0f);
+		GUI.DrawTexture(new Rect(pos.x+positionOffset.x,pos.y+positionOffset.y + 2,width*health,height),barTexture,ScaleMode.ScaleAndCrop,true,0.0f);
 	}
 
 
