@@ -10,18 +10,18 @@ public class HealthController : MonoBehaviour
         PLAYER
 	}
 
-	static void ReBirthIgnoreie(GameObject GO, bool isRebirth)
+	static void IgnoreDeath(GameObject GO, bool isRebirth)
 	{
 
 	}
 
-    static void ReBirthIgnoreieDeath(GameObject GO)
+    static void IgnoreHit(GameObject GO)
     {
 
     }
 
-    public System.Action<GameObject, bool> onDeath = ReBirthIgnoreie;
-    public System.Action<GameObject> onHit = ReBirthIgnoreieDeath;
+    public System.Action<GameObject, bool> onDeath = IgnoreDeath;
+    public System.Action<GameObject> onHit = IgnoreHit;
 
 	public ObjectType characterType;
 
@@ -156,17 +156,17 @@ public class HealthController : MonoBehaviour
 	void alertAllEnemies()
 	{
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY);
-		foreach (GameObject HostleEn in enemies) {
-			AIController script = HostleEn.GetComponent<AIController>();
+		foreach (GameObject enemy in enemies) {
+			AIController script = enemy.GetComponent<AIController>();
 			if(script.isAttackingEnemy)
 			{
 				script.WaitForAttack = false;
 				script.runThreshold = 100;
-				HostleEn.GetComponent<Animator>().SetTrigger("GoToIdle");
+				enemy.GetComponent<Animator>().SetTrigger("GoToIdle");
 			}
 			else
 			{
-				HostleEn.GetComponent<Animator>().SetTrigger("CryForHelp");
+				enemy.GetComponent<Animator>().SetTrigger("CryForHelp");
 			}
 		}
 	}
@@ -300,8 +300,8 @@ public class HealthController : MonoBehaviour
 						Invoke ("ChangeClothes", 3f);
 					}
 				
-					AIController ClosestEnemyScript = this.gameObject.GetComponent<AIController> ();
-					if ((ClosestEnemyScript != null) && (!ClosestEnemyScript.enemyAlert)) {
+					AIController aiController = this.gameObject.GetComponent<AIController> ();
+					if ((aiController != null) && (!aiController.enemyAlert)) {
 						dropValue = dropValue + (int)(dropIncPerc * dropValue) / 100;
 					}
 				
@@ -413,24 +413,24 @@ public class HealthController : MonoBehaviour
 		GameObject.FindGameObjectWithTag("CriticalShot").GetComponent<AudioSource>().Play();
 		Constants.critical_shot_count++;
 		HUD.GetComponent<HudScript_old>().CriticalShot.SetActive(true);
-		GameObject obj = null;
+		GameObject cashText = null;
 		if (cashCollect != null) {
-			obj = Instantiate (cashCollect);
-			obj.transform.position = new Vector3 (214,5812,0);
-			obj.GetComponent<TextMesh> ().text = "Silver " + 10;
-			obj.SetActive (true);
-			LeanTween.moveLocalY (obj, 6000, 1);
+			cashText = Instantiate (cashCollect);
+			cashText.transform.position = new Vector3 (214,5812,0);
+			cashText.GetComponent<TextMesh> ().text = "Silver " + 10;
+			cashText.SetActive (true);
+			LeanTween.moveLocalY (cashText, 6000, 1);
 		}
 		HUD.GetComponent<HudScript_old>().onCashPicked(10);
 		yield return new WaitForSeconds(2f);
-		HideCashText (obj);
+		HideCashText (cashText);
 		HUD.GetComponent<HudScript_old>().CriticalShot.SetActive(false); 
 
 	}
 
-	void HideCashText(GameObject obj)
+	void HideCashText(GameObject cashText)
 	{
-		Destroy (obj);
+		Destroy (cashText);
 	}
 
 	void PlayEnemyDeathSound()
