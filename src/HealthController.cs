@@ -350,7 +350,7 @@ public class HealthController : MonoBehaviour
 					if (hit_count == 1){
 						StartCoroutine("displayCriticalShot");
 					}
-					if((Constants.Selected_Level == 2)&&(PreferenceManager.getFighttutorial() != 1)){
+					if((Constants.Selected_Level == Constants.fightTutorialLevel)&&(PreferenceManager.getFighttutorial() != 1)){
 					Constants.tutorialIncremental++;
 					}
 				}
