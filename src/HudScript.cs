@@ -489,15 +489,15 @@ public class HudScript : MonoBehaviour
 	#endregion
 
 	IEnumerator ShowScoreCounter(int score) {
-		int temp = score / 5, temp2 = score % 5;
+		int step = score / 5, remainder = score % 5;
 		txtCash.text = "0";
 		for(int i = 0; i < 5; i++){
 			yield return new WaitForSeconds(0.1f);
-			txtCash.text = (Convert.ToInt32(txtCash.text) + temp).ToString();
+			txtCash.text = (Convert.ToInt32(txtCash.text) + step).ToString();
 		}
 
 		yield return new WaitForSeconds(0.1f);
-		txtCash.text = (Convert.ToInt32(txtCash.text) + temp2).ToString();
+		txtCash.text = (Convert.ToInt32(txtCash.text) + remainder).ToString();
 	}
 
 	
