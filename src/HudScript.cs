@@ -394,7 +394,7 @@ public class HudScript : MonoBehaviour
 		int totalEnemies = Sniper3DEnemyHandler.Instance.totalEnemies;
 		int killed = Constants.getLevelKP ();
 		txtEnemyCount.text = killed + "/" + totalEnemies;
-		float fillAmount = (float)killed / (float)totalEnemies;
+		float fillAmount = (float)killed / totalEnemies;
 		if (totalEnemies > 1000) {
 			fillAmount = 0;
 			txtEnemyCount.text = killed + "/Infinity";
