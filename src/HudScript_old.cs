@@ -155,11 +155,11 @@ public class HudScript_old : MonoBehaviour
 
     private void UnlockLevel4doors()
     {
-        GameObject[] arr = GameObject.FindGameObjectsWithTag("Level4Door");
+        GameObject[] doors = GameObject.FindGameObjectsWithTag("Level4Door");
 
-        foreach (GameObject obj in arr)
+        foreach (GameObject door in doors)
         {
-            obj.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+            door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
         }
     }
 
@@ -678,11 +678,11 @@ public class HudScript_old : MonoBehaviour
 
     public void DisableAllEnemies()
     {
-        GameObject[] arr = GameObject.FindGameObjectsWithTag("EnemyTank");
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("EnemyTank");
 
-        foreach (GameObject obj in arr)
+        foreach (GameObject enemy in enemies)
         {
-            obj.SetActive(false);
+            enemy.SetActive(false);
         }
     }
 
@@ -701,11 +701,11 @@ public class HudScript_old : MonoBehaviour
 
         //Dynamically collect all Cash covered in the level and transfer to PlayerCash
         int cashprev = PreferenceManager.getPlayerCash();
-        GameObject[] arr = GameObject.FindGameObjectsWithTag("CashBonus");
+        GameObject[] cashBonuses = GameObject.FindGameObjectsWithTag("CashBonus");
 
-        foreach (GameObject obj in arr)
+        foreach (GameObject cashBonus in cashBonuses)
         {
-            collectedCash += obj.GetComponent<Bonus>().value;
+            collectedCash += cashBonus.GetComponent<Bonus>().value;
 
         }
 
@@ -845,9 +845,9 @@ public class HudScript_old : MonoBehaviour
 
     public void ResumeBgMusic()
     {
-        GameObject g = GameObject.FindGameObjectWithTag("BackGroundMusic");
-        if (g)
-        g.GetComponent<AudioSource>().volume = 0.69f;
+        GameObject backGroundMusic = GameObject.FindGameObjectWithTag("BackGroundMusic");
+        if (backGroundMusic)
+        backGroundMusic.GetComponent<AudioSource>().volume = 0.69f;
     }
     #endregion
 
@@ -926,11 +926,11 @@ public class HudScript_old : MonoBehaviour
 
     void OpenJailDoors()
     {
-        GameObject[] arr = GameObject.FindGameObjectsWithTag("MainControlDoors");
+        GameObject[] doors = GameObject.FindGameObjectsWithTag("MainControlDoors");
 
-        foreach (GameObject obj in arr)
+        foreach (GameObject door in doors)
         {
-            obj.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+            door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
         }
 
         GameObject.FindGameObjectWithTag("JailDoorSound").GetComponent<AudioSource>().Play();
