@@ -533,10 +533,10 @@ public class HudScript_old : MonoBehaviour
             MissionScreen.MoveToPostion(1, false, 0);
             hudItems.SetActive(true);
 
-            if (Constants.Selected_Level == 1 && PreferenceManager.getMovementtutorial() != 1)
+            if (Constants.Selected_Level == Constants.MovementTutorial && PreferenceManager.getMovementtutorial() != 1)
                 pauseBtn.SetActive(false);
 
-            else if (Constants.Selected_Level == 2 && PreferenceManager.getFighttutorial() != 1)
+            else if (Constants.Selected_Level == Constants.fightTutorialLevel && PreferenceManager.getFighttutorial() != 1)
                 pauseBtn.SetActive(false);
 
             else if (Constants.Selected_Level == 3 && PreferenceManager.GetFireExtinguisherTutorial() != 1)
@@ -639,10 +639,10 @@ public class HudScript_old : MonoBehaviour
         hudItems.SetActive(true);
 
 
-        if (Constants.Selected_Level == 1 && PreferenceManager.getMovementtutorial() != 1)
+        if (Constants.Selected_Level == Constants.MovementTutorial && PreferenceManager.getMovementtutorial() != 1)
             pauseBtn.SetActive(false);
 
-        else if (Constants.Selected_Level == 2 && PreferenceManager.getFighttutorial() != 1)
+        else if (Constants.Selected_Level == Constants.fightTutorialLevel && PreferenceManager.getFighttutorial() != 1)
             pauseBtn.SetActive(false);
 
         else if (Constants.Selected_Level == 3 && PreferenceManager.GetFireExtinguisherTutorial() != 1)
