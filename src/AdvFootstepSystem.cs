@@ -419,7 +419,7 @@ using UnityEngine;
 									{
 										cellMix[j] += cellMix[j-1];
 									}
-									float rnd = (float)Random.value;
+									float rnd = Random.value;
 									
 									for (j=0; j < cellMix.Length;j++)
 									{

@@ -9,7 +9,7 @@ public class AlcatrazSoundManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		GameObject bgMusic = (GameObject)GameObject.FindGameObjectWithTag ("BackGroundMusic");
+		GameObject bgMusic = GameObject.FindGameObjectWithTag ("BackGroundMusic");
 		
 		if (bgMusic)
 		{

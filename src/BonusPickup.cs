@@ -94,8 +94,8 @@ public class BonusPickup : MonoBehaviour {
 			Vector3 energyAdd = energyTarget.transform.position + 
 				new Vector3(10f,12f,5f);
 			
-			float heightPer = (float) Screen.height;
-			float widthPer = (float) Screen.width;
+			float heightPer = Screen.height;
+			float widthPer = Screen.width;
 	
 			heightOff = heightPer * 0.66f;
 			widthOff = widthPer * 0.66f;

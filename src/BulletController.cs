@@ -41,13 +41,13 @@ public class BulletController : MonoBehaviour {
   /// and detaches the children so they outlive the bullet.
   /// </summary>
   void KillObject() {
-    ParticleEmitter pe = (ParticleEmitter)gameObject.GetComponentInChildren<ParticleEmitter>();
+    ParticleEmitter pe = gameObject.GetComponentInChildren<ParticleEmitter>();
     if(pe != null)
     {
       pe.emit = false;
     }
 
-    ParticleAnimator pa = (ParticleAnimator)gameObject.GetComponentInChildren<ParticleAnimator>();
+    ParticleAnimator pa = gameObject.GetComponentInChildren<ParticleAnimator>();
     if (pa != null)
     {
       pa.autodestruct = true;
