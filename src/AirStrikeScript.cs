@@ -119,6 +119,6 @@ public class AirStrikeScript : MonoBehaviour
             this.mTotalBombs = 10;
         }
         // Damage grows by 5 per level. For example, level 2 gives 30 + 2 * 5 = 40.
-        Constants.AIRSTRIKE_DAMAGE = 30 + mAirStrikeLevel * 5;
+        Constants.AIRSTRIKE_DAMAGE = Constants.AIR_STRIKE_BASE_DAMAGE + mAirStrikeLevel * Constants.SPECIAL_POWER_DAMAGE_UPGRADE;
     }
 }
