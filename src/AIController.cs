@@ -176,7 +176,7 @@ public class AIController : MonoBehaviour
 
         Constants.enemySound = false;
 
-        if (((Constants.Selected_Level == 2) && (PreferenceManager.getFighttutorial() != 1))
+        if (((Constants.Selected_Level == Constants.fightTutorialLevel) && (PreferenceManager.getFighttutorial() != 1))
             || ((Constants.Selected_Level == Constants.superMoveTutorial) && (PreferenceManager.getSuperMovetutorial() != 1))||((Constants.Selected_Level==Constants.MagicMoveTutoral)&&(PreferenceManager.getMagicMovetutorial()!=1)))
         {
             is_tutorial = true;

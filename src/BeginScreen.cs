@@ -71,11 +71,11 @@ public class BeginScreen : MonoBehaviour {
 			BeginScreenPanal.MoveToPostion (1,false, 0);
 			HudItems.SetActive(true);
 			
-			if(Constants.Selected_Level == 1&&PreferenceManager.getMovementtutorial()!=1)
+			if(Constants.Selected_Level == Constants.MovementTutorial&&PreferenceManager.getMovementtutorial()!=1)
 			{
 				pauseBtn.SetActive(false);
 			}
-			else if(Constants.Selected_Level == 2&&PreferenceManager.getFighttutorial()!=1)
+			else if(Constants.Selected_Level == Constants.fightTutorialLevel&&PreferenceManager.getFighttutorial()!=1)
 			{
 				
 				pauseBtn.SetActive(false);
@@ -192,11 +192,11 @@ public class BeginScreen : MonoBehaviour {
 		missionStarted = true;
 		Constants.isContinuePressed = true;
 		HudItems.SetActive(true);
-		if(Constants.Selected_Level == 1&&PreferenceManager.getMovementtutorial()!=1)
+		if(Constants.Selected_Level == Constants.MovementTutorial&&PreferenceManager.getMovementtutorial()!=1)
 		{
 			pauseBtn.SetActive(false);
 		}
-		else if(Constants.Selected_Level == 2&&PreferenceManager.getFighttutorial()!=1)
+		else if(Constants.Selected_Level == Constants.fightTutorialLevel&&PreferenceManager.getFighttutorial()!=1)
 		{
 			
 			pauseBtn.SetActive(false);
