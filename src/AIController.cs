@@ -511,9 +511,9 @@ public class AIController : MonoBehaviour
     IEnumerator InSight()
     {
         yield return new WaitForSeconds(1f);
-        HealthController pc = player.GetComponent<HealthController>();
-        HudScript_old h = FindObjectOfType<HudScript_old>();
-        h.onPlayerHit(0f, pc.health);
+        HealthController playerHealth = player.GetComponent<HealthController>();
+        HudScript_old hud = FindObjectOfType<HudScript_old>();
+        hud.onPlayerHit(0f, playerHealth.health);
 
     }
 
