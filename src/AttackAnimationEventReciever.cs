@@ -277,10 +277,10 @@ public class AttackAnimationEventReciever : MonoBehaviour
         }
     }
 
-	IEnumerator TurnOffFireExtinguisher (GameObject OBJ )
+	IEnumerator TurnOffFireExtinguisher (GameObject extinguisher )
 	{
 		yield return new WaitForSeconds (0.6f);
-		OBJ.SetActive(false);
+		extinguisher.SetActive(false);
 		yield return 0;
 	}
 
@@ -401,7 +401,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
             {
                 Constants.is_onladderTop = true ;
             }
-            bool theNearestEnemyExists = false;
+            bool ladderFound = false;
 			for (int i = 0; i < gos.Length; i++)
 			{
 				if (Vector3.Distance(gameObject.transform.position, gos[i].transform.position) < 2f)
@@ -411,22 +411,22 @@ public class AttackAnimationEventReciever : MonoBehaviour
 					gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 
 					gameObject.GetComponent<Controller3DExample>().JamJoystick = true;
-                    GameObject llOBJ;
+                    GameObject ladderPoint;
                     if(Constants.is_onladderTop)
                     {
-                        llOBJ = gos[i].transform.FindChild("baseChildTop").gameObject;
+                        ladderPoint = gos[i].transform.FindChild("baseChildTop").gameObject;
                     }
                     else
                     {
-                        llOBJ = gos[i].transform.FindChild("baseChild").gameObject;
+                        ladderPoint = gos[i].transform.FindChild("baseChild").gameObject;
                     }
 
                     // Shift to Child Position 
                     gameObject.transform.position =
                     new Vector3(
-                    llOBJ.transform.position.x,
+                    ladderPoint.transform.position.x,
                     gameObject.transform.position.y,
-                    llOBJ.transform.position.z
+                    ladderPoint.transform.position.z
                     );
 
                     // Get EulToLook
@@ -449,9 +449,9 @@ public class AttackAnimationEventReciever : MonoBehaviour
 
                     // re-shift the player on ladder as we might left him with slight incremental difference that player rotating on ladder
                     gameObject.transform.position = new Vector3(
-                                    llOBJ.transform.position.x,
+                                    ladderPoint.transform.position.x,
                                     gameObject.transform.position.y,
-                                    llOBJ.transform.position.z);
+                                    ladderPoint.transform.position.z);
 
                     // Goes to new Animation For climb
                     gameObject.GetComponent<Animator>().enabled = true;
@@ -466,13 +466,13 @@ public class AttackAnimationEventReciever : MonoBehaviour
                     {
 						gameObject.GetComponent<Animator> ().SetBool ("EnableLadderMovement", true);
                     }
-					theNearestEnemyExists = true;
+					ladderFound = true;
 					gameObject.GetComponent<Controller3DExample>().JamJoystick = false;
 					break;
 				}
 			}
 
-			if(!theNearestEnemyExists)
+			if(!ladderFound)
 			{
 				Constants.isHangingWithObject = !Constants.isHangingWithObject;
 			}
@@ -531,7 +531,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
 			Constants.isPipeClimb = true;
 			GameObject[] gos;
 			gos = GameObject.FindGameObjectsWithTag(Constants.PipeTag);
-			bool theNearestEnemyExists = false;
+			bool pipeFound = false;
 			for (int i = 0; i < gos.Length; i++)
 			{
 				if (Vector3.Distance(gameObject.transform.position, gos[i].transform.position) < 2f)
@@ -539,16 +539,16 @@ public class AttackAnimationEventReciever : MonoBehaviour
 					gameObject.GetComponent<Controller3DExample>().JamJoystick = true;
 
 					// Get Child position from Parent
-					GameObject llOBJ = gos[i].transform.GetChild (0).gameObject;
+					GameObject pipePoint = gos[i].transform.GetChild (0).gameObject;
 					// Free the rigid attach pipe to player position
 					gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 
 					// Shift to Child Position 
 					gameObject.transform.position =
 					new Vector3(
-					llOBJ.transform.position.x, 
+					pipePoint.transform.position.x, 
 					gameObject.transform.position.y, 
-					llOBJ.transform.position.z
+					pipePoint.transform.position.z
 					);
 
 
@@ -577,7 +577,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
 
 					gameObject.GetComponent<Animator>().SetBool("EnablePipeMovement",true);
 					gameObject.GetComponent<NavMeshAgent>().enabled = false;
-					theNearestEnemyExists = true;
+					pipeFound = true;
 
 
 					gameObject.GetComponent<Controller3DExample>().JamJoystick = false;
@@ -586,7 +586,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
 				}
 			}
 
-			if(!theNearestEnemyExists)
+			if(!pipeFound)
 			{
 				Constants.isHangingWithObject = !Constants.isHangingWithObject;
 			}
