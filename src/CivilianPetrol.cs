@@ -2,8 +2,8 @@
  * Walks a civilian between random waypoints on the navmesh and drives the Animator's Translate
  * float from the agent's progress. Patrolling starts one second after Start, when the agent is
  * fetched and enabled, so Update does nothing until agent is set. Within 1.5 units of the target,
- * Update zeroes Translate and starts turn. turn clears flag so only one pause runs, waits
- * turningStay, picks the next point, walks at half speed for a second, then sets flag again.
+ * Update zeroes Translate and starts turn. turn clears canTurn so only one pause runs, waits
+ * turningStay, picks the next point, walks at half speed for a second, then sets canTurn again.
  * Trigger contact with the player sets CollideToPlayer, and leaving clears it.
  */
 using UnityEngine;
@@ -51,17 +51,17 @@ public class CivilianPetrol : MonoBehaviour
         agent.destination = points[destPoint].position;
         // With 3 points and destPoint 1, indices are drawn from 0 to 2 until one differs from 1.
         // The length check keeps a single-point list from looping forever.
-        int num = destPoint;
+        int previousPoint = destPoint;
         // Pick a different random point as the next destination.
-        while(num == destPoint && points.Length > 1)
+        while(previousPoint == destPoint && points.Length > 1)
              destPoint = Random.Range(0, points.Length);
     }
-    bool flag = true;
+    bool canTurn = true;
     void Update()
     {
         // Choose the next destination point when the agent gets
         // close to the current one.
-        if (points.Length > 0 && flag && agent)
+        if (points.Length > 0 && canTurn && agent)
         {
             if (agent != null && agent.enabled && agent.remainingDistance < 1.5f)
             {
@@ -78,15 +78,15 @@ public class CivilianPetrol : MonoBehaviour
     {
         if (EscortingEnemies)
         {
-            flag = false;
+            canTurn = false;
             yield return false;
         }
-        flag = false;
+        canTurn = false;
         yield return new WaitForSeconds(turningStay);
         GotoNextPoint();
         Anim.SetFloat("Translate", movementSpeed / 2);
         yield return new WaitForSeconds(1.0f);
-        flag = true;
+        canTurn = true;
     }
 
    
