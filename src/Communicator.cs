@@ -45,8 +45,8 @@ public class Communicator : MonoBehaviour {
         NavMeshAgent agent = GetComponentInParent<NavMeshAgent>();
         Girl = agent.gameObject;
         agent.enabled = false;
-        BoxCollider[] g_c = Girl.GetComponents<BoxCollider>();
-        foreach (BoxCollider box in g_c)
+        BoxCollider[] girlColliders = Girl.GetComponents<BoxCollider>();
+        foreach (BoxCollider box in girlColliders)
         {
             box.enabled = false;
         }
