@@ -93,10 +93,10 @@ public class CarMovement : MonoBehaviour {
 
 				carData.rotateWheel =false;
 				hud.SetActive(true);
-				GameObject tempObj =  GameObject.FindGameObjectWithTag("Hud");
-				if(tempObj!=null)
+				GameObject hudObject =  GameObject.FindGameObjectWithTag("Hud");
+				if(hudObject!=null)
 				{
-					tempObj.GetComponent<HudScript>().lvlComplete();
+					hudObject.GetComponent<HudScript>().lvlComplete();
 				}
 				player.GetComponent<Controller3DExample>().JamJoystick = false;
 
