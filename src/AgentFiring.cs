@@ -54,10 +54,10 @@ public class AgentFiring : MonoBehaviour {
 				GetComponent<Animator> ().SetBool ("pickgun", true);
 				Invoke ("Delay", 0.4f);
 				Invoke ("EnableGun", 1f);
-				Controller3DExample ts = gameObject.GetComponent<Controller3DExample> ();
-				if (ts) {
-					if (!ts.hasFireThrower) {
-						ts.hasFireThrower = false;
+				Controller3DExample controller = gameObject.GetComponent<Controller3DExample> ();
+				if (controller) {
+					if (!controller.hasFireThrower) {
+						controller.hasFireThrower = false;
 					}
 				}
 				Constants.pickGun++;
@@ -66,12 +66,12 @@ public class AgentFiring : MonoBehaviour {
 
 
 	if (col.gameObject.tag == "fireThrow") {
-						Controller3DExample ts = gameObject.GetComponent<Controller3DExample> ();
-						if (ts) {
+						Controller3DExample controller = gameObject.GetComponent<Controller3DExample> ();
+						if (controller) {
 
-								if (!ts.hasFireThrower) {
+								if (!controller.hasFireThrower) {
 										GetComponent<SwitchFiring> ().SwitchGun ();
-										ts.hasFireThrower = true;
+										controller.hasFireThrower = true;
 										gunModel = col;
 										col.gameObject.GetComponent<BoxCollider> ().enabled = false;
 										GetComponent<Animator> ().SetBool ("pickgun", true);
