@@ -27,11 +27,11 @@ public class CameraRotationScript : MonoBehaviour
         Rotate(90f, 1f);
     }
 
-    public void Rotate(float angle, float Time)
+    public void Rotate(float angle, float time)
     {
         lockBool = true;
         lerpCoBool = true;
-        StartCoroutine(RotateCam(angle, Time));
+        StartCoroutine(RotateCam(angle, time));
 
     }
 
