@@ -176,7 +176,7 @@ public class AIController : MonoBehaviour
 
         Constants.enemySound = false;
 
-        if (((Constants.Selected_Level == 2) && (PreferenceManager.getFighttutorial() != 1))
+        if (((Constants.Selected_Level == Constants.fightTutorialLevel) && (PreferenceManager.getFighttutorial() != 1))
             || ((Constants.Selected_Level == Constants.superMoveTutorial) && (PreferenceManager.getSuperMovetutorial() != 1))||((Constants.Selected_Level==Constants.MagicMoveTutoral)&&(PreferenceManager.getMagicMovetutorial()!=1)))
         {
             is_tutorial = true;
@@ -511,9 +511,9 @@ public class AIController : MonoBehaviour
     IEnumerator InSight()
     {
         yield return new WaitForSeconds(1f);
-        HealthController pc = player.GetComponent<HealthController>();
-        HudScript_old h = FindObjectOfType<HudScript_old>();
-        h.onPlayerHit(0f, pc.health);
+        HealthController playerHealth = player.GetComponent<HealthController>();
+        HudScript_old hud = FindObjectOfType<HudScript_old>();
+        hud.onPlayerHit(0f, playerHealth.health);
 
     }
 
