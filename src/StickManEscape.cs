@@ -324,7 +324,7 @@ public class StickManEscape : MonoBehaviour
         }
         else if (collision.gameObject.tag.Equals(Constants.TANK3D_TAG_ESCAPE_CHECKPOINT))
         {
-            if (Constants.Selected_Level == 2 && PreferenceManager.getFighttutorial() != 1) Constants.tutorialIncremental++;
+            if (Constants.Selected_Level == Constants.fightTutorialLevel && PreferenceManager.getFighttutorial() != 1) Constants.tutorialIncremental++;
             if (Constants.Selected_Level == 3 && PreferenceManager.GetFireExtinguisherTutorial() != 1) Constants.fireExtinguisherTutorial++;
 
             firingJoystick.SetActive(false);
